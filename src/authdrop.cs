@@ -1,0 +1,504 @@
+using Android.App;
+using Android.Content;
+using Android.Content.Res;
+using Android.Content.PM;
+using Android.Widget;
+using Android.OS;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.Views;
+using System;
+using Android.Util;
+using Android.Webkit;
+using System.IO;
+using System.Linq;
+using System.Web;
+using ZXing.Mobile;
+using Vici.CoolStorage;
+using Android.Text.Method;
+using Android.Text.Style;
+using Android.Telephony;
+using Java.Text;
+using Java.Util;
+using Dropins.Chooser.Android;
+using LinkedINSharp;
+using LinkedINSharp.Model.Commands;
+using LinkedINSharp.Model.PeopleSearch;
+using LinkedINSharp.Model.Attributes;
+using LinkedINSharp.Model.People;
+
+
+using Android.Runtime;
+using System.Net.Http;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Bson;
+using Newtonsoft.Json.Linq;
+
+namespace belreria
+{
+    [Activity(Label = "Authorize LinkedIn", WindowSoftInputMode= Android.Views.SoftInput.AdjustResize)]
+    public class authdrop : ActivityA
+    {
+        WebView webItem;
+        WebViewClientEx wb;
+        public authdrop()
+        {
+
+        }
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            Vacancies.Menus(menu);
+            return true;
+        }
+        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            string strLinkID = "YOUR_LINKEDIN_CLIENT_ID";
+            string strLinkSecret = "YOUR_LINKEDIN_CLIENT_SECRET";
+            Vacancies.progress = ProgressDialog.Show(this, "Connecting to LinkedIn              ", "Please Wait...", true);
+            Vacancies.client = new LinkedINRestClient(strLinkID, strLinkSecret, Vacancies.accessToken2);
+            Person str = Vacancies.client.RetrieveCurrentMemberProfile(ProfileField.All);
+            string emailAddress = str.EmailAddress;
+            string strCit = str.Location.Country.Code;
+
+            string firstName = str.FirstName;
+            string lastName = str.LastName;
+            string strPassword = Vacancies.accessToken2.Token;
+            string strPhoneNo = "Not Supplied";
+            if (str.PhoneNumbers.Count > 0)
+            {
+                strPhoneNo = str.PhoneNumbers[0].PhoneNumber;
+            }
+            string strState = string.Empty;
+            string strExtra2 = string.Empty;
+            string strHouseNo = string.Empty;
+            string strStreet = string.Empty;
+            string strTown = string.Empty;
+            string strCountry = string.Empty;
+            string strPost = string.Empty;
+            string strCountryCode=string.Empty;
+            if (str.Location != null)
+            {
+                strTown = str.Location.Name;
+                strCountryCode = str.Location.Country.Code;
+            }
+            if (str.Positions.Count > 0)
+            {
+                strPost = str.Positions[0].Title;
+            }
+            string strSurname = string.Empty;
+
+            strHouseNo = Vacancies.nBranch.ToString();
+            if (Vacancies.bExtra2)
+            {
+                strStreet = "Not provided";
+                strHouseNo = "Not provided";
+                if (str.Positions.Count > 0)
+                {
+                    strStreet = str.Positions[0].Company.Name;
+                    if (str.Positions.Count > 1)
+                    {
+                        strHouseNo = str.Positions[1].Company.Name;
+                    }
+                }
+                strCountry = "Not provided";
+                NSUserDefaults.StandardUserDefaults.SetString(strPost, "CJobTitle");
+                NSUserDefaults.StandardUserDefaults.SetString(strStreet, "Address1");
+                NSUserDefaults.StandardUserDefaults.SetString(strCountry, "Address2");
+                NSUserDefaults.StandardUserDefaults.SetString(strTown, "Town");
+                NSUserDefaults.StandardUserDefaults.SetString(strHouseNo, "PostCode");
+            }
+            string pars = "{\"PushToken\":\"" + Vacancies.Token + "\",\"extraStateProvince\":\""+strState+"!"+strExtra2+"\",\"extraDateOfBirth\":\"\\/Date(1325376000000)\\/\",\"extraSex\":\"M\",\"extraPostCode\":\"" + strHouseNo + "\",\"extraCity\":\"" + strTown+"\",\"extraStreetAddress\":\"" + strCountry + "\",\"extraHouseNo\":\"" + strStreet + "\",\"EmailAddress\":\"" + emailAddress + "\",\"First_Name\":\"" + firstName + "\",\"Availability\":1,\"HasWorkPermit\":true,\"RequireSponsorship\":false,\"DeviceMD5\":\"" + Vacancies.DeviceId + "\",\"Nickname\":\"" + strSurname+"!"+strPost + "\",\"Phone\":\"" + strPhoneNo + "\",\"Last_Name\":\"" + lastName + "\",\"Citizenship\":\"" + strCountryCode + "\",\"Password\":\"" + HttpUtility.UrlEncode(strPassword) + "\"}";
+            string result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=register&Register=" + System.Uri.EscapeDataString(pars), null, false);
+            if (string.IsNullOrEmpty(result))
+            {
+                if (Vacancies.progress!=null)
+                    Vacancies.progress.Hide();
+                return;
+            }
+            result = result.Replace("ExtraDetails", "ExtraDetail");
+            datamap.dataresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
+            
+            string strGUID = deserialized2.data.GUID;
+            Vacancies.strGUID = strGUID;
+            result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token + "&Send=1", null, false);
+            if (string.IsNullOrEmpty(result) && Vacancies.progress != null)
+                Vacancies.progress.Hide();
+            DoLoginProcess(deserialized2, strPassword);
+        }
+        public void DoLoginProcess(datamap.dataresult people, string strPassword)
+        {
+            datamap.User user = null;
+            user = CSObject<datamap.User, int>.ReadSafe(1);
+            if (user == null)
+            {
+                user = CSObject<datamap.User>.New();
+            }
+            
+            user.FirstName = people.data.First_Name;
+            user.LastName = people.data.Last_Name;
+            user.Email = people.data.EmailAddress;
+            user.GUID = people.data.GUID;
+
+            user.Nickname = people.data.Nickname;
+            if(!string.IsNullOrEmpty(people.data.Phone))
+                user.PhoneNo = people.data.Phone;
+            user.Password = people.data.Password;
+
+            user.Citizenship = people.data.Citizenship;
+            vx.strCit = people.data.Citizenship;
+            Vacancies.strCitizen = string.Empty;
+            Vacancies.strPassword = people.data.Password;
+            Vacancies.strGUID = user.GUID;
+
+
+            if (people.data.ExtraDetail != null)
+            {
+
+
+                if (people.data.ExtraDetail.Length > 0)
+                {
+                    user.Line1 = people.data.ExtraDetail[0].extraHouseNo;
+                    user.Line2 = people.data.ExtraDetail[0].extraStreetAddress;
+                    user.City = people.data.ExtraDetail[0].extraCity;
+                    user.PostCode = people.data.ExtraDetail[0].extraPostCode;
+                    if (Vacancies.nAgency == 3084 || Vacancies.nAgency == 3091 || Vacancies.nAgency == 3061 || Vacancies.nAgency == 3094)
+                    {
+                        if (!string.IsNullOrEmpty(user.PostCode))
+                        {
+                            try
+                            {
+                                Vacancies.nBranch = Convert.ToInt32(user.PostCode);
+                            }
+                            catch
+                            {
+
+                            }
+                        }
+                    }
+                    user.Eligible = people.data.ExtraDetail[0].extraStateProvince;
+
+                }
+            }
+            user.SignedIn = true;
+            user.Save();
+            Vacancies.signedin = true;
+            Vacancies.strPhoneNo = user.PhoneNo;
+            Vacancies.strPassword = strPassword;
+
+            string pars = "{\"DeviceMD5\":\"" + Vacancies.DeviceId + "\"}";
+            string result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=device&GUID=" + people.data.GUID + "&Device=" + pars, null, false);
+            if (string.IsNullOrEmpty(result))
+            {
+                return;
+            }
+            else
+            {
+                datamap.deviceresult deserialized4 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.deviceresult>(result);
+
+                if (deserialized4.errorCode == 0)
+                {
+                    Vacancies.strPhoneNo = deserialized4.data.Phone;
+                    user.PhoneNo = deserialized4.data.Phone;
+                    user.Save();
+                }
+
+            }
+            result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=jobstatus&GUID=" + Vacancies.strGUID, null, false);
+            if (string.IsNullOrEmpty(result))
+            {
+                return;
+            }
+            if (!string.IsNullOrEmpty(result))
+            {
+                datamap.statusresult deserialized3 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.statusresult>(result);
+                if (deserialized3 != null)
+                {
+                    if (deserialized3.errorCode == 0)
+                    {
+                        if (deserialized3.data != null)
+                        {
+                            if (deserialized3.data.Count > 0)
+                            {
+                                foreach (datamap.retap status in deserialized3.data)
+                                {
+                                    string strp = "select jobid from job where JobID={0}";
+                                    status.JOBID = CSDatabase.GetScalar<int>(string.Format(strp, status.JOBID.ToString()));
+                                }
+                                for (int i = deserialized3.data.Count - 1; i >= 0; i--)
+                                {
+                                    if (deserialized3.data[i].JOBID == 0)
+                                    {
+                                        deserialized3.data.RemoveAt(i);
+                                    }
+                                }
+                            }
+                        }
+                        string fN = System.IO.Path.Combine(Vacancies.strPath, "App.json");
+
+                        using (var streamWriter = new StreamWriter(fN))
+                        {
+                            streamWriter.Write(Newtonsoft.Json.JsonConvert.SerializeObject(deserialized3));
+                            streamWriter.Close();
+                            Vacancies.status = deserialized3;
+                        }
+                    }
+                }
+            }
+            result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=listcvs&GUID=" + people.data.GUID, null, false);
+            if (string.IsNullOrEmpty(result))
+            {
+                return;
+            }
+            else
+            {
+                datamap.cvresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.cvresult>(result);
+                if (deserialized2.errorCode == 0)
+                {
+                    var streamWriter = new System.IO.StreamWriter(System.IO.Path.Combine(Vacancies.strPath, "CV.json"));
+                    streamWriter.Write(result);
+                    streamWriter.Close();
+                    Vacancies.myCV = deserialized2;
+                }
+            }
+
+            Vacancies.bLinkedReg = false;
+            if (Vacancies.bFromAvail || Vacancies.bFromcallme)
+            {
+                Vacancies.bFromAvail = false;
+                Vacancies.bFromcallme = false;
+                Finish();
+            }
+            else
+            {
+                this.Finish();
+                Intent intent2 = new Intent(this, typeof(Profile));
+                 intent2.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+                this.StartActivity(intent2);
+            }
+        }
+        public void Login()
+        {
+            Vacancies.progress = ProgressDialog.Show(this, "Connecting to LinkedIn              ", "Please Wait...", true);
+            string strLinkID = "YOUR_LINKEDIN_CLIENT_ID";
+            string strLinkSecret = "YOUR_LINKEDIN_CLIENT_SECRET";
+            Vacancies.client = new LinkedINRestClient(strLinkID, strLinkSecret, Vacancies.accessToken2);
+            Person str = Vacancies.client.RetrieveCurrentMemberProfile(ProfileField.All);
+            string emailAddress = str.EmailAddress;
+            string strCit = str.Location.Country.Code;
+
+            string firstName = str.FirstName;
+            string lastName = str.LastName;
+            string strPassword = Vacancies.accessToken2.Token;
+            string strPhoneNo = "Not Supplied";
+            if (str.PhoneNumbers.Count > 0)
+            {
+                strPhoneNo = str.PhoneNumbers[0].PhoneNumber;
+            }
+            string strState = string.Empty;
+            string strExtra2 = string.Empty;
+            string strHouseNo = string.Empty;
+            string strStreet = string.Empty;
+            string strTown = string.Empty;
+            string strCountry = string.Empty;
+            string strPost = string.Empty;
+            string strCountryCode=string.Empty;
+            if (str.Location!=null)
+            {
+                strTown = str.Location.Name;
+                strCountryCode = str.Location.Country.Code;
+            }
+            if (str.Positions.Count > 0)
+            {
+                strPost = str.Positions[0].Title;
+            }
+            string strSurname = string.Empty;
+            strHouseNo = Vacancies.nBranch.ToString();
+            if (Vacancies.bExtra2)
+            {
+                strStreet = "Not provided";
+                strHouseNo = "Not provided";
+                if (str.Positions.Count > 0)
+                {
+                    strStreet = str.Positions[0].Company.Name;
+                    if (str.Positions.Count > 1)
+                    {
+                        strHouseNo = str.Positions[1].Company.Name;
+                    }
+                }
+                strCountry = "Not provided";
+                NSUserDefaults.StandardUserDefaults.SetString(strPost, "CJobTitle");
+                NSUserDefaults.StandardUserDefaults.SetString(strStreet, "Address1");
+                NSUserDefaults.StandardUserDefaults.SetString(strCountry, "Address2");
+                NSUserDefaults.StandardUserDefaults.SetString(strTown, "Town");
+                NSUserDefaults.StandardUserDefaults.SetString(strHouseNo, "PostCode");
+            }
+            string pars = Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=register&Register={%22Social%22:%22true%22,%22Password%22:%22" + HttpUtility.UrlEncode(strPassword) + "%22,%22EmailAddress%22:%22" + emailAddress + "%22}";
+            string result = Vacancies.GetWeb(pars, null, false);
+            if (string.IsNullOrEmpty(result))
+            {
+                if (Vacancies.progress != null)
+                    Vacancies.progress.Hide();
+                return;
+            }
+            result = result.Replace("ExtraDetails", "ExtraDetail");
+            datamap.dataresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
+            if(deserialized2.errorCode == 0)
+            {
+                if (Vacancies.bLinkedReg)
+                {
+                    string strGUID = deserialized2.data.GUID;
+                    Vacancies.strGUID = strGUID;
+                    result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token + "&Send=0", null, false);
+                    if (string.IsNullOrEmpty(result) && Vacancies.progress != null)
+                        Vacancies.progress.Hide();
+                }
+                DoLoginProcess(deserialized2, strPassword);
+
+            }
+            else
+            {
+                if (deserialized2.errorCode == 3)
+                {
+                    if (Vacancies.nAgency == 3061)
+                    {
+                        strHouseNo = Vacancies.screen.ToString();
+                    }
+                    if (Vacancies.nAgency == 3091 || Vacancies.nAgency == 3084  || Vacancies.nAgency == 3094)
+                    {
+                        if (Vacancies.nBranch == 0)
+                        {
+                            Intent intent = new Intent(this, typeof(branch));
+                            StartActivityForResult(intent, 33);
+                            if (Vacancies.progress != null)
+                                Vacancies.progress.Hide();
+                            return;
+
+                        }
+                        else
+                        {
+                            strHouseNo = Vacancies.nBranch.ToString();
+                        }
+                    }
+                    if(Vacancies.nAgency == 3084 && string.IsNullOrEmpty(Vacancies.strExtra))
+                    {
+                        Intent intent=new Intent(this, typeof(ExtraDetailsITS));
+                        StartActivityForResult(intent, 44);
+                        if (Vacancies.progress != null)
+                            Vacancies.progress.Hide();
+                        return;
+                    }
+                    string pars2 = "{\"PushToken\":\"" + Vacancies.Token + "\",\"extraStateProvince\":\""+strState+"!"+strExtra2+"\",\"extraDateOfBirth\":\"\\/Date(1325376000000)\\/\",\"extraSex\":\"M\",\"extraPostCode\":\"" + strHouseNo + "\",\"extraCity\":\"" + strTown+"\",\"extraStreetAddress\":\"" + strCountry + "\",\"extraHouseNo\":\"" + strStreet + "\",\"EmailAddress\":\"" + emailAddress + "\",\"First_Name\":\"" + firstName + "\",\"Availability\":1,\"HasWorkPermit\":true,\"RequireSponsorship\":false,\"DeviceMD5\":\"" + Vacancies.DeviceId + "\",\"Nickname\":\"" + strSurname+"!"+strPost + "\",\"Phone\":\"" + strPhoneNo + "\",\"Last_Name\":\"" + lastName + "\",\"Citizenship\":\"" + strCountryCode + "\",\"Password\":\"" + HttpUtility.UrlEncode(strPassword) + "\"}";
+                    result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=register&Register=" + System.Uri.EscapeDataString(pars2), null, false);
+                    if (string.IsNullOrEmpty(result))
+                    {
+                        if (Vacancies.progress != null)
+                            Vacancies.progress.Hide();
+                        return;
+                    }
+                }
+                result = result.Replace("ExtraDetails", "ExtraDetail");
+                deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
+                string strGUID = deserialized2.data.GUID;
+                Vacancies.strGUID = strGUID;
+                result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token + "&Send=1", null, false);
+                if (string.IsNullOrEmpty(result) && Vacancies.progress != null)
+                    Vacancies.progress.Hide();
+                DoLoginProcess(deserialized2, strPassword);
+            }
+            if(Vacancies.progress != null)
+                Vacancies.progress.Hide();
+        }
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            int num = item.ItemId;
+            Vacancies.DoMenu(this, num);
+            this.Finish();
+            return true;
+        }
+        public void Reload()
+        {
+            Vacancies.linkedin();
+            if (Build.VERSION.SdkInt == BuildVersionCodes.IceCreamSandwichMr1)
+            {
+                webItem.SetBackgroundColor(Vacancies.WindowColor);
+            }
+            else
+            {
+                webItem.SetBackgroundColor(Android.Graphics.Color.Transparent);
+            }
+            webItem.LoadUrl(Vacancies.dropurl);
+        }
+        protected override void OnCreate(Bundle bundle)
+        {
+            
+            if ((int)Build.VERSION.SdkInt < 11)
+            {
+                RequestWindowFeature(WindowFeatures.NoTitle);
+            }
+            SetContentView(Resource.Layout.authdrop);
+            if (Vacancies.bLinkedReg)
+                Caption = "Login with LinkedIn";
+            else
+                Caption = "Authorize LinkedIn";
+            base.OnCreate(bundle);
+            ViewGroup mainView = (ViewGroup)Window.DecorView;
+            wb = new WebViewClientEx();
+            webItem = FindViewById<WebView>(Resource.Id.webView2);
+            webItem.SetWebViewClient(wb);
+            if (Vacancies.bImages)
+            {
+                mainView.SetBackgroundDrawable(Vacancies.background);
+            }
+            else
+            {
+                mainView.SetBackgroundColor(Vacancies.WindowColor);
+            }
+
+            if (Build.VERSION.SdkInt == BuildVersionCodes.IceCreamSandwichMr1)
+            {
+                webItem.SetBackgroundColor(Vacancies.WindowColor);
+            }
+            else
+            {
+                webItem.SetBackgroundColor(Android.Graphics.Color.Transparent);
+            }
+            webItem.Settings.JavaScriptEnabled = true;
+            Vacancies.linkedin();
+            string strUrl = Vacancies.dropurl;
+            string strXML = strUrl;
+            if (Vacancies.accessToken2 != null)
+            {
+                if (Vacancies.bLinkedReg)
+                    Login();
+                else
+                {
+                    string result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + Vacancies.strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token, null, false);
+                    result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=listcvs&GUID=" + Vacancies.strGUID, null, false);
+                    if (string.IsNullOrEmpty(result))
+                    {
+                        return;
+                    }
+                    else
+                    {
+                        datamap.cvresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.cvresult>(result);
+                        if (deserialized2.errorCode == 0)
+                        {
+                            var streamWriter = new System.IO.StreamWriter(System.IO.Path.Combine(Vacancies.strPath, "CV.json"));
+                            streamWriter.Write(result);
+                            streamWriter.Close();
+                            Vacancies.myCV = deserialized2;
+                            Vacancies.FileAdded = 2;
+                            Finish();
+                        }
+                    }
+                }
+            }
+            else
+            {
+                Vacancies.progress = ProgressDialog.Show(this, "Connecting to LinkedIn              ", "Please Wait...", true);
+                webItem.LoadUrl(strXML);
+            }
+        }
+    }
+}

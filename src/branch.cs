@@ -1,0 +1,60 @@
+using System;
+using Android.App;
+using Android.Widget;
+using MonoDroid.Dialog;
+
+using belreria;
+using Android.Content;
+using Android.Graphics;
+using Vici.CoolStorage;
+using Vici.Core;
+using datamap;
+using Android.OS;
+using Android.Views;
+
+
+namespace belreria
+{
+	[Activity(Label = "", WindowSoftInputMode = SoftInput.AdjustPan)]			
+	public class branch : DialogActivity
+	{
+		public branch() : base() { }
+		protected override void OnCreate (Bundle bundle)
+		{
+			InitializeRoot ();			
+			base.OnCreate (bundle);			
+		}
+
+		private void InitializeRoot() 
+		{
+			string [] arr = null;
+			// The branch list depends on the agency; any agency not named gets the default list.
+			if (Vacancies.nAgency == 3084)
+					 arr = new string[] { "Bristol & the West of England", "Wales" };
+			else if (Vacancies.nAgency == 3094)
+					 arr = new string[] { "Nottingham", "Derby", "Leicester", "Warrington", "Manchester", "Birmingham", "Sheffield", "Newcastle" };
+			else
+					 arr = new string[] { "Barnsley", "Hull", "Liverpool", "Newcastle", "Portsmouth", "Stoke", 
+				              "Warrington", "London & South East – Primary", "London & South East – Secondary", 
+						      "London & South East – SEN/TA", "London & South East – Nursery", "International", "Cardiff" };
+			Root = new RootElement("Branch");
+			Section sec = new Section ("Please select your Branch");
+			for (int i = 0; i < arr.Length; i++) 
+			{
+				// ra is declared before the delegate so the closure reads the element built just
+				// below.
+				RadioElement3 ra = null;
+				Action a = delegate {
+					Vacancies.nBranch = ra.nIdx;
+					Intent intent = new Intent();
+					SetResult(Result.Ok, intent);
+					Finish();
+				};
+				// Branch numbers start at 1, so 0 in nBranch means nothing has been chosen.
+				ra = new RadioElement3(arr[i], i+1, a);
+				sec.Add(ra);
+			}
+			Root.Add(sec);
+		}
+	}	
+}
