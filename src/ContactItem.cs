@@ -10,7 +10,6 @@ namespace belreria
 	using System;
 	using Android.Webkit;
 	using com.prilara.apscoregister;
-	using Android.Hardware;
 	using Vici.CoolStorage;
 
 	[Activity(Label="")]

@@ -10,7 +10,6 @@ using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using Android.Content;
 using Android.Graphics.Drawables;
-using Android.Support.V4.Content;
 namespace belreria
 {
 	[Activity(Label = "", WindowSoftInputMode = Android.Views.SoftInput.AdjustPan)]

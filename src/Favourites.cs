@@ -16,8 +16,6 @@ namespace belreria
 	using Android.Graphics;
 	using datamap;
 	using Android.Webkit;
-	using Android.Locations;
-	using Android.Support.V4.App;
 	using Xamarin.Controls;
 	using Android.Graphics.Drawables;
 	using Android;

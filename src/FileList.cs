@@ -20,7 +20,6 @@ using System.Text;
 using datamap;
 using System.IO;
 using File = Java.IO.File;
-using Fragment = Android.Support.V4.App.Fragment;
 
 namespace belreria
 {

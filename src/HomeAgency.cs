@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using datamap;
 using Vici.Core;
-using Android.Hardware;
 using Android.Graphics;
 using Newtonsoft.Json;
 
