@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Android.App;
 using MonoDroid.Dialog;
-using Vici.Core;
 using Vici.CoolStorage;
 using datamap;
 using System.Collections.Generic;

@@ -11,7 +11,6 @@ using Android.Graphics;
 using Android.Util;
 using datamap;
 using Vici.CoolStorage;
-using Vici.Core;
 using Android.Content.PM;
 using Android.Text;
 

@@ -1,7 +1,6 @@
 using Android.App;
 using Android.OS;
 using MonoDroid.Dialog;
-using Vici.Core;
 using Vici.CoolStorage;
 using datamap;
 using Android.Text;

@@ -3,7 +3,6 @@ using System.IO;
 using Android.App;
 using Android.OS;
 using MonoDroid.Dialog;
-using Vici.Core;
 using Vici.CoolStorage;
 using datamap;
 using Android.Text;

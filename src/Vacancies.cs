@@ -877,7 +877,7 @@ namespace belreria
 		public static string dropboxAppKey = string.Empty;
 		public static datamap.Job currentJob = null;
 		public static bool bJob = false;
-		public static datamap.Story Item = null;
+		public static datamap.NewStory Item = null;
 		public static datamap.JobCat currentCat = null;
 		public static int currentCatID = 0;
 		public static bool signedin = false;

@@ -7,7 +7,6 @@ using belreria;
 using Android.Content;
 using Android.Graphics;
 using Vici.CoolStorage;
-using Vici.Core;
 using datamap;
 using Android.OS;
 using Android.Views;

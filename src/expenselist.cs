@@ -10,7 +10,6 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using Android.Provider;
-using Vici.Core;
 using datasyncinterface;
 using teldebex;
 using System.Diagnostics;

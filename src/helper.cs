@@ -7,7 +7,6 @@ using System.Threading;
 using System.Xml;
 
 using Vici.CoolStorage;
-using Vici.Core;
 
 using Android.App;
 using Android.Content;

@@ -3,7 +3,6 @@ using Android.Content;
 using Android.OS;
 using Android.Widget;
 using MonoDroid.Dialog;
-using Vici.Core;
 using Android.Graphics;
 
 namespace belreria { 

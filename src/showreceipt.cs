@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Widget;
 using Vici.CoolStorage;
 using datamap;
-using Vici.Core;
 using datasyncinterface;
 using teldebex;
 using MonoDroid.Dialog;

@@ -7,7 +7,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using datamap;
-using Vici.Core;
 using Vici.CoolStorage;
 using Android.Text;
 using belreria;

@@ -333,6 +333,7 @@ namespace Android.App
 
 			public Builder SetTitle(string title) { dialog.SetTitle(title); return this; }
 			public Builder SetMessage(string message) { dialog.SetMessage(message); return this; }
+			public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { dialog.items = items; dialog.itemClick = handler; return this; }
 			public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) { return Button(-1, dialog.Context.GetString(textId), handler); }
 			public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { return Button(-1, text, handler); }
 			public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) { return Button(-2, dialog.Context.GetString(textId), handler); }
@@ -358,6 +359,8 @@ namespace Android.App
 
 		readonly SortedDictionary<int, KeyValuePair<string, EventHandler<DialogClickEventArgs>>> buttons = new SortedDictionary<int, KeyValuePair<string, EventHandler<DialogClickEventArgs>>>();
 		string message;
+		string[] items;
+		EventHandler<DialogClickEventArgs> itemClick;
 
 		AlertDialog(Context context) : base(context)
 		{
@@ -371,12 +374,20 @@ namespace Android.App
 		internal override IEnumerable<string> Describe()
 		{
 			yield return "dialog: " + (TitleText != null ? TitleText + ": " : "") + message;
+			for (int i = 0; items != null && i < items.Length; i++)
+				yield return "  [" + i + "] " + items[i];
 			foreach (var button in buttons.Reverse())
 				yield return "  " + (button.Key == -1 ? "positive" : button.Key == -2 ? "negative" : "neutral") + ": " + button.Value.Key;
 		}
 
 		internal override bool Press(int which)
 		{
+			if (which >= 0 && items != null && which < items.Length)
+			{
+				Dismiss();
+				itemClick?.Invoke(this, new DialogClickEventArgs(which));
+				return true;
+			}
 			KeyValuePair<string, EventHandler<DialogClickEventArgs>> button;
 			if (!buttons.TryGetValue(which, out button))
 				return false;
