@@ -9,7 +9,6 @@ namespace belreria
 	using Android.Widget;
 	using System;
 	using Android.Webkit;
-	using com.prilara.apscoregister;
 	using Vici.CoolStorage;
 
 	[Activity(Label="")]

@@ -24,8 +24,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Android.Text;
-using Dropins.Chooser.Library;
-using PXLIB;
 using belreria;
 
 

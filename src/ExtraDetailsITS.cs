@@ -10,7 +10,6 @@ using Android.Text;
 using Android.Widget;
 using Android.Graphics;
 using Android.Util;
-using System.Json;
 using Android.Content;
 using Android.Views;
 

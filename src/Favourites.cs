@@ -1,6 +1,5 @@
 namespace belreria
 {
-	using titanium.Xamarin.controller;
 	using Android.App;
 	using Android.Content;
 	using Android.OS;
@@ -9,14 +8,12 @@ namespace belreria
 	using Android.Views;
 	using Android.Widget;
 	using System;
-	using com.dropbox.client2;
 	using System.Linq;
 	using Vici.CoolStorage;
 	using Android.Net;
 	using Android.Graphics;
 	using datamap;
 	using Android.Webkit;
-	using Xamarin.Controls;
 	using Android.Graphics.Drawables;
 	using Android;
 

@@ -10,7 +10,6 @@ using Java.IO;
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using AAZWorkShop;
 using Vici.CoolStorage;
 using System.Linq;
 

@@ -1237,7 +1237,7 @@ namespace belreria
 				{
 					Vacancies.signedin = u.SignedIn;
 					Vacancies.strGUID = u.GUID;
-					CandidateState.strCit = u.Citizenship;
+					Vacancies.strCitvalue = u.Citizenship;
 				}
 				if (Vacancies.bSwitch)
 				{

@@ -137,6 +137,63 @@ namespace belreria {
 			// aapt resource value: 0x7f0a0001
 			public const int bWebImages = 2131361793;
 			
+			// aapt resource value: 0x7f0a0019
+			public const int ApplyButton = 2131361817;
+			
+			// aapt resource value: 0x7f0a001a
+			public const int AvailButton = 2131361818;
+			
+			// aapt resource value: 0x7f0a001b
+			public const int CallButton = 2131361819;
+			
+			// aapt resource value: 0x7f0a001c
+			public const int DiagButton = 2131361820;
+			
+			// aapt resource value: 0x7f0a001d
+			public const int EmailButton = 2131361821;
+			
+			// aapt resource value: 0x7f0a001e
+			public const int MeButton = 2131361822;
+			
+			// aapt resource value: 0x7f0a001f
+			public const int ReferButton = 2131361823;
+			
+			// aapt resource value: 0x7f0a0020
+			public const int SalButton = 2131361824;
+			
+			// aapt resource value: 0x7f0a0021
+			public const int SimilarButton = 2131361825;
+			
+			// aapt resource value: 0x7f0a0022
+			public const int SliderButton = 2131361826;
+			
+			// aapt resource value: 0x7f0a0023
+			public const int TweetButton = 2131361827;
+			
+			// aapt resource value: 0x7f0a0024
+			public const int bCizt = 2131361828;
+			
+			// aapt resource value: 0x7f0a0025
+			public const int bSimple = 2131361829;
+			
+			// aapt resource value: 0x7f0a0026
+			public const int bV1 = 2131361830;
+			
+			// aapt resource value: 0x7f0a0027
+			public const int citzButton = 2131361831;
+			
+			// aapt resource value: 0x7f0a0028
+			public const int extraButton = 2131361832;
+			
+			// aapt resource value: 0x7f0a0029
+			public const int extraButton2 = 2131361833;
+			
+			// aapt resource value: 0x7f0a002a
+			public const int newsButton = 2131361834;
+			
+			// aapt resource value: 0x7f0a002b
+			public const int nickButton = 2131361835;
+			
 			static Boolean() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -408,6 +465,30 @@ namespace belreria {
 			
 			// aapt resource value: 0x7f070030
 			public const int whiteText = 2131165232;
+			
+			// aapt resource value: 0x7f070057
+			public const int AppBar = 2131165271;
+			
+			// aapt resource value: 0x7f070058
+			public const int ButtonColor = 2131165272;
+			
+			// aapt resource value: 0x7f070059
+			public const int HeadlineColor = 2131165273;
+			
+			// aapt resource value: 0x7f07005a
+			public const int MainWindowColor = 2131165274;
+			
+			// aapt resource value: 0x7f07005b
+			public const int MainWindowColorA = 2131165275;
+			
+			// aapt resource value: 0x7f07005c
+			public const int Menu = 2131165276;
+			
+			// aapt resource value: 0x7f07005d
+			public const int TextColor = 2131165277;
+			
+			// aapt resource value: 0x7f07005e
+			public const int TypeTint = 2131165278;
 			
 			static Color() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -763,6 +844,57 @@ namespace belreria {
 			
 			// aapt resource value: 0x7f020053
 			public const int userguide = 2130837587;
+			
+			// aapt resource value: 0x7f020056
+			public const int arrow = 2130837590;
+			
+			// aapt resource value: 0x7f020057
+			public const int bullet_01 = 2130837591;
+			
+			// aapt resource value: 0x7f020058
+			public const int bullet_02 = 2130837592;
+			
+			// aapt resource value: 0x7f020059
+			public const int bullet_03 = 2130837593;
+			
+			// aapt resource value: 0x7f02005a
+			public const int custombutton = 2130837594;
+			
+			// aapt resource value: 0x7f02005b
+			public const int cv = 2130837595;
+			
+			// aapt resource value: 0x7f02005c
+			public const int ic_action_collections_collection = 2130837596;
+			
+			// aapt resource value: 0x7f02005d
+			public const int ic_action_collections_trash = 2130837597;
+			
+			// aapt resource value: 0x7f02005e
+			public const int ic_action_document = 2130837598;
+			
+			// aapt resource value: 0x7f02005f
+			public const int ic_action_new_document = 2130837599;
+			
+			// aapt resource value: 0x7f020060
+			public const int iphb = 2130837600;
+			
+			// aapt resource value: 0x7f020061
+			public const int ipmail = 2130837601;
+			
+			// aapt resource value: 0x7f020062
+			public const int knitback = 2130837602;
+			
+			// aapt resource value: 0x7f020063
+			public const int newsread = 2130837603;
+			
+			// aapt resource value: 0x7f020064
+			public const int newsunread = 2130837604;
+			
+			// aapt resource value: 0x7f020065
+			public const int selectall = 2130837605;
+			
+			// aapt resource value: 0x7f020066
+			public const int untick = 2130837606;
 			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1432,6 +1564,351 @@ namespace belreria {
 			// aapt resource value: 0x7f0b005f
 			public const int widget282 = 2131427423;
 			
+			// aapt resource value: 0x7f0b00db
+			public const int Data = 2131427547;
+			
+			// aapt resource value: 0x7f0b00dc
+			public const int DeleteBut = 2131427548;
+			
+			// aapt resource value: 0x7f0b00dd
+			public const int Done = 2131427549;
+			
+			// aapt resource value: 0x7f0b0400
+			public const int Done1 = 2131428352;
+			
+			// aapt resource value: 0x7f0b00de
+			public const int Exp_ButtonExpenses = 2131427550;
+			
+			// aapt resource value: 0x7f0b00df
+			public const int Exp_ButtonSend = 2131427551;
+			
+			// aapt resource value: 0x7f0b00e0
+			public const int LayoutRow1 = 2131427552;
+			
+			// aapt resource value: 0x7f0b00e1
+			public const int LayoutRow2 = 2131427553;
+			
+			// aapt resource value: 0x7f0b00e2
+			public const int LayoutRow3 = 2131427554;
+			
+			// aapt resource value: 0x7f0b00e3
+			public const int ListTitle = 2131427555;
+			
+			// aapt resource value: 0x7f0b00e4
+			public const int ListView02 = 2131427556;
+			
+			// aapt resource value: 0x7f0b00e5
+			public const int Name = 2131427557;
+			
+			// aapt resource value: 0x7f0b00e6
+			public const int brandname = 2131427558;
+			
+			// aapt resource value: 0x7f0b0401
+			public const int btn = 2131428353;
+			
+			// aapt resource value: 0x7f0b00e7
+			public const int btnInterested = 2131427559;
+			
+			// aapt resource value: 0x7f0b00e8
+			public const int btnMain2 = 2131427560;
+			
+			// aapt resource value: 0x7f0b00e9
+			public const int btnMain3 = 2131427561;
+			
+			// aapt resource value: 0x7f0b00ea
+			public const int btnMain4 = 2131427562;
+			
+			// aapt resource value: 0x7f0b00eb
+			public const int btnMain5 = 2131427563;
+			
+			// aapt resource value: 0x7f0b00ec
+			public const int button1 = 2131427564;
+			
+			// aapt resource value: 0x7f0b00ed
+			public const int buttonPage = 2131427565;
+			
+			// aapt resource value: 0x7f0b00ee
+			public const int buttonreg = 2131427566;
+			
+			// aapt resource value: 0x7f0b00ef
+			public const int buttons = 2131427567;
+			
+			// aapt resource value: 0x7f0b00f0
+			public const int calcbtn = 2131427568;
+			
+			// aapt resource value: 0x7f0b00f1
+			public const int calendarView = 2131427569;
+			
+			// aapt resource value: 0x7f0b00f2
+			public const int calendar_month_view = 2131427570;
+			
+			// aapt resource value: 0x7f0b00f3
+			public const int citizen = 2131427571;
+			
+			// aapt resource value: 0x7f0b00f4
+			public const int citizentitle = 2131427572;
+			
+			// aapt resource value: 0x7f0b00f5
+			public const int cv = 2131427573;
+			
+			// aapt resource value: 0x7f0b00f6
+			public const int cvspace = 2131427574;
+			
+			// aapt resource value: 0x7f0b00f7
+			public const int date = 2131427575;
+			
+			// aapt resource value: 0x7f0b00f8
+			public const int editTextfilter = 2131427576;
+			
+			// aapt resource value: 0x7f0b00f9
+			public const int elvExpandable = 2131427577;
+			
+			// aapt resource value: 0x7f0b00fa
+			public const int emailtitle = 2131427578;
+			
+			// aapt resource value: 0x7f0b00fb
+			public const int expandableListView1 = 2131427579;
+			
+			// aapt resource value: 0x7f0b00fc
+			public const int extrabtn = 2131427580;
+			
+			// aapt resource value: 0x7f0b00fd
+			public const int first = 2131427581;
+			
+			// aapt resource value: 0x7f0b00fe
+			public const int firsttitle = 2131427582;
+			
+			// aapt resource value: 0x7f0b00ff
+			public const int image2 = 2131427583;
+			
+			// aapt resource value: 0x7f0b0100
+			public const int imageButton1 = 2131427584;
+			
+			// aapt resource value: 0x7f0b0101
+			public const int imageButton2 = 2131427585;
+			
+			// aapt resource value: 0x7f0b0102
+			public const int imageCount = 2131427586;
+			
+			// aapt resource value: 0x7f0b0103
+			public const int imageIcon = 2131427587;
+			
+			// aapt resource value: 0x7f0b0104
+			public const int imageOn = 2131427588;
+			
+			// aapt resource value: 0x7f0b0105
+			public const int imageView = 2131427589;
+			
+			// aapt resource value: 0x7f0b0106
+			public const int imageView10 = 2131427590;
+			
+			// aapt resource value: 0x7f0b0107
+			public const int imageView11 = 2131427591;
+			
+			// aapt resource value: 0x7f0b0108
+			public const int imageView2 = 2131427592;
+			
+			// aapt resource value: 0x7f0b0109
+			public const int imageView3 = 2131427593;
+			
+			// aapt resource value: 0x7f0b010a
+			public const int imageView4 = 2131427594;
+			
+			// aapt resource value: 0x7f0b010b
+			public const int imageView6 = 2131427595;
+			
+			// aapt resource value: 0x7f0b010c
+			public const int img = 2131427596;
+			
+			// aapt resource value: 0x7f0b010d
+			public const int job = 2131427597;
+			
+			// aapt resource value: 0x7f0b010e
+			public const int joblistView1 = 2131427598;
+			
+			// aapt resource value: 0x7f0b010f
+			public const int knit = 2131427599;
+			
+			// aapt resource value: 0x7f0b0110
+			public const int last = 2131427600;
+			
+			// aapt resource value: 0x7f0b0111
+			public const int lasttitle = 2131427601;
+			
+			// aapt resource value: 0x7f0b0112
+			public const int line = 2131427602;
+			
+			// aapt resource value: 0x7f0b0113
+			public const int location = 2131427603;
+			
+			// aapt resource value: 0x7f0b0114
+			public const int menu_settings = 2131427604;
+			
+			// aapt resource value: 0x7f0b0115
+			public const int myListView1 = 2131427605;
+			
+			// aapt resource value: 0x7f0b0402
+			public const int myTextView1 = 2131428354;
+			
+			// aapt resource value: 0x7f0b0116
+			public const int myprofile = 2131427606;
+			
+			// aapt resource value: 0x7f0b0117
+			public const int newsDate = 2131427607;
+			
+			// aapt resource value: 0x7f0b0118
+			public const int newsIsRead = 2131427608;
+			
+			// aapt resource value: 0x7f0b0119
+			public const int newsTitle = 2131427609;
+			
+			// aapt resource value: 0x7f0b011a
+			public const int nickrow = 2131427610;
+			
+			// aapt resource value: 0x7f0b011b
+			public const int nicktitle = 2131427611;
+			
+			// aapt resource value: 0x7f0b011c
+			public const int not = 2131427612;
+			
+			// aapt resource value: 0x7f0b011d
+			public const int passwordtitle = 2131427613;
+			
+			// aapt resource value: 0x7f0b011e
+			public const int phone = 2131427614;
+			
+			// aapt resource value: 0x7f0b011f
+			public const int phonetitle = 2131427615;
+			
+			// aapt resource value: 0x7f0b0120
+			public const int profiletitle = 2131427616;
+			
+			// aapt resource value: 0x7f0b0121
+			public const int ratettedit = 2131427617;
+			
+			// aapt resource value: 0x7f0b0122
+			public const int register = 2131427618;
+			
+			// aapt resource value: 0x7f0b0403
+			public const int relTop = 2131428355;
+			
+			// aapt resource value: 0x7f0b0123
+			public const int scrollView1 = 2131427619;
+			
+			// aapt resource value: 0x7f0b0404
+			public const int sd_shift_delete = 2131428356;
+			
+			// aapt resource value: 0x7f0b0124
+			public const int searchbutton = 2131427620;
+			
+			// aapt resource value: 0x7f0b0125
+			public const int searcheditText = 2131427621;
+			
+			// aapt resource value: 0x7f0b0126
+			public const int searchlistView1 = 2131427622;
+			
+			// aapt resource value: 0x7f0b0405
+			public const int shiftcancel = 2131428357;
+			
+			// aapt resource value: 0x7f0b0406
+			public const int shiftcommit = 2131428358;
+			
+			// aapt resource value: 0x7f0b0127
+			public const int signin = 2131427623;
+			
+			// aapt resource value: 0x7f0b0128
+			public const int signout = 2131427624;
+			
+			// aapt resource value: 0x7f0b0129
+			public const int splash = 2131427625;
+			
+			// aapt resource value: 0x7f0b012a
+			public const int ss = 2131427626;
+			
+			// aapt resource value: 0x7f0b0407
+			public const int textView = 2131428359;
+			
+			// aapt resource value: 0x7f0b012b
+			public const int textView0 = 2131427627;
+			
+			// aapt resource value: 0x7f0b012c
+			public const int textView1 = 2131427628;
+			
+			// aapt resource value: 0x7f0b012d
+			public const int textView10 = 2131427629;
+			
+			// aapt resource value: 0x7f0b012e
+			public const int textView11 = 2131427630;
+			
+			// aapt resource value: 0x7f0b012f
+			public const int textView12 = 2131427631;
+			
+			// aapt resource value: 0x7f0b0130
+			public const int textView2 = 2131427632;
+			
+			// aapt resource value: 0x7f0b0131
+			public const int textView3 = 2131427633;
+			
+			// aapt resource value: 0x7f0b0132
+			public const int textView4 = 2131427634;
+			
+			// aapt resource value: 0x7f0b0133
+			public const int textView8 = 2131427635;
+			
+			// aapt resource value: 0x7f0b0134
+			public const int textView9 = 2131427636;
+			
+			// aapt resource value: 0x7f0b0135
+			public const int textViewX = 2131427637;
+			
+			// aapt resource value: 0x7f0b0136
+			public const int textViewname = 2131427638;
+			
+			// aapt resource value: 0x7f0b0137
+			public const int tigers = 2131427639;
+			
+			// aapt resource value: 0x7f0b0138
+			public const int title = 2131427640;
+			
+			// aapt resource value: 0x7f0b0139
+			public const int title_bar_left_menu = 2131427641;
+			
+			// aapt resource value: 0x7f0b013a
+			public const int title_bar_right_menu = 2131427642;
+			
+			// aapt resource value: 0x7f0b013b
+			public const int togglerow = 2131427643;
+			
+			// aapt resource value: 0x7f0b013c
+			public const int tv_GroupName = 2131427644;
+			
+			// aapt resource value: 0x7f0b013d
+			public const int tv_SubGroupIDKeyword = 2131427645;
+			
+			// aapt resource value: 0x7f0b013e
+			public const int tv_SubGroupIDValue = 2131427646;
+			
+			// aapt resource value: 0x7f0b013f
+			public const int tv_TotalProfit = 2131427647;
+			
+			// aapt resource value: 0x7f0b0140
+			public const int update = 2131427648;
+			
+			// aapt resource value: 0x7f0b0141
+			public const int viewTint = 2131427649;
+			
+			// aapt resource value: 0x7f0b0142
+			public const int viewapplications = 2131427650;
+			
+			// aapt resource value: 0x7f0b0408
+			public const int viewheadbg = 2131428360;
+			
+			// aapt resource value: 0x7f0b0143
+			public const int webView1 = 2131427651;
+			
+			// aapt resource value: 0x7f0b0144
+			public const int webView2 = 2131427652;
+			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -1454,6 +1931,9 @@ namespace belreria {
 			
 			// aapt resource value: 0x7f060002
 			public const int nLayout = 2131099650;
+			
+			// aapt resource value: 0x7f060004
+			public const int maxDistance2 = 2131099652;
 			
 			static Integer() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1717,6 +2197,135 @@ namespace belreria {
 			
 			// aapt resource value: 0x7f030053
 			public const int zxingscannerfragmentlayout = 2130903123;
+			
+			// aapt resource value: 0x7f030054
+			public const int Bizz = 2130903124;
+			
+			// aapt resource value: 0x7f030055
+			public const int CategoryItem = 2130903125;
+			
+			// aapt resource value: 0x7f030056
+			public const int Contact = 2130903126;
+			
+			// aapt resource value: 0x7f030057
+			public const int CustomJobListItem = 2130903127;
+			
+			// aapt resource value: 0x7f030058
+			public const int CustomJobListItem0 = 2130903128;
+			
+			// aapt resource value: 0x7f030059
+			public const int CustomJobListItem2 = 2130903129;
+			
+			// aapt resource value: 0x7f03005a
+			public const int CustomListItem = 2130903130;
+			
+			// aapt resource value: 0x7f03005b
+			public const int ExpHeader = 2130903131;
+			
+			// aapt resource value: 0x7f03005c
+			public const int ExpHeader1 = 2130903132;
+			
+			// aapt resource value: 0x7f03005d
+			public const int ExpHeader2 = 2130903133;
+			
+			// aapt resource value: 0x7f03005e
+			public const int FilterItem = 2130903134;
+			
+			// aapt resource value: 0x7f03005f
+			public const int ImageAndText = 2130903135;
+			
+			// aapt resource value: 0x7f030060
+			public const int ImageOnOff = 2130903136;
+			
+			// aapt resource value: 0x7f030061
+			public const int ImageOnOffCount = 2130903137;
+			
+			// aapt resource value: 0x7f030062
+			public const int ImageView = 2130903138;
+			
+			// aapt resource value: 0x7f030063
+			public const int NewsItem = 2130903139;
+			
+			// aapt resource value: 0x7f030064
+			public const int SavedView = 2130903140;
+			
+			// aapt resource value: 0x7f030065
+			public const int Setting = 2130903141;
+			
+			// aapt resource value: 0x7f030066
+			public const int Setting3049 = 2130903142;
+			
+			// aapt resource value: 0x7f030067
+			public const int ShiftCalendar = 2130903143;
+			
+			// aapt resource value: 0x7f030068
+			public const int TigerTraining = 2130903144;
+			
+			// aapt resource value: 0x7f030069
+			public const int activity_main = 2130903145;
+			
+			// aapt resource value: 0x7f03006a
+			public const int activity_main2 = 2130903146;
+			
+			// aapt resource value: 0x7f03006b
+			public const int activity_main3 = 2130903147;
+			
+			// aapt resource value: 0x7f03006c
+			public const int activity_main4 = 2130903148;
+			
+			// aapt resource value: 0x7f03006d
+			public const int activity_main6 = 2130903149;
+			
+			// aapt resource value: 0x7f03006e
+			public const int activity_main8 = 2130903150;
+			
+			// aapt resource value: 0x7f03006f
+			public const int activity_main9 = 2130903151;
+			
+			// aapt resource value: 0x7f030070
+			public const int authdrop = 2130903152;
+			
+			// aapt resource value: 0x7f030071
+			public const int candidate_detail = 2130903153;
+			
+			// aapt resource value: 0x7f030072
+			public const int contacts = 2130903154;
+			
+			// aapt resource value: 0x7f030073
+			public const int fileview = 2130903155;
+			
+			// aapt resource value: 0x7f030074
+			public const int jobapps = 2130903156;
+			
+			// aapt resource value: 0x7f030075
+			public const int listViewScreen = 2130903157;
+			
+			// aapt resource value: 0x7f030400
+			public const int multilinelistitem = 2130904064;
+			
+			// aapt resource value: 0x7f030076
+			public const int newsitemview = 2130903158;
+			
+			// aapt resource value: 0x7f030401
+			public const int newworkentry = 2130904065;
+			
+			// aapt resource value: 0x7f030077
+			public const int profile = 2130903159;
+			
+			// aapt resource value: 0x7f030078
+			public const int profile_view = 2130903160;
+			
+			// aapt resource value: 0x7f030079
+			public const int search = 2130903161;
+			
+			// aapt resource value: 0x7f03007a
+			public const int sociallinks = 2130903162;
+			
+			// aapt resource value: 0x7f03007b
+			public const int splash = 2130903163;
+			
+			// aapt resource value: 0x7f03007c
+			public const int splash2 = 2130903164;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -2196,6 +2805,123 @@ namespace belreria {
 			
 			// aapt resource value: 0x7f080090
 			public const int signincapt = 2131230864;
+			
+			// aapt resource value: 0x7f08009c
+			public const int BodyColor = 2131230876;
+			
+			// aapt resource value: 0x7f08009d
+			public const int Close = 2131230877;
+			
+			// aapt resource value: 0x7f08009e
+			public const int NoThanks = 2131230878;
+			
+			// aapt resource value: 0x7f08009f
+			public const int OK = 2131230879;
+			
+			// aapt resource value: 0x7f0800a0
+			public const int Ok = 2131230880;
+			
+			// aapt resource value: 0x7f0800a1
+			public const int YesPlease = 2131230881;
+			
+			// aapt resource value: 0x7f0800a2
+			public const int _OK = 2131230882;
+			
+			// aapt resource value: 0x7f0800a3
+			public const int buttons = 2131230883;
+			
+			// aapt resource value: 0x7f0800a4
+			public const int cancel = 2131230884;
+			
+			// aapt resource value: 0x7f0800a5
+			public const int citizenship = 2131230885;
+			
+			// aapt resource value: 0x7f0800a6
+			public const int delete = 2131230886;
+			
+			// aapt resource value: 0x7f0800a7
+			public const int email = 2131230887;
+			
+			// aapt resource value: 0x7f0800a8
+			public const int extra2btn = 2131230888;
+			
+			// aapt resource value: 0x7f0800a9
+			public const int extrabtn = 2131230889;
+			
+			// aapt resource value: 0x7f0800aa
+			public const int first = 2131230890;
+			
+			// aapt resource value: 0x7f0800ab
+			public const int last = 2131230891;
+			
+			// aapt resource value: 0x7f0800ac
+			public const int nick = 2131230892;
+			
+			// aapt resource value: 0x7f0800ad
+			public const int no = 2131230893;
+			
+			// aapt resource value: 0x7f0800ae
+			public const int notsigned = 2131230894;
+			
+			// aapt resource value: 0x7f0800af
+			public const int ok = 2131230895;
+			
+			// aapt resource value: 0x7f0800b0
+			public const int password = 2131230896;
+			
+			// aapt resource value: 0x7f0800b1
+			public const int phone = 2131230897;
+			
+			// aapt resource value: 0x7f0800b2
+			public const int pic = 2131230898;
+			
+			// aapt resource value: 0x7f0800b3
+			public const int pick = 2131230899;
+			
+			// aapt resource value: 0x7f0800b4
+			public const int pickpicture = 2131230900;
+			
+			// aapt resource value: 0x7f0800b5
+			public const int signed = 2131230901;
+			
+			// aapt resource value: 0x7f0800b6
+			public const int signin = 2131230902;
+			
+			// aapt resource value: 0x7f0800b7
+			public const int signout = 2131230903;
+			
+			// aapt resource value: 0x7f0800b8
+			public const int signup = 2131230904;
+			
+			// aapt resource value: 0x7f0800b9
+			public const int sociallinks = 2131230905;
+			
+			// aapt resource value: 0x7f0800ba
+			public const int sociallinksreglink = 2131230906;
+			
+			// aapt resource value: 0x7f0800bb
+			public const int sociallinkstxt = 2131230907;
+			
+			// aapt resource value: 0x7f0800bc
+			public const int sociallinkstxt1 = 2131230908;
+			
+			// aapt resource value: 0x7f0800bd
+			public const int strCancel = 2131230909;
+			
+			// aapt resource value: 0x7f0800be
+			public const int strYes = 2131230910;
+			
+			// aapt resource value: 0x7f0800bf
+			public const int takepicture = 2131230911;
+			
+			// aapt resource value: 0x7f0800c0
+			public const int title = 2131230912;
+			
+			// aapt resource value: 0x7f0800c1
+			public const int update = 2131230913;
+			
+			// aapt resource value: 0x7f0800c2
+			public const int yes = 2131230914;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -604,7 +604,7 @@ namespace belreria
 			it.StartActivity(intent);
 		}
 
-		public static void DoMenu(Context it, int id, int self)
+		public static void DoMenu(Context it, int id, int self = -1)
 		{
 			const ActivityFlags clearTopFlags = ActivityFlags.ClearTop | ActivityFlags.SingleTop | ActivityFlags.NewTask;
 			const ActivityFlags singleTopFlags = ActivityFlags.SingleTop | ActivityFlags.NewTask;

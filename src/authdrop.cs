@@ -18,9 +18,6 @@ using Vici.CoolStorage;
 using Android.Telephony;
 using Dropins.Chooser.Android;
 using LinkedINSharp;
-using LinkedINSharp.Model.Commands;
-using LinkedINSharp.Model.PeopleSearch;
-using LinkedINSharp.Model.Attributes;
 using LinkedINSharp.Model.People;
 
 

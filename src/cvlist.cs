@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using Android.Content;
 using Android.Graphics;
-using AAZWorkShop;
 using belreria;
 using System.IO;
 using Dropins.Chooser.Android;

@@ -1,5 +1,4 @@
 using System;
-using OxyPlot.Xamarin.Android;
 using System.Collections.Generic;
 using Vici.CoolStorage;
 using datamap;
@@ -10,13 +9,8 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using Android.Provider;
-using datasyncinterface;
-using teldebex;
 using System.Diagnostics;
 using Android.Graphics;
-using OxyPlot.Axes;
-using OxyPlot;
-using OxyPlot.Series;
 using MonoDroid.Dialog;
 
 namespace belreria

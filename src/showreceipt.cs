@@ -3,11 +3,10 @@ using System;
 using Android.App;
 using Android.Content;
 using Android.OS;
+using Android.Views;
 using Android.Widget;
 using Vici.CoolStorage;
 using datamap;
-using datasyncinterface;
-using teldebex;
 using MonoDroid.Dialog;
 using Android.Graphics;
 

@@ -1,5 +1,4 @@
 using Vici.CoolStorage;
-using Tax;
 
 namespace belreria.payroll
 {

@@ -70,10 +70,32 @@ namespace Android.Graphics
 
 	public class Bitmap : Java.Lang.Object
 	{
+		public enum Config
+		{
+			Argb8888 = 5,
+		}
+
+		int[] pixels;
+
 		internal Bitmap(int width, int height)
 		{
 			Width = width;
 			Height = height;
+		}
+
+		public static Bitmap CreateBitmap(int width, int height, Config config)
+		{
+			return new Bitmap(width, height) { pixels = new int[width * height] };
+		}
+
+		public void SetPixel(int x, int y, int color)
+		{
+			pixels[y * Width + x] = color;
+		}
+
+		public int GetPixel(int x, int y)
+		{
+			return pixels == null ? 0 : pixels[y * Width + x];
 		}
 
 		public int Width { get; }

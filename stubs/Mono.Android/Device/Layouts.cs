@@ -102,6 +102,11 @@ namespace Device
 			string name = Name(layoutId, "Layout");
 			if (name == null)
 				throw new Exception("Resource not found: layout 0x" + layoutId.ToString("x"));
+			return Inflate(context, name);
+		}
+
+		static View Inflate(Context context, string name)
+		{
 			string dir = Path.Combine(Phone.AppDir, "Resources", "layout");
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, "*.xml").FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)) : null;
 			if (file == null)
@@ -112,6 +117,8 @@ namespace Device
 		static View Create(Context context, XElement e)
 		{
 			string tag = e.Name.LocalName;
+			if (tag == "include")
+				return Inflate(context, ((string)e.Attribute("layout")).Substring(8));
 			Type type = tag.Contains('.')
 				? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(tag)).FirstOrDefault(t => t != null)
 				: new[] { "Android.Widget.", "Android.Views.", "Android.Webkit." }.Select(ns => typeof(View).Assembly.GetType(ns + tag)).FirstOrDefault(t => t != null);

@@ -61,6 +61,7 @@ namespace Device
 			foreach (string dir in new[] { FilesDir, SdCard, PrefsDir })
 				Directory.CreateDirectory(dir);
 			System.Environment.SetEnvironmentVariable("HOME", FilesDir);
+			System.Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", FilesDir);
 			string idFile = Path.Combine(DataDir, "device-id");
 			if (!File.Exists(idFile))
 				File.WriteAllText(idFile, new Random().Next(100000000, 999999999).ToString() + new Random().Next(100000, 999999).ToString());

@@ -214,6 +214,27 @@ namespace Device
 		/// <summary>The top activity with its views, lists, dialogs, then the toasts and intents since the last command.</summary>
 		public static string Screen()
 		{
+			if (!OnUiThread && !Ended)
+			{
+				string screen = null;
+				var done = new ManualResetEventSlim();
+				Post(() =>
+				{
+					try
+					{
+						screen = Screen();
+					}
+					finally
+					{
+						done.Set();
+					}
+				});
+				while (!done.Wait(50) && !Ended)
+				{
+				}
+				if (screen != null)
+					return screen;
+			}
 			var text = new StringBuilder();
 			Activity top = Ended ? null : Top;
 			if (top != null)
@@ -237,8 +258,8 @@ namespace Device
 		static void Describe(View view, StringBuilder text)
 		{
 			string id = view.IdName ?? (view.Id != 0 ? Layouts.Name(view.Id, "Id") : null);
-			if (id != null)
-				text.AppendLine(view.GetType().Name + " " + id + Content(view) + (Hidden(view) ? " hidden" : ""));
+			if (id != null || view.GetType().Assembly == App)
+				text.AppendLine(view.GetType().Name + (id != null ? " " + id : "") + Content(view) + (Hidden(view) ? " hidden" : ""));
 			var expandable = view as ExpandableListView;
 			var list = view as ListView;
 			if (expandable != null && expandable.ExpandableListAdapter != null)

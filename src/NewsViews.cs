@@ -1,0 +1,9 @@
+using Android.App;
+
+namespace belreria
+{
+	[Activity(Label = "News")]
+	public class NewsViews : ActivityA
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using Android.App;
+
+namespace belreria
+{
+	[Activity(Label = "Availability")]
+	public class availability : ActivityA
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using Android.App;
+
+namespace belreria
+{
+	[Activity(Label = "Jobs")]
+	public class joblist : ActivityA
+	{
+	}
+}
