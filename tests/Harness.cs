@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Runtime.Loader;
+using Microsoft.Data.Sqlite;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace tests
+{
+	/// <summary>The agency server stub on a free loopback port with a fresh store; the app reaches it through the proxy setting.</summary>
+	public sealed class Server : IDisposable
+	{
+		readonly Microsoft.AspNetCore.Builder.WebApplication app;
+		public readonly string Folder = Path.Combine(Path.GetTempPath(), "belreria-tests", Guid.NewGuid().ToString("N"));
+
+		public Server()
+		{
+			app = server.Program.Start(new[] { "--urls", "http://127.0.0.1:0", "--data", Path.Combine(Folder, "server") });
+			Proxy = new WebProxy(new List<string>(app.Urls)[0]);
+			WebRequest.DefaultWebProxy = Proxy;
+		}
+
+		public WebProxy Proxy { get; }
+
+		/// <summary>Runs SQL on the server's store, with @p0, @p1... for the values.</summary>
+		public object Sql(string sql, params object[] values)
+		{
+			return Query(Path.Combine(Folder, "server", "store.db3"), sql, values);
+		}
+
+		public static object Query(string database, string sql, params object[] values)
+		{
+			using (var connection = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = database, Pooling = false }.ToString()))
+			{
+				connection.Open();
+				SqliteCommand command = connection.CreateCommand();
+				command.CommandText = sql;
+				for (int i = 0; i < values.Length; i++)
+					command.Parameters.AddWithValue("@p" + i, values[i]);
+				return command.ExecuteScalar();
+			}
+		}
+
+		public void Dispose()
+		{
+			app.StopAsync().Wait();
+		}
+	}
+
+	[CollectionDefinition("app")]
+	public class AppCollection : ICollectionFixture<Server>
+	{
+	}
+
+	/// <summary>
+	/// A phone running the app through the device stand-in, as device/ does. Each phone loads the app
+	/// afresh, so its static state starts new, as a new process would; its storage is a folder that
+	/// outlives it, so a second phone on the same folder is the app started again.
+	/// </summary>
+	public sealed class Phone : IDisposable
+	{
+		class Process : AssemblyLoadContext
+		{
+			public Process() : base(true)
+			{
+			}
+
+			protected override Assembly Load(AssemblyName name)
+			{
+				string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+				return File.Exists(path) && !name.Name.StartsWith("xunit") && name.Name != "tests" ? LoadFromAssemblyPath(path) : null;
+			}
+		}
+
+		readonly Process process = new Process();
+		readonly Type device;
+
+		public Phone(string folder, params string[] sets)
+		{
+			Folder = folder;
+			device = process.LoadFromAssemblyName(new AssemblyName("Mono.Android")).GetType("Device.Phone");
+			Call("Start", process.LoadFromAssemblyName(new AssemblyName("belreria")), folder, sets);
+			Screen = (string)Call("Screen");
+		}
+
+		public string Folder { get; }
+
+		/// <summary>What the screen showed after the last command.</summary>
+		public string Screen { get; private set; }
+
+		public bool Ended { get { return (bool)device.GetField("Ended").GetValue(null); } }
+
+		/// <summary>The app's database on the phone.</summary>
+		public string Database { get { return Path.Combine(Folder, "files", "pol.db3"); } }
+
+		object Call(string method, params object[] args)
+		{
+			return device.GetMethod(method).Invoke(null, args);
+		}
+
+		/// <summary>Runs the device commands, one a line, and returns the last screen.</summary>
+		public string Run(params string[] commands)
+		{
+			foreach (string command in commands)
+				Screen = (string)Call("Run", command);
+			return Screen;
+		}
+
+		/// <summary>A fresh phone past the splash screen.</summary>
+		public static Phone Home(params string[] sets)
+		{
+			var phone = new Phone(Path.Combine(Path.GetTempPath(), "belreria-tests", Guid.NewGuid().ToString("N")), sets);
+			phone.Run("wait 5600");
+			return phone;
+		}
+
+		public void Dispose()
+		{
+			Call("Stop");
+			process.Unload();
+		}
+	}
+}
