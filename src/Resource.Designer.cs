@@ -2584,6 +2584,9 @@ namespace belreria {
 			// aapt resource value: 0x7f08008e
 			public const int btnRegisterWithAgencyWebSite = 2131230862;
 			
+			// aapt resource value: 0x7f080800
+			public const int btnSettings = 2131232768;
+			
 			// aapt resource value: 0x7f08001e
 			public const int btnSignIn = 2131230750;
 			
