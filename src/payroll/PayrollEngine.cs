@@ -70,11 +70,11 @@ namespace belreria.payroll
 			decimal dec_TaxCap2;
 			bool blnReturn = false;
 			m_decCode = pdecCode;
-			// Splits the code into whole 500-point bands plus a remainder. Convert.ToInt32 rounds
-			// to the nearest whole number rather than truncating. Code 1100 gives 1099/500 =
+			// Splits the code into whole 500-point bands plus a remainder; the cast truncates, so
+			// code 944 gives 1 band and 444. Code 1100 gives 1099/500 =
 			// 2.198, so the quotient is 2 and the remainder is 0.198*500+1 = 100.
 			dec_Result = (m_decCode - 1) / 500;
-			int_TaxRate1Threshold = Convert.ToInt32(dec_Result);
+			int_TaxRate1Threshold = (int)dec_Result;
 			m_decQuotient = int_TaxRate1Threshold;
 			m_decRemainder = (dec_Result - m_decQuotient) * 500 + 1;
 			// Per-period free pay. For code 1100 the week figure is (1000+9)/52 + 2*96.16 =
