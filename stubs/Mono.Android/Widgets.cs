@@ -346,6 +346,7 @@ namespace Android.Widget
 			ExpandableListAdapter = adapter;
 			Rows.Clear();
 			childRows.Clear();
+			expanded.Clear();
 		}
 
 		public bool ExpandGroup(int groupPos) { return expanded.Add(groupPos); }
