@@ -117,9 +117,8 @@ namespace belreria
                 display = item.NewCats.Where(p => p.NewStories.CountFast > 0).OrderedBy("Date");
                 if (Vacancies.nAgency == 3079 || Vacancies.nAgency == 3023)
                 {
-                    // Unlike ContactCatlist, which tests screen != 0, this skips filtering only on
-                    // -1. A screen of 0 would index strIndustry[-1] and throw.
-                    if (Vacancies.screen != -1)// 1 means general full list, 2 specifc, 3 Go back and 4 contractors back
+                    // As in ContactCatlist, a screen of 0 means no industry filter.
+                    if (Vacancies.screen != 0)// 1 means general full list, 2 specifc, 3 Go back and 4 contractors back
                     {
                         string strFind = Vacancies.strIndustry[Vacancies.screen - 1];
                         // Walks backwards so that Remove does not shift the indexes still to be

@@ -94,6 +94,9 @@ namespace tests
 
 		public bool Ended { get { return (bool)device.GetField("Ended").GetValue(null); } }
 
+		/// <summary>The activity on top, for what the screen does not print (a picture's pixels).</summary>
+		public dynamic Top { get { return device.GetProperty("Top").GetValue(null); } }
+
 		/// <summary>The app's database on the phone.</summary>
 		public string Database { get { return Path.Combine(Folder, "files", "pol.db3"); } }
 
