@@ -97,6 +97,12 @@ namespace tests
 		/// <summary>The app's database on the phone.</summary>
 		public string Database { get { return Path.Combine(Folder, "files", "pol.db3"); } }
 
+		/// <summary>A static field of one of the app's classes, as the app now holds it.</summary>
+		public object Static(string type, string field)
+		{
+			return process.LoadFromAssemblyName(new AssemblyName("belreria")).GetType(type).GetField(field).GetValue(null);
+		}
+
 		object Call(string method, params object[] args)
 		{
 			return device.GetMethod(method).Invoke(null, args);

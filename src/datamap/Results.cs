@@ -87,6 +87,7 @@ namespace datamap
 	public class QueryResult
 	{
 		public int JobID { get; set; }
+		public int Viewed { get; set; }
 	}
 
 	public class doubleResult

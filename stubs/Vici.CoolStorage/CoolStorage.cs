@@ -108,6 +108,15 @@ namespace Vici.CoolStorage
 			return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		}
 
+		/// <summary>Name and value pairs ("@Title", value, ...) as named parameters.</summary>
+		internal static List<KeyValuePair<string, object>> Named(object[] parameters)
+		{
+			var named = new List<KeyValuePair<string, object>>();
+			for (int i = 0; i + 1 < parameters.Length; i += 2)
+				named.Add(new KeyValuePair<string, object>((string)parameters[i], parameters[i + 1]));
+			return named;
+		}
+
 		public static int ExecuteNonQuery(string sql)
 		{
 			return Run(sql, null, c => c.ExecuteNonQuery());
@@ -118,10 +127,10 @@ namespace Vici.CoolStorage
 			return (T)FromDb(Run(sql, null, c => c.ExecuteScalar()), typeof(T));
 		}
 
-		/// <summary>The rows of a query as objects of T, columns set on the fields or properties of the same name.</summary>
-		public static T[] RunQuery<T>(string sql) where T : new()
+		/// <summary>The rows of a query as objects of T, columns set on the fields or properties of the same name; parameters as in List.</summary>
+		public static T[] RunQuery<T>(string sql, params object[] parameters) where T : new()
 		{
-			return Run(sql, null, c =>
+			return Run(sql, Named(parameters), c =>
 			{
 				var rows = new List<T>();
 				using (SqliteDataReader reader = c.ExecuteReader())
@@ -198,10 +207,7 @@ namespace Vici.CoolStorage
 		/// <summary>The rows matching a filter with named parameters: List("Title = @Title", "@Title", value).</summary>
 		public static CSList<T> List(string filter, params object[] parameters)
 		{
-			var named = new List<KeyValuePair<string, object>>();
-			for (int i = 0; i + 1 < parameters.Length; i += 2)
-				named.Add(new KeyValuePair<string, object>((string)parameters[i], parameters[i + 1]));
-			return new CSList<T>(filter, named, null);
+			return new CSList<T>(filter, CSDatabase.Named(parameters), null);
 		}
 
 		public static T ReadFirst(string filter)
