@@ -63,8 +63,8 @@ namespace belreria
 		public override Boolean OnTouchEvent (MotionEvent e) {
 			// Screen pixels are scaled back to design space. On a 1280x1920 screen a tap at (520,
 			// 800) becomes (260, 400), which is hotspot 1.
-			int X = (int)(e.GetX() / vRatio);
-			int Y = (int)(e.GetY () / hRatio);
+			int X = (int)(e.GetX() / hRatio);
+			int Y = (int)(e.GetY () / vRatio);
 			int hotspot = getHotspotColor(X, Y);
 
 			if (hotspot != -1) {
@@ -164,7 +164,7 @@ namespace belreria
 			DisplayMetrics metrics = Resources.DisplayMetrics;	
 
 			// The design reference is 640x960. hRatio is built from the width and vRatio from the
-			// height, and OnTouchEvent uses them the other way round.
+			// height.
 			double hr = (double)(metrics.WidthPixels / 640.0);
 			hRatio = hr;
 			vRatio = (double)(metrics.HeightPixels/960.0);

@@ -858,6 +858,12 @@ namespace belreria
             this.items = it.NewStories.OrderedBy("Date-");
             this.bPhone = Vacancies.IsPhone(context);
         }
+        public NewsItemListAdapter(Activity context, CSList<datamap.NewStory> it)
+        {
+            this.context = context;
+            this.items = it;
+            this.bPhone = Vacancies.IsPhone(context);
+        }
         public override int Count
         {
             // CountFast asks the database for the count instead of loading the list, so this stays

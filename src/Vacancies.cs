@@ -845,7 +845,7 @@ namespace belreria
 		public static string strRoot = "http://sqlite.jobsapp.example/";
 		public static string strAvailBasic = "http://sqlite.jobsapp-uk.example/availbasic.aspx";
 		public static string[] strIndustry = new string[] { "Oil & Gas", "Drilling", "Renewables", "Power", "Smart", "Nuclear", "Mining", "Finance", "Marine", "Talent" };
-		public static string[] tints = new string[] { "#f89728", "#8D182A", "#6cb33f", "#ef4135", "#ffc425", "#0096d6", "#B34238", "#782C84", "#4B5AE", "#4B5AE" };
+		public static string[] tints = new string[] { "#f89728", "#8D182A", "#6cb33f", "#ef4135", "#ffc425", "#0096d6", "#B34238", "#782C84", "#4B5AE0", "#4B5AE0" };
 		public static Color TintColor = Color.ParseColor("#003a65");
 		public static Color WindowColorA = Color.ParseColor("#7d103b5c");
 		public static Color MenuColor = Color.White;

@@ -26,6 +26,11 @@ INSERT INTO Industry (IndustryID, AgencyID, Title)
 SELECT AgencyID * 100 + column1, AgencyID, column2 FROM Agency, (VALUES
 	(1, 'Oil & Gas'), (2, 'Drilling'), (3, 'Renewables'), (4, 'Power'), (5, 'Smart'));
 
+-- The builds of 3023 and 3079 choose among ten industries: these five have no job category.
+INSERT INTO Industry (IndustryID, AgencyID, Title)
+SELECT AgencyID * 100 + column1, AgencyID, column2 FROM Agency, (VALUES
+	(6, 'Nuclear'), (7, 'Mining'), (8, 'Finance'), (9, 'Marine'), (10, 'Talent')) WHERE AgencyID IN (3023, 3079);
+
 INSERT INTO JobCat (CatID, AgencyID, IndustryID, Title, Date)
 SELECT AgencyID * 100 + column1, AgencyID, AgencyID * 100 + column1, column2, strftime('%Y-%m-%d 08:00:00.000', 'now', '-30 days') FROM Agency, (VALUES
 	(1, 'Engineering'), (2, 'Rig Crew'), (3, 'Wind & Solar'), (4, 'Electrical'), (5, 'Smart Technology'));
