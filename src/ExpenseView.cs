@@ -274,7 +274,7 @@ namespace belreria
 		{
 			// A mileage line cannot be saved without a valid vehicle. The vehicle screen opens
 			// instead and the form stays open.
-			if (expense.bMileage && !catlist.Vehicle.IsValid ()) {
+			if (expense.bMileage && (catlist.Vehicle == null || !catlist.Vehicle.IsValid ())) {
 				act.Invoke ();
 				return;
 			}
@@ -296,9 +296,8 @@ namespace belreria
 					if (expense.Valid ()) {
 						catlist.m_Categories [nSection].AddExpense (expense, catlist);
 						catlist.m_Categories [nSection].m_Expenses.Sort ((p1, p2) => DateTime.Compare (p1.date, p2.date));
-						// ExpenseRow is set to the last index of the category once the sort has
-						// run.
-						Vacancies.ExpenseRow = catlist.m_Categories [nSection].Count - 1;
+						// ExpenseRow is set to the new line's index once the sort has run.
+						Vacancies.ExpenseRow = catlist.m_Categories [nSection].m_Expenses.IndexOf (expense);
 					} else {
 						return;
 					}
@@ -370,15 +369,16 @@ namespace belreria
 			// The category title picks the layout. Mileage swaps the static Price field for a
 			// whole-number "Miles" field and adds the vehicle button, with no quantity or VAT
 			// rows.
+			// The new field keeps the Enter handler of the one it replaces.
 			if (Title == "Mileage") {
-				Price = new EntryElement ("Miles", strPrice) { Numeric = true };
+				Price = new EntryElement ("Miles", strPrice) { Numeric = true, KeyPress = Price.KeyPress };
 				bMileage = true;
 				ButtonElement selvehicle = new ButtonElement ("Vehicle", act);
 				Root = new RootElement (Title) { new Section (string.Empty) { shiftDescription, eDate, Price, selvehicle, takerec }, 
 					secRec
 				};
 			} else {
-				Price = new EntryElement ("Price", strPrice) { Numeric = true, NumericDecimal = true };
+				Price = new EntryElement ("Price", strPrice) { Numeric = true, NumericDecimal = true, KeyPress = Price.KeyPress };
 			
 				Root = new RootElement (Title) { new Section (string.Empty) { shiftDescription, eDate, Price, Qty, claimAmount, vatAmount, calcvat,takerec }, 
 					secRec
@@ -452,7 +452,7 @@ namespace belreria
 							catlist.m_Categories [nSection].RemoveExpense (localexpense, catlist);
 							datamap.DefaultExpenses.Save ();
 						}
-						if (localexpense.Receipts != null && expense.Receipts.Count > 0) {
+						if (expense.Receipts != null && expense.Receipts.Count > 0) {
 							for (int i = 0; i < expense.Receipts.Count; i++) {
 								if (System.IO.File.Exists (expense.Receipts [i].strPath)) {
 									System.IO.File.Delete (expense.Receipts [i].strPath);
@@ -483,6 +483,7 @@ namespace belreria
 				claimAmount.Value = expense.NetAmount.ToString();
 				shiftDescription.Value = expense.strDescription;
 				dtlocal = expense.date;
+				eDate.Value = dtlocal.ToString ("dd/MM/yyyy");
 			} else {
 				localexpense = null;
 				expense = new datamap.Expense ();

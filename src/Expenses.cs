@@ -116,10 +116,11 @@ namespace belreria
             }
 
             // Redraw makes the calendar call IsDateExpense for each day, and each call rebuilds
-            // the list from that day's expenses.
+            // the list from that day's expenses, so the chosen day's are loaded again after it.
             Ea.NotifyDataSetChanged();
 
             calendarView.Redraw();
+            HasExpense(Vacancies.ExpenseDate.Date);
         }
 
         /// <summary>
@@ -474,6 +475,9 @@ namespace belreria
             calendarView.SetDate(DateTime.Now, true);
             calendarView.OnDateSelect = (date) =>
             {
+                // New expenses are for the chosen day, and the list shows its expenses.
+                Vacancies.ExpenseDate = date;
+                HasExpense(date);
             };
 
             calendarView.OnMonthChanged = (obj) => Console.WriteLine("Month changed! New date: {0}", obj.ToShortDateString());
@@ -481,7 +485,7 @@ namespace belreria
             calendarView.IsDateAvailable = date => (date.Date <= DateTime.Today.Date);
             calendarView.IsDateMarked = date => true;
             // Each day the calendar asks about also reloads the list with that day's entries, so
-            // the list ends up showing the last day queried.
+            // after a redraw the list is loaded again for the chosen day.
             calendarView.IsDateExpense = date =>
             {
 

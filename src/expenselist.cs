@@ -27,8 +27,8 @@ namespace belreria
         private ViewGroup view;
         private ExpenseListAdapter ex;
         /// <summary>
-        /// Keys are category descriptions and lists hold "ddd dd MMM,description" rows in the same
-        /// order as each category's m_Expenses, so row indexes line up with Vacancies.ExpenseRow.
+        /// Keys are category descriptions and lists hold "ddd dd MMM,description" rows of the shown
+        /// expenses in the order of each category's m_Expenses; nPos is the row clicked.
         /// </summary>
         Dictionary<string, List<string>> dictGroup = new Dictionary<string, List<string>>();
         List<string> lstKeys = new List<string>();
@@ -57,30 +57,35 @@ namespace belreria
                 if (data.GetBooleanExtra("bEdit", false))
                     {
                     // A non-negative ExpenseRow means the row was edited and is re-rendered in
-                    // place; a negative one encodes a deletion, where -(row + 1) recovers the
-                    // index, e.g. -3 removes row 2.
+                    // place; a negative one encodes a deletion of the clicked row.
                     if (Vacancies.ExpenseRow >= 0)
                         {
                         var ExpRow = Vacancies.ExpenseClaim.m_Categories[Vacancies.ExpenseCatID].m_Expenses[Vacancies.ExpenseRow];
                         // Category descriptions must be unique, as both the dictionary key here
                         // and the Add calls below would clash on a duplicate.
-                        dictGroup[Vacancies.ExpenseClaim.m_Categories[Vacancies.ExpenseCatID].strDescription][Vacancies.ExpenseRow] = ExpRow.date.ToString("ddd dd MMM") + "," + ExpRow.strDescription;
+                        dictGroup[Vacancies.ExpenseClaim.m_Categories[Vacancies.ExpenseCatID].strDescription][nPos] = ExpRow.date.ToString("ddd dd MMM") + "," + ExpRow.strDescription;
                         }
                     else
                         {
-                        dictGroup[Vacancies.ExpenseClaim.m_Categories[Vacancies.ExpenseCatID].strDescription].RemoveAt(-(Vacancies.ExpenseRow + 1));
+                        dictGroup[Vacancies.ExpenseClaim.m_Categories[Vacancies.ExpenseCatID].strDescription].RemoveAt(nPos);
                         }
                     }
                 else
                     {
                     // For an add, ExpenseRow must point at the new expense that ExpenseView
-                    // created in that category.
+                    // created in that category; its row goes in at its place among the shown.
                     var ExpRow = Vacancies.ExpenseClaim.m_Categories[Vacancies.ExpenseCatID].m_Expenses[Vacancies.ExpenseRow];
-                    dictGroup[Vacancies.ExpenseClaim.m_Categories[Vacancies.ExpenseCatID].strDescription].Add(ExpRow.date.ToString("ddd dd MMM") + "," + ExpRow.strDescription);
+                    dictGroup[Vacancies.ExpenseClaim.m_Categories[Vacancies.ExpenseCatID].strDescription].Insert(Vacancies.ExpenseClaim.m_Categories[Vacancies.ExpenseCatID].m_Expenses.FindAll(Shown).IndexOf(ExpRow), ExpRow.date.ToString("ddd dd MMM") + "," + ExpRow.strDescription);
                     }
                 ex.NotifyDataSetChanged();
                 }
             }
+        /// <summary>Whether the list shows the expense: all of the claim, or the day view's (its button then reads "View Claim").</summary>
+        bool Shown(datamap.Expense expense)
+            {
+            return FindViewById<Button>(Resource.Id.Done).Text == "View Day" || expense.date.Date == Vacancies.ExpenseDate.Date;
+            }
+
         protected override void OnResume()
             {
             base.OnResume();
@@ -210,7 +215,9 @@ namespace belreria
             ev.ChildClick += (sender, e) =>
                 {
                     Vacancies.ExpenseCatID = e.GroupPosition;
-                    Vacancies.ExpenseRow = e.ChildPosition;
+                    // In the day view the rows are only the day's, so the row's expense is found among them.
+                    nPos = e.ChildPosition;
+                    Vacancies.ExpenseRow = catlist.m_Categories[e.GroupPosition].m_Expenses.IndexOf(catlist.m_Categories[e.GroupPosition].m_Expenses.FindAll(Shown)[nPos]);
                     Intent ii = new Intent(this, typeof (ExpenseView));
                     ii.PutExtra("bEdit", true);
                     StartActivityForResult(ii, 0);

@@ -17,11 +17,11 @@ namespace datamap
 			Vacancies.ExpenseSave(JsonConvert.SerializeObject(Vacancies.ExpenseClaim));
 		}
 
-		/// <summary>A claim with no expenses in its categories.</summary>
+		/// <summary>A claim with no expenses in its categories: the claim's details (a form of their own), mileage and fuel.</summary>
 		public static ExpenseClaim Empty()
 		{
 			var claim = new ExpenseClaim();
-			foreach (string category in new[] { "Claim Details", "Mileage", "Travel", "Subsistence" })
+			foreach (string category in new[] { "Claim Details", "Mileage", "Fuel" })
 				claim.m_Categories.Add(new ExpenseCategory { strDescription = category });
 			return claim;
 		}

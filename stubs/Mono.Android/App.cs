@@ -158,7 +158,8 @@ namespace Android.App
 
 		internal bool CreateMenu(IMenu menu) { return OnCreateOptionsMenu(menu); }
 		internal bool SelectMenu(IMenuItem item) { return OnOptionsItemSelected(item); }
-		internal bool Touch(MotionEvent e) { return OnTouchEvent(e); }
+		/// <summary>A view that takes touches gets them first, in the touch's own coordinates (the device lays nothing out), then the activity.</summary>
+		internal bool Touch(MotionEvent e) { return Window.DecorView.Find(v => v.Visibility == ViewStates.Visible && v.OnTouchEvent(e)) != null || OnTouchEvent(e); }
 
 		public void RequestWindowFeature(WindowFeatures featureId)
 		{

@@ -177,6 +177,11 @@ namespace Android.Views
 			FocusChange?.Invoke(this, new FocusChangeEventArgs(hasFocus));
 		}
 
+		public virtual bool OnTouchEvent(MotionEvent e)
+		{
+			return false;
+		}
+
 		public void SetBackgroundColor(Color color)
 		{
 			Background = new ColorDrawable(color);

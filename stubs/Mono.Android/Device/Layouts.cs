@@ -120,7 +120,7 @@ namespace Device
 			if (tag == "include")
 				return Inflate(context, ((string)e.Attribute("layout")).Substring(8));
 			Type type = tag.Contains('.')
-				? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(tag)).FirstOrDefault(t => t != null)
+				? Phone.App.GetType(tag) ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(tag)).FirstOrDefault(t => t != null)
 				: new[] { "Android.Widget.", "Android.Views.", "Android.Webkit." }.Select(ns => typeof(View).Assembly.GetType(ns + tag)).FirstOrDefault(t => t != null);
 			if (type == null)
 				type = tag.Contains('.') || !e.HasElements ? typeof(View) : typeof(ViewGroup);
