@@ -566,6 +566,7 @@ namespace belreria
 								Vacancies.strGUID= mL.data.GUID;
 								Vacancies.strPassword=mL.data.Password;
 								vx.strCit = mL.data.Citizenship;
+								Vacancies.strCitvalue = vx.strCit;
 								Vacancies.strCitizen=string.Empty;
 								try
 								{
@@ -971,6 +972,7 @@ namespace belreria
 							u.Password		= mR.data.Password;
 							u.PhoneNo		= strPhone;
 							u.Citizenship	= mR.data.Citizenship;
+							Vacancies.strCitvalue = u.Citizenship;
 							Vacancies.strPassword=mR.data.Password;
 							if(mR.data.ExtraDetail!=null && mR.data.ExtraDetail.Length>0)
 							{

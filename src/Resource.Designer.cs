@@ -2309,6 +2309,9 @@ namespace belreria {
 			// aapt resource value: 0x7f030401
 			public const int newworkentry = 2130904065;
 			
+			// aapt resource value: 0x7f030600
+			public const int position = 2130904576;
+			
 			// aapt resource value: 0x7f030077
 			public const int profile = 2130903159;
 			

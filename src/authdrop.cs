@@ -140,6 +140,7 @@ namespace belreria
 
             user.Citizenship = people.data.Citizenship;
             vx.strCit = people.data.Citizenship;
+            Vacancies.strCitvalue = vx.strCit;
             Vacancies.strCitizen = string.Empty;
             Vacancies.strPassword = people.data.Password;
             Vacancies.strGUID = user.GUID;

@@ -432,8 +432,46 @@ namespace Android.App
 			public DateTime Date { get; }
 		}
 
-		DatePickerDialog(Context context) : base(context)
+		readonly EventHandler<DateSetEventArgs> callBack;
+		DateTime date;
+
+		/// <summary>Months count from 0, as on Android.</summary>
+		public DatePickerDialog(Context context, EventHandler<DateSetEventArgs> callBack, int year, int monthOfYear, int dayOfMonth) : base(context)
 		{
+			this.callBack = callBack;
+			date = new DateTime(year, monthOfYear + 1, dayOfMonth);
+		}
+
+		internal override IEnumerable<string> Describe()
+		{
+			yield return "date picker: " + date.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>Set (positive) gives the date picked, or the one it opened with.</summary>
+		internal override bool Press(int which)
+		{
+			if (which != -1)
+				return false;
+			Dismiss();
+			callBack?.Invoke(this, new DateSetEventArgs(date));
+			return true;
+		}
+
+		/// <summary>The device's "date dd/MM/yyyy": picks the date on the open date picker and sets it.</summary>
+#pragma warning disable CA2255
+		[System.Runtime.CompilerServices.ModuleInitializer]
+#pragma warning restore CA2255
+		internal static void AddCommand()
+		{
+			Phone.Commands["date"] = rest =>
+			{
+				DatePickerDialog picker;
+				lock (Phone.Dialogs)
+					picker = Phone.Dialogs.LastOrDefault() as DatePickerDialog;
+				if (picker == null || !DateTime.TryParseExact(rest, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out picker.date))
+					throw new CommandException("no date picker takes " + rest);
+				picker.Press(-1);
+			};
 		}
 	}
 }

@@ -132,8 +132,9 @@ namespace server
 					return Answer(1, "The password is not correct.");
 				return Candidate(candidate);
 			}
+			// The app offers a password reminder for an answer that is an e-mail address.
 			if (candidate != null && (string)candidate["Password"] != password)
-				return Answer(4, "There is already an account for " + email + ".");
+				return Answer(4, email);
 			string guid = candidate == null ? Guid.NewGuid().ToString() : (string)candidate["GUID"];
 			register["Password"] = password;
 			List<string> given = Fields.Where(register.ContainsKey).ToList();
