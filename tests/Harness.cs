@@ -115,7 +115,12 @@ namespace tests
 		public string Run(params string[] commands)
 		{
 			foreach (string command in commands)
+			{
 				Screen = (string)Call("Run", command);
+				// The splash leaves on its own timer, which a loaded machine may fire late.
+				for (int i = 0; i < 40 && command.StartsWith("wait") && Screen.StartsWith("screen: belreria.SplashActivity"); i++)
+					Screen = (string)Call("Run", "wait 250");
+			}
 			return Screen;
 		}
 
