@@ -51,7 +51,7 @@ namespace belreria
 			return position;
 		}
 
-		private string getsalary(Job jb)
+		public static string getsalary(Job jb)
 		{
 			string permonth = "/Day";
 

@@ -2282,6 +2282,9 @@ namespace belreria {
 			// aapt resource value: 0x7f03006f
 			public const int activity_main9 = 2130903151;
 			
+			// aapt resource value: 0x7f030b00
+			public const int agencyjobitem = 2130905856;
+			
 			// aapt resource value: 0x7f030070
 			public const int authdrop = 2130903152;
 			

@@ -100,8 +100,8 @@ namespace belreria
 											}
 										}
 									}
-									Vacancies.strMessage = strErrorMessage;
 								}
+								Vacancies.strMessage = strErrorMessage;
 								// bApplied is set even after a failed request, and
 								// Vacancies.strMessage carries the outcome text.
 								Vacancies.bApplied = true;

@@ -88,6 +88,10 @@ namespace server
 					Run("INSERT INTO Application (GUID, JobID, CVID, Filters, DeviceMD5) VALUES (@g, @j, @c, @f, @d); INSERT INTO Status (ApplicationID, Status) VALUES (last_insert_rowid(), 1)",
 						"@g", guid, "@j", job["JobID"], "@c", Number(query["CVID"]), "@f", Field(form, "Filters"), "@d", (string)query["DeviceMD5"]);
 					return Answer(0, "Your job application has been received.");
+				case "canceljob":
+					if (Run("INSERT INTO Status (ApplicationID, Status) SELECT ApplicationID, 8 FROM Application WHERE ApplicationID = @i AND GUID = @g AND ApplicationID NOT IN (SELECT ApplicationID FROM Status WHERE Status = 8)", "@i", Number(query["ID"]), "@g", guid) == 0)
+						return Answer(1, "There is no open application to cancel.");
+					return Answer(0, "Your application has been cancelled.");
 				case "interested":
 					if (Row("SELECT StoryID FROM NewStory WHERE AgencyID = @a AND StoryID = @s", "@a", agency, "@s", Number(query["ID"])) == null)
 						return Answer(1, "This story is no longer available.");

@@ -281,11 +281,14 @@ namespace Device
 				Describe(child, text);
 		}
 
+		/// <summary>A picture or button of a page shows as [its file name or caption].</summary>
+		static readonly System.Text.RegularExpressions.Regex Buttons = new System.Text.RegularExpressions.Regex("<(?:img|input)\\b[^>]*?\\b(?:src|value)=[\"'](?:[^\"']*/)?([^\"'/]*)[\"'][^>]*>", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+
 		static string Content(View view)
 		{
 			var web = view as WebView;
 			if (web != null)
-				return " " + web.Url + (web.Data != null ? " \"" + Android.Text.Html.FromHtml(web.Data).ToString().Trim().Replace("\n", " / ") + "\"" : "");
+				return " " + web.Url + (web.Data != null ? " \"" + Android.Text.Html.FromHtml(Buttons.Replace(web.Data, "[$1]")).ToString().Trim().Replace("\n", " / ") + "\"" : "");
 			var textView = view as TextView;
 			if (textView != null)
 				return " \"" + textView.Text + "\"";
