@@ -1,5 +1,5 @@
 // The device: a stand-in for an Android phone that runs the app in-process. It keeps the phone's storage,
-// runs one UI thread with the activity stack, dialogs and lifecycle, and executes the commands of DESIGN.md.
+// runs one UI thread with the activity stack, dialogs and lifecycle, and executes the commands the README lists.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -14,7 +14,7 @@ namespace Device
 {
 	public static partial class Phone
 	{
-		/// <summary>Runs one command line as DESIGN.md's table says, waits until the phone is idle, and returns what the screen then shows.</summary>
+		/// <summary>Runs one command line (the README lists them), waits until the phone is idle, and returns what the screen then shows.</summary>
 		public static string Run(string line)
 		{
 			string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
