@@ -205,12 +205,10 @@ namespace belreria
 	          list.Add(new Option(file.Name,"Folder",file.AbsolutePath));
 	        else
 	        {
-	        	// The extension must appear in this string. For example ".PDF" matches, but so
-	        	// does any substring such as ".DOC" inside ".DOCX", and an empty extension gives
-	        	// index 0 and matches too.
-	        	string S=".DOCX.PDF.TXT.DOC.RTF";
+	        	// The extension must be one of these.
+	        	string[] S={".DOCX",".PDF",".TXT",".DOC",".RTF"};
 	        	string fileExt = System.IO.Path.GetExtension(file.AbsolutePath).ToUpper();
-	        	if (S.IndexOf(fileExt)!=-1)
+	        	if (S.Contains(fileExt))
 	          	 dlist.Add(new Option(file.Name,"File Size: "+file.Length(),file.AbsolutePath));
 	        }
 	      }

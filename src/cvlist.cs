@@ -253,7 +253,9 @@ namespace belreria
 		        }
 				if (Vacancies.myCV!=null)
 					{
-						datamap.CV c = Vacancies.myCV.data[Vacancies.myCV.data.Count-1];
+						// The new CV is the one not listed yet; a failed upload leaves none.
+						datamap.CV c = Vacancies.myCV.data.Find (x => listAdapter.items.Find (y => y.ID == x.ID) == null);
+						if (c!=null)
 	          listAdapter.items.Add(new CVItem(c.name,c.ID));
 	          listAdapter.NotifyDataSetChanged();
  

@@ -16,7 +16,7 @@ namespace tests
 		}
 
 		/// <summary>Opens Profile from Social and registers with the form filled in.</summary>
-		static string Register(Phone phone, string email, string password = "Secret12", string first = "Ann")
+		internal static string Register(Phone phone, string email, string password = "Secret12", string first = "Ann")
 		{
 			return phone.Run("menu 3", "click imageView1", "type first " + first, "type last Lee", "type phone 07700 900123", "type email " + email, "type password " + password, "click register");
 		}

@@ -251,9 +251,11 @@ namespace Android.App
 			{
 				if (list == null)
 				{
-					list = new ListView(this);
+					// The layout's own list (@android:id/list) when it has one, else a list as the whole screen.
+					list = Window.DecorView.Find(v => v is ListView && v.IdName == "list") as ListView;
+					if (list == null)
+						SetContentView(list = new ListView(this));
 					list.ItemClick += (s, e) => OnListItemClick(list, e.View, e.Position, e.Id);
-					SetContentView(list);
 				}
 				return list;
 			}
