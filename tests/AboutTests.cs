@@ -15,20 +15,6 @@ namespace tests
 			this.server = server;
 		}
 
-		/// <summary>A phone whose candidate is signed in, as the app finds it at its next start.</summary>
-		static Phone SignedIn()
-		{
-			string folder;
-			using (Phone phone = Phone.Home())
-			{
-				folder = phone.Folder;
-				Server.Query(phone.Database, "INSERT INTO [User] (UserID, SignedIn, GUID) VALUES (1, 1, '00000000-0000-4000-8000-000000003027')");
-			}
-			var again = new Phone(folder);
-			again.Run("wait 5600");
-			return again;
-		}
-
 		[Fact]
 		public void AboutShowsTheCategoriesAndAContactPageSendsItsLinksOut()
 		{
@@ -48,7 +34,7 @@ namespace tests
 		[Fact]
 		public void ASignedInCandidateRefersAColleague()
 		{
-			using (Phone phone = SignedIn())
+			using (Phone phone = Phone.SignedIn())
 			{
 				phone.Run("menu 10", "item listView 1", "item listView 2", "link http://www.prilara.co.uk/#candrefer", "element First Name Ann", "element Last Name Lee", "element Email Address ann@example.com");
 				Assert.Contains("dialog: Please enter Phone No", phone.Run("click btn"));
@@ -87,7 +73,7 @@ namespace tests
 		[Fact]
 		public void ASignedInCandidateIsInterestedInAStory()
 		{
-			using (Phone phone = SignedIn())
+			using (Phone phone = Phone.SignedIn())
 			{
 				Assert.Contains("toast: Your Interest has been noted.", phone.Run("menu 6", "item listView 0", "item listView 0", "click btnInterested"));
 				Assert.Equal(1L, server.Sql("SELECT COUNT(*) FROM Received WHERE Kind = 'interested' AND Name = '302702' AND GUID = '00000000-0000-4000-8000-000000003027'"));

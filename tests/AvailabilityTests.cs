@@ -24,11 +24,8 @@ namespace tests
 
 		static Phone SignedIn()
 		{
-			Phone phone = Phone.Home();
-			Server.Query(phone.Database, "INSERT INTO [User] (UserID, SignedIn, GUID) VALUES (1, 1, '00000000-0000-4000-8000-000000003027')");
-			phone.Dispose();
-			phone = new Phone(phone.Folder);
-			phone.Run("wait 5600", "menu 11", "touch 700 51");
+			Phone phone = Phone.SignedIn();
+			phone.Run("menu 11", "touch 700 51");
 			return phone;
 		}
 

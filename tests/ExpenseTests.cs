@@ -22,14 +22,7 @@ namespace tests
 		/// <summary>A phone of agency 3065 on the expenses calendar, signed in as the seeded candidate if asked.</summary>
 		static Phone Expenses(bool signedIn = false)
 		{
-			Phone phone = Phone.Home("integer/nAgency=3065");
-			if (signedIn)
-			{
-				Server.Query(phone.Database, "INSERT OR REPLACE INTO [User] (UserID, SignedIn, GUID) VALUES (1, 1, @p0)", Guid);
-				phone.Dispose();
-				phone = new Phone(phone.Folder, "integer/nAgency=3065");
-				phone.Run("wait 6500");
-			}
+			Phone phone = signedIn ? Phone.SignedIn("integer/nAgency=3065") : Phone.Home("integer/nAgency=3065");
 			phone.Run("click btnMain3");
 			return phone;
 		}

@@ -132,6 +132,23 @@ namespace tests
 			return phone;
 		}
 
+		/// <summary>
+		/// A phone started again past the splash with the agency's seeded candidate signed in (pol.db3's
+		/// User row 1, as the app finds it at start); the agency is 3027 unless the sets name another.
+		/// </summary>
+		public static Phone SignedIn(params string[] sets)
+		{
+			string folder, agency = Array.Find(sets, s => s.StartsWith("integer/nAgency="))?.Substring(16) ?? "3027";
+			using (Phone phone = Home(sets))
+			{
+				folder = phone.Folder;
+				Server.Query(phone.Database, "INSERT INTO [User] (UserID, SignedIn, GUID) VALUES (1, 1, @p0)", "00000000-0000-4000-8000-00000000" + agency);
+			}
+			var again = new Phone(folder, sets);
+			again.Run("wait 5600");
+			return again;
+		}
+
 		public void Dispose()
 		{
 			Call("Stop");

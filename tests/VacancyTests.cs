@@ -18,15 +18,9 @@ namespace tests
 		/// <summary>The app started again with the seeded candidate signed in, after a refresh has brought her applications.</summary>
 		static Phone SignedIn(params string[] sets)
 		{
-			string folder;
-			using (Phone phone = Phone.Home(sets))
-			{
-				folder = phone.Folder;
-				Server.Query(phone.Database, "INSERT INTO User (UserID, SignedIn, GUID) VALUES (1, 1, '00000000-0000-4000-8000-000000003027')");
-			}
-			var again = new Phone(folder, sets);
-			again.Run("wait 5600", "click imageView3");
-			return again;
+			Phone phone = Phone.SignedIn(sets);
+			phone.Run("click imageView3");
+			return phone;
 		}
 
 		/// <summary>Opens the job at row <paramref name="job"/> of category row <paramref name="cat"/> of the job list.</summary>
