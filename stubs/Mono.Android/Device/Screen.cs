@@ -24,9 +24,7 @@ namespace Device
 			if (words[0] == "wait")
 				Thread.Sleep(int.Parse(rest));
 			else if (words[0] != "screen" && !Ended)
-			{
-				var done = new ManualResetEventSlim();
-				Post(() =>
+				OnUi(() =>
 				{
 					try
 					{
@@ -36,17 +34,29 @@ namespace Device
 					{
 						Report("error: " + ex.Message);
 					}
-					finally
-					{
-						done.Set();
-					}
 				});
-				while (!done.Wait(50) && !Ended)
-				{
-				}
-			}
 			WaitIdle();
 			return Screen();
+		}
+
+		/// <summary>Runs the work on the UI thread and waits for it, unless the app ends first.</summary>
+		static void OnUi(Action work)
+		{
+			var done = new ManualResetEventSlim();
+			Post(() =>
+			{
+				try
+				{
+					work();
+				}
+				finally
+				{
+					done.Set();
+				}
+			});
+			while (!done.Wait(50) && !Ended)
+			{
+			}
 		}
 
 		static void Execute(string command, string rest)
@@ -217,21 +227,7 @@ namespace Device
 			if (!OnUiThread && !Ended)
 			{
 				string screen = null;
-				var done = new ManualResetEventSlim();
-				Post(() =>
-				{
-					try
-					{
-						screen = Screen();
-					}
-					finally
-					{
-						done.Set();
-					}
-				});
-				while (!done.Wait(50) && !Ended)
-				{
-				}
+				OnUi(() => screen = Screen());
 				if (screen != null)
 					return screen;
 			}
