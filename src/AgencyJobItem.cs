@@ -26,6 +26,7 @@ namespace belreria
 		Job job;
 		string strText;
 		string strPhone;
+		string strLinked = string.Empty;
 		WebView webItem;
 		ImageButton fav;
 
@@ -50,9 +51,8 @@ namespace belreria
 				Vacancies.reduceforjob(job.JobID);
 			}
 			// Similar lists the other jobs of this job's categories; without any there is no link to it.
-			Vacancies.strLinked = "job.JobID <> " + job.JobID + " and job.JobID in (select JobID from CatJobs where CatID in (select CatID from CatJobs where JobID = " + job.JobID + "))";
-			if (CSDatabase.RunQuery<QueryResult>("select JobID from job where " + Vacancies.strLinked).Length == 0)
-				Vacancies.strLinked = string.Empty;
+			if (CSDatabase.RunQuery<QueryResult>("select JobID from job where job.JobID <> @job and job.JobID in (select JobID from CatJobs where CatID in (select CatID from CatJobs where JobID = @job))", "@job", job.JobID).Length != 0)
+				strLinked = "job.JobID <> " + job.JobID + " and job.JobID in (select JobID from CatJobs where CatID in (select CatID from CatJobs where JobID = " + job.JobID + "))";
 			strText = "<p><b>" + job.Title + "</b><br/>" + job.Location + (Vacancies.bSalary ? "<br/>" + JobListAdapter2.getsalary(job) : string.Empty) + "</p>" + job.Body;
 			webItem = FindViewById<WebView>(Resource.Id.webView1);
 			webItem.SetWebViewClient(new JobViewClient());
@@ -84,7 +84,7 @@ namespace belreria
 				Vacancies.cancancel = false;
 				Vacancies.cancelled = false;
 			}
-			webItem.LoadDataWithBaseURL("file:///android_asset", Vacancies.JobLayout(strText, Vacancies.strLinked), "text/html", "utf-8", string.Empty);
+			webItem.LoadDataWithBaseURL("file:///android_asset", Vacancies.JobLayout(strText, strLinked), "text/html", "utf-8", string.Empty);
 		}
 
 		/// <summary>Back from CVList's application: its answer shows, and an application received can be cancelled.</summary>
@@ -164,6 +164,7 @@ namespace belreria
 				break;
 			case "similar":
 				// The similar jobs take this page's place, so that only one page holds the statics of a vacancy.
+				Vacancies.strLinked = strLinked;
 				StartActivity(typeof(Similar));
 				Finish();
 				break;

@@ -7,7 +7,8 @@ namespace belreria
 {
 	/// <summary>
 	/// A small count shown beside a view, such as the number of new jobs on the jobs button. It sits
-	/// next to its target in the target's parent and stays hidden until show().
+	/// next to its target in the target's parent (not attached where there is no target) and stays
+	/// hidden until show().
 	/// </summary>
 	public class BadgeView : TextView
 	{
@@ -18,7 +19,8 @@ namespace belreria
 			SetBackgroundColor(badgeColor);
 			SetTextColor(Color.White);
 			Visibility = ViewStates.Gone;
-			((ViewGroup)target.Parent).AddView(this);
+			if (target != null)
+				((ViewGroup)target.Parent).AddView(this);
 		}
 
 		public void show()

@@ -20,10 +20,10 @@ namespace belreria
 		/// keep their initial values from the settings for the whole process.
 		/// </summary>
 		static  EntryElement CurentJobTitle = new EntryElement("Current job title", NSUserDefaults.StandardUserDefaults.StringForKey("CJobTitle"));
-		static  EntryElement Address1 = new EntryElement("Address One",NSUserDefaults.StandardUserDefaults.StringForKey("Address1"),Resource.Drawable.custombutton);
-		static  EntryElement Address2 = new EntryElement("Address Two", NSUserDefaults.StandardUserDefaults.StringForKey("Address2"),Resource.Drawable.custombutton);
-		static  EntryElement Town =new EntryElement("Town", NSUserDefaults.StandardUserDefaults.StringForKey("Town"),Resource.Drawable.custombutton);
-		static  EntryElement PostCode=new EntryElement("Post Code",NSUserDefaults.StandardUserDefaults.StringForKey("PostCode"),Resource.Drawable.custombutton);
+		static  EntryElement Address1 = new EntryElement("Address One",NSUserDefaults.StandardUserDefaults.StringForKey("Address1"));
+		static  EntryElement Address2 = new EntryElement("Address Two", NSUserDefaults.StandardUserDefaults.StringForKey("Address2"));
+		static  EntryElement Town =new EntryElement("Town", NSUserDefaults.StandardUserDefaults.StringForKey("Town"));
+		static  EntryElement PostCode=new EntryElement("Post Code",NSUserDefaults.StandardUserDefaults.StringForKey("PostCode"));
 		
 		/// <summary>
 		/// The group keys "el" and "del" must match the keys passed to the RadioElements below. The
@@ -38,6 +38,19 @@ namespace belreria
 			// class builds the view.
 			InitializeRoot();
 			base.OnCreate(bundle);
+		}
+
+		/// <summary>The screen's values go back to the settings its elements start from.</summary>
+		protected override void OnPause()
+		{
+			NSUserDefaults.StandardUserDefaults.SetString(CurentJobTitle.Value, "CJobTitle");
+			NSUserDefaults.StandardUserDefaults.SetString(Address1.Value, "Address1");
+			NSUserDefaults.StandardUserDefaults.SetString(Address2.Value, "Address2");
+			NSUserDefaults.StandardUserDefaults.SetString(Town.Value, "Town");
+			NSUserDefaults.StandardUserDefaults.SetString(PostCode.Value, "PostCode");
+			NSUserDefaults.StandardUserDefaults.SetInt(tl.Selected, "Eligibility");
+			NSUserDefaults.StandardUserDefaults.SetInt(se.Selected, "Sector");
+			base.OnPause();
 		}
 		void InitializeRoot()
 		{

@@ -134,6 +134,25 @@ namespace tests
 		}
 
 		[Fact]
+		public void ExtraDetailsAreShownAgainAfterARestart()
+		{
+			const string Extra = "bool/bExtra=true";
+			string folder;
+			using (Phone phone = Phone.Home(Extra))
+			{
+				folder = phone.Folder;
+				phone.Run("menu 3", "click imageView1", "click extraRow", "element Current job title Welder", "element Address One 1 Dock Road", "tap Eligibility", "dialog item 1", "back");
+			}
+			using (var phone = new Phone(folder, Extra))
+			{
+				string extra = phone.Run("wait 5600", "menu 3", "click imageView1", "click extraRow");
+				Assert.Contains("[1] Current job title | Welder", extra);
+				Assert.Contains("[2] Address One | 1 Dock Road", extra);
+				Assert.Contains("[6] Eligibility | Visa/Working permit with at least 2 years remaining", extra);
+			}
+		}
+
+		[Fact]
 		public void ExtraDetailsAreRequiredAndSent()
 		{
 			using (Phone phone = Phone.Home("bool/bExtra=true", "bool/bExtra2=true"))

@@ -35,6 +35,45 @@ namespace tests
 			}
 		}
 
+		/// <summary>Starts a fresh phone past the splash to home, then the app again on it, and returns the second home.</summary>
+		static string StartAgain(params string[] sets)
+		{
+			string folder;
+			using (Phone phone = Phone.Home(sets))
+			{
+				folder = phone.Folder;
+				Assert.Contains("screen: belreria.MainActivity \"Home\"", phone.Screen);
+			}
+			using (var phone = new Phone(folder, sets))
+				return phone.Run("wait 5600");
+		}
+
+		[Theory]
+		[InlineData("3121", "9")]
+		[InlineData("3027", "8")]
+		public void AHomeWithoutANewsBadgeStartsAgain(string agency, string layout)
+		{
+			string home = StartAgain("integer/nAgency=" + agency, "integer/nLayout=" + layout);
+			Assert.Contains("ImageButton imageButton1 image", home);
+			Assert.Contains("ImageButton btnMain3 image", home);
+			Assert.Contains("BadgeView \" 5 \"", home);
+		}
+
+		[Theory]
+		[InlineData(1)]
+		[InlineData(2)]
+		[InlineData(3)]
+		[InlineData(5)]
+		[InlineData(6)]
+		[InlineData(7)]
+		[InlineData(10)]
+		public void EveryHomeLayoutStartsOnAFreshPhoneAndAgain(int layout)
+		{
+			string home = StartAgain("integer/nLayout=" + layout);
+			Assert.Contains("screen: belreria.MainActivity \"Home\"", home);
+			Assert.Contains("ImageView imageView3", home);
+		}
+
 		[Fact]
 		public void FirstStartWithoutTheServerEndsTheApp()
 		{

@@ -155,5 +155,20 @@ namespace tests
 				Assert.DoesNotContain("[similar.png]", phone.Run("back", "back", "back", "item listView1 2", "item listView1 0"));
 			}
 		}
+
+		[Fact]
+		public void SimilarKeepsItsVacancysListThroughTheJobsOpenedFromIt()
+		{
+			using (Phone phone = Phone.Home("bool/bSimilar=true"))
+			{
+				Open(phone, 0, 1);
+				string similar = phone.Run("link http://www.jobsapp.example/#similar", "item listView1 0", "back");
+				Assert.Contains("[0] @bullet_03 | Mechanical Engineer", similar);
+				Assert.DoesNotContain("Electrical Supervisor", similar);
+				similar = phone.Run("item listView1 0", "menu 1", "item searchlistView1 2", "back", "back");
+				Assert.Contains("screen: belreria.Similar", similar);
+				Assert.Contains("[0] @bullet_03 | Mechanical Engineer", similar);
+			}
+		}
 	}
 }
