@@ -444,7 +444,7 @@ namespace belreria
 
 		public static void GetBadge()
 		{
-			string sql = "select count(*) from job,agency where job.Viewed=1 and ((agency.JobtypeSetting & job.jobtype ) = job.jobtype)  and " + Salary() + " jobid in (SELECT  distinct catjobs.jobid  FROM catjobs inner join attribjob on attribjob.jobid = catjobs.jobid inner join AttributeItem on attributeItem.AttributeItemId = attribjob.AttributeItemId  inner join Attribute on attribute.AttributeID = AttributeItem.AttributeID  inner join jobcat on jobcat.CatID = catjobs.CatID  WHERE jobcat.Visible =1 and AttributeItem.Visible = 1  group by catjobs.jobid having count(distinct attribute.attributeId)={0})";
+			string sql = "select count(*) from job,agency where job.Viewed=1 and ((agency.JobtypeSetting & job.jobtype ) = job.jobtype)  and " + Salary() + " jobid in (SELECT  distinct catjobs.jobid  FROM catjobs inner join attribjob on attribjob.jobid = catjobs.jobid inner join AttributeItem on attributeItem.AttributeItemId = attribjob.AttributeItemId  inner join Attribute on attribute.AttributeID = AttributeItem.AttributeID  inner join jobcat on jobcat.CatID = catjobs.CatID  WHERE jobcat.Visible =1 and AttributeItem.Visible = 1  group by catjobs.jobid having count(attribute.attributeId)={0})";
 			if (ats == -1)
 			{
 				datamap.Agency agency = CSObject<datamap.Agency, int>.ReadSafe(nAgency);
@@ -470,7 +470,7 @@ namespace belreria
 			}
 			else if (!catsHidden && itemsHidden)
 			{
-				sql = "select count(*) from job,agency where job.Viewed=1 and ((agency.JobtypeSetting & job.jobtype ) = job.jobtype)  and " + Salary() + " jobid in (SELECT  distinct attribjob.jobid  FROM attribjob inner join AttributeItem on attributeItem.AttributeItemId = attribjob.AttributeItemId  inner join Attribute on attribute.AttributeID = AttributeItem.AttributeID  WHERE AttributeItem.Visible = 1  group by attribjob.jobid having count(distinct attribute.attributeId)={0})";
+				sql = "select count(*) from job,agency where job.Viewed=1 and ((agency.JobtypeSetting & job.jobtype ) = job.jobtype)  and " + Salary() + " jobid in (SELECT  distinct attribjob.jobid  FROM attribjob inner join AttributeItem on attributeItem.AttributeItemId = attribjob.AttributeItemId  inner join Attribute on attribute.AttributeID = AttributeItem.AttributeID  WHERE AttributeItem.Visible = 1  group by attribjob.jobid having count(attribute.attributeId)={0})";
 				nBadge = CSDatabase.GetScalar<int>(string.Format(sql, ats));
 			}
 			else if (!catsHidden && !itemsHidden)

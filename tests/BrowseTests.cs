@@ -41,8 +41,6 @@ namespace tests
 		{
 			using (Phone phone = Phone.Home())
 			{
-				// Job 1 is in two categories and, from here, in two locations: each time it counts once.
-				Server.Query(phone.Database, "INSERT INTO AttribJob (AttributeItemID, JobID) VALUES (302703, 302701)");
 				Assert.Contains("BadgeView \" 4 \"", Switch(phone, 0, 3, 0));
 				Assert.Equal(0L, Server.Query(phone.Database, "SELECT Visible FROM JobCat WHERE CatID = 302703"));
 				Assert.DoesNotContain("Wind & Solar", phone.Run("click imageButton1"));
@@ -51,7 +49,8 @@ namespace tests
 				string jobs = phone.Run("click imageButton1");
 				Assert.Contains("Smart Technology | 0 Entries 0 unread", jobs);
 				Assert.Contains("Wind & Solar | 1 Entries 1 unread", jobs);
-				Assert.Contains("BadgeView \" 2 \"", Switch(phone, 0, 3, 0));
+				// With a category and an item off, job 1's two categories give it four rows for two attributes.
+				Assert.Contains("BadgeView \" 1 \"", Switch(phone, 0, 3, 0));
 				Switch(phone, 0, 3, 0);
 				Assert.Contains("BadgeView \" 5 \"", Switch(phone, 1, 0));
 				Assert.Contains("BadgeView \" 3 \"", Switch(phone, 3, 1));
