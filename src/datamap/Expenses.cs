@@ -17,8 +17,6 @@ namespace datamap
 		public string strDescription;
 		public List<Expense> m_Expenses = new List<Expense>();
 
-		public int Count { get { return m_Expenses.Count; } }
-
 		public void AddExpense(Expense expense, ExpenseClaim claim)
 		{
 			m_Expenses.Add(expense);

@@ -313,13 +313,6 @@ namespace Android.Content.PM
 		Portrait = 1,
 	}
 
-	[Flags]
-	public enum ConfigChanges
-	{
-		Orientation = 0x80,
-		ScreenSize = 0x400,
-	}
-
 	public enum PackageInfoFlags
 	{
 		MatchDefaultOnly = 0x10000,
@@ -364,8 +357,6 @@ namespace Android.Content.Res
 		public string GetString(int id) { return Phone.Value(id); }
 		public bool GetBoolean(int id) { return bool.Parse(Phone.Value(id)); }
 		public int GetInteger(int id) { return int.Parse(Phone.Value(id)); }
-		public Android.Graphics.Color GetColor(int id) { return Android.Graphics.Color.ParseColor(Phone.Value(id)); }
-		public string[] GetStringArray(int id) { return Phone.Array(id); }
 	}
 
 	/// <summary>The app's Assets folder.</summary>

@@ -282,13 +282,6 @@ namespace Android.Widget
 		}
 	}
 
-	public class GridView : ListView
-	{
-		public GridView(Context context) : base(context)
-		{
-		}
-	}
-
 	public class ExpandableListView : ListView
 	{
 		public class GroupClickEventArgs : EventArgs

@@ -12,7 +12,6 @@ namespace Dropins.Chooser.Android
 		public enum ResultType
 		{
 			DirectLink,
-			PreviewLink,
 		}
 
 		public class Result

@@ -18,18 +18,16 @@ namespace Device
 	{
 		static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
 		static readonly Dictionary<string, string> values = new Dictionary<string, string>();
-		static readonly Dictionary<string, string[]> arrays = new Dictionary<string, string[]>();
 		/// <summary>Resource id to (kind, name), kinds as in the Resource class: Layout, Id, String, Boolean...</summary>
 		static readonly Dictionary<int, KeyValuePair<string, string>> names = new Dictionary<int, KeyValuePair<string, string>>();
 		static readonly Dictionary<string, string> kinds = new Dictionary<string, string>
 		{
-			{ "bool", "Boolean" }, { "integer", "Integer" }, { "string", "String" }, { "color", "Color" }, { "string-array", "Array" },
+			{ "bool", "Boolean" }, { "integer", "Integer" }, { "string", "String" }, { "color", "Color" },
 		};
 
 		public static void Load(IEnumerable<string> sets)
 		{
 			values.Clear();
-			arrays.Clear();
 			names.Clear();
 			Phone.ResourceClass = Phone.App.GetTypes().FirstOrDefault(t => t.Name == "Resource" && t.GetNestedType("Layout") != null);
 			if (Phone.ResourceClass != null)
@@ -44,10 +42,7 @@ namespace Device
 						string kind;
 						if (!kinds.TryGetValue(e.Name.LocalName, out kind))
 							continue;
-						if (kind == "Array")
-							arrays[(string)e.Attribute("name")] = e.Elements("item").Select(i => Unescape(i.Value)).ToArray();
-						else
-							values[kind + "/" + (string)e.Attribute("name")] = Unescape(e.Value);
+						values[kind + "/" + (string)e.Attribute("name")] = Unescape(e.Value);
 					}
 			foreach (string set in sets)
 			{
@@ -86,15 +81,6 @@ namespace Device
 			if (names.TryGetValue(id, out name) && values.TryGetValue(name.Key + "/" + name.Value, out value))
 				return value;
 			throw new Exception("Resource not found: 0x" + id.ToString("x") + (name.Value != null ? " " + name.Key + "/" + name.Value : ""));
-		}
-
-		public static string[] Array(int id)
-		{
-			string[] items;
-			string name = Name(id, "Array");
-			if (name != null && arrays.TryGetValue(name, out items))
-				return items;
-			throw new Exception("Resource not found: 0x" + id.ToString("x"));
 		}
 
 		public static View Inflate(Context context, int layoutId)
@@ -219,11 +205,6 @@ namespace Device
 		internal static string Value(int id)
 		{
 			return Layouts.Value(id);
-		}
-
-		internal static string[] Array(int id)
-		{
-			return Layouts.Array(id);
 		}
 	}
 }
