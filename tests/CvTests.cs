@@ -100,13 +100,17 @@ namespace tests
 		}
 
 		[Fact]
-		public void SignedOutTheListClosesAtOnce()
+		public void SignedOutProfileHidesTheListsRow()
 		{
 			using (Phone phone = Phone.Home())
 			{
-				object home = phone.Top;
-				phone.Top.StartActivity(home.GetType().Assembly.GetType("belreria.CVList"));
-				Assert.StartsWith("screen: belreria.MainActivity", phone.Run("screen"));
+				// Signed out, menu 3 opens Social and its e-mail sign-in Profile, where the "Your CVs" row is gone.
+				string profile = phone.Run("menu 3", "click imageView1");
+				Assert.StartsWith("screen: belreria.Profile", profile);
+				Assert.Contains("TableRow cv hidden", profile);
+				string tapped = phone.Run("click cv");
+				Assert.StartsWith("screen: belreria.Profile", tapped);
+				Assert.Contains("error: cv is hidden", tapped);
 			}
 		}
 
