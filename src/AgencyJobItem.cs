@@ -51,8 +51,9 @@ namespace belreria
 				Vacancies.reduceforjob(job.JobID);
 			}
 			// Similar lists the other jobs of this job's categories; without any there is no link to it.
-			if (CSDatabase.RunQuery<QueryResult>("select JobID from job where job.JobID <> @job and job.JobID in (select JobID from CatJobs where CatID in (select CatID from CatJobs where JobID = @job))", "@job", job.JobID).Length != 0)
-				strLinked = "job.JobID <> " + job.JobID + " and job.JobID in (select JobID from CatJobs where CatID in (select CatID from CatJobs where JobID = " + job.JobID + "))";
+			const string linked = "job.JobID <> {0} and job.JobID in (select JobID from CatJobs where CatID in (select CatID from CatJobs where JobID = {0}))";
+			if (CSDatabase.RunQuery<QueryResult>("select JobID from job where " + string.Format(linked, "@job"), "@job", job.JobID).Length != 0)
+				strLinked = string.Format(linked, job.JobID);
 			strText = "<p><b>" + job.Title + "</b><br/>" + job.Location + (Vacancies.bSalary ? "<br/>" + JobListAdapter2.getsalary(job) : string.Empty) + "</p>" + job.Body;
 			webItem = FindViewById<WebView>(Resource.Id.webView1);
 			webItem.SetWebViewClient(new JobViewClient());
