@@ -78,7 +78,12 @@ namespace belreria
 				int column_index = cursor
 						.GetColumnIndex
 						(MediaStore.Images.Media.InterfaceConsts.Data);
-				return cursor.GetString (column_index);
+				string path = cursor.GetString (column_index);
+				cursor.Close ();
+				return path;
+			}
+			if (cursor != null) {
+				cursor.Close ();
 			}
 			return null;
 
@@ -444,7 +449,9 @@ namespace belreria
 						if (bEdit) {
 							if (localexpense.Receipts != null && localexpense.Receipts.Count > 0) {
 								for (int i = 0; i < localexpense.Receipts.Count; i++) {
-									if (System.IO.File.Exists (localexpense.Receipts [i].strPath)) {
+									// Only the photos taken into the app's own folder are deleted; a picked
+									// picture is the user's own file.
+									if (System.IO.File.Exists (localexpense.Receipts [i].strPath) && System.IO.Path.GetDirectoryName (localexpense.Receipts [i].strPath) == _dir.AbsolutePath) {
 										System.IO.File.Delete (localexpense.Receipts [i].strPath);
 									}
 								}
@@ -454,7 +461,7 @@ namespace belreria
 						}
 						if (expense.Receipts != null && expense.Receipts.Count > 0) {
 							for (int i = 0; i < expense.Receipts.Count; i++) {
-								if (System.IO.File.Exists (expense.Receipts [i].strPath)) {
+								if (System.IO.File.Exists (expense.Receipts [i].strPath) && System.IO.Path.GetDirectoryName (expense.Receipts [i].strPath) == _dir.AbsolutePath) {
 									System.IO.File.Delete (expense.Receipts [i].strPath);
 								}
 							}

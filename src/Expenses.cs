@@ -115,8 +115,8 @@ namespace belreria
                 lst.Adapter = Ea;
             }
 
-            // Redraw makes the calendar call IsDateExpense for each day, and each call rebuilds
-            // the list from that day's expenses, so the chosen day's are loaded again after it.
+            // Redraw makes the calendar call IsDateExpense for each day; the chosen day's expenses
+            // are loaded again after it.
             Ea.NotifyDataSetChanged();
 
             calendarView.Redraw();
@@ -134,8 +134,21 @@ namespace belreria
                 WebClient myWebClient = new WebClient();
                 string url = Vacancies.strProdUrl + "allowed.aspx?Agency=" + Vacancies.nAgency.ToString()
                     + "&GUID=" + Vacancies.strGUID;
-                // This request runs on the UI thread and waits for the server reply.
-                Byte[] PageHTMLBytes = myWebClient.DownloadData(url);
+                // This request runs on the UI thread and waits for the server reply; when it
+                // fails, nothing is sent.
+                Byte[] PageHTMLBytes;
+                try
+                {
+                    PageHTMLBytes = myWebClient.DownloadData(url);
+                }
+                catch (Exception allowedError)
+                {
+                    AlertDialog.Builder failBuilder = new AlertDialog.Builder(this);
+                    failBuilder.SetMessage("Claim Submit Failed. Please try again." + allowedError.Message);
+                    failBuilder.SetPositiveButton(Resource.String._OK, (obj, e2) => { });
+                    failBuilder.Show();
+                    return;
+                }
                 UTF8Encoding oUTF8 = new UTF8Encoding();
                 string result = oUTF8.GetString(PageHTMLBytes);
                 // Only the exact reply "NO" blocks sending; any other text passes the approval
@@ -165,9 +178,9 @@ namespace belreria
                     else
                     {
                         // On a non-phone device the number is shown in the message instead of
-                        // being dialled.
-                        string phone = ag.Offices[0].Telephone.Trim();
-                        builder1.SetMessage("Sorry, you have not yet been approved. Ring us on " + phone + " so we can complete the process.");
+                        // being dialled, when the agency record could be read.
+                        string phone = ag != null ? " on " + ag.Offices[0].Telephone.Trim() : string.Empty;
+                        builder1.SetMessage("Sorry, you have not yet been approved. Ring us" + phone + " so we can complete the process.");
                         builder1.SetPositiveButton(Resource.String._OK, (sender, e) => { });
 
                     }
@@ -281,13 +294,14 @@ namespace belreria
                                         // already saved, and the progress title shows that running
                                         // count.
                                         nIm++;
+                                        int nShown = nIm;
                                         RunOnUiThread(() =>
                                         {
                                             // The progress dialog is replaced rather than
                                             // retitled, so the captured progress variable must be
                                             // reassigned on the UI thread each time.
                                             progress.Hide();
-                                            progress = ProgressDialog.Show(this, "Uploading Receipts " + nIm.ToString(), "Please Wait...", true);
+                                            progress = ProgressDialog.Show(this, "Uploading Receipts " + nShown.ToString(), "Please Wait...", true);
                                         });
                                     }
                                 }
@@ -311,14 +325,21 @@ namespace belreria
                                 { "Data", SerializedObject }
                         };
 
-                        // Reuses the PageHTMLBytes local from the approval check; an exception
-                        // here is not caught inside the work item.
-                        PageHTMLBytes = webClient.UploadValues(strRequest, "POST", postData);
+                        // Reuses the PageHTMLBytes local from the approval check; a failed post
+                        // leaves the reply empty.
+                        try
+                        {
+                            PageHTMLBytes = webClient.UploadValues(strRequest, "POST", postData);
 
-                        result = oUTF8.GetString(PageHTMLBytes);
+                            result = oUTF8.GetString(PageHTMLBytes);
+                        }
+                        catch (Exception)
+                        {
+                            result = "";
+                        }
 
-                        // Only an empty or null reply is treated as failure; any other text counts
-                        // as success.
+                        // Only an empty or null reply, or a failed post, is treated as failure; any
+                        // other text counts as success.
                         if (string.IsNullOrEmpty(result))
                         {
                             RunOnUiThread(() =>
@@ -484,14 +505,12 @@ namespace belreria
             // Only days up to today can be picked, so expenses cannot be entered for future dates.
             calendarView.IsDateAvailable = date => (date.Date <= DateTime.Today.Date);
             calendarView.IsDateMarked = date => true;
-            // Each day the calendar asks about also reloads the list with that day's entries, so
-            // after a redraw the list is loaded again for the chosen day.
+            // The days the calendar asks about are looked up in the claim; the list keeps the
+            // chosen day's entries.
             calendarView.IsDateExpense = date =>
             {
 
-                bool hasExpense = HasExpense(date);
-                Ea.NotifyDataSetChanged();
-                return hasExpense;
+                return Vacancies.ExpenseClaim.m_Categories.Exists(sect => sect.m_Expenses.Exists(ex => ex.date.Date == date));
             };
 
         }
@@ -659,6 +678,9 @@ namespace belreria
                 tvValue.SetTextColor(Color.Black);
 
                 string strUse = strChild;
+                // A recycled view may have been bold, so the plain typeface is set first.
+                tvKeyword.SetTypeface(Typeface.Default, TypefaceStyle.Normal);
+                tvValue.SetTypeface(Typeface.Default, TypefaceStyle.Normal);
                 // Substring(0, 1) throws on an empty child string, so every child must have at
                 // least one character.
                 if (strUse.Substring(0, 1) == "*")
@@ -671,8 +693,6 @@ namespace belreria
                 }
                 else
                 {
-                    // Typeface is set only on this branch, so a recycled bold view keeps bold for
-                    // marked children too.
                     tvKeyword.SetTypeface(Typeface.DefaultBold, TypefaceStyle.Bold);
                     tvValue.SetTypeface(Typeface.DefaultBold, TypefaceStyle.Bold);
                 }

@@ -107,8 +107,8 @@ namespace belreria
 			try
 			{
 				string fileName = System.IO.Path.Combine(strPath, ExpenseFileName);
-				StreamReader reader = new StreamReader(fileName);
-				return reader.ReadToEnd();
+				using (StreamReader reader = new StreamReader(fileName))
+					return reader.ReadToEnd();
 			}
 			catch (Exception)
 			{

@@ -211,9 +211,16 @@ Android.Widget.Button submit = (Android.Widget.Button)FindViewById<Android.Widge
 			   Vacancies.ExpenseClaim.Vehicle.strModel = Model.Value;
 			   Vacancies.ExpenseClaim.Vehicle.strReg = Reg.Value;
 			   // Convert.ToInt32 returns 0 for a null value but throws on empty or non-numeric
-			   // text or on values outside int range.
-			   Vacancies.ExpenseClaim.Vehicle.EngineCC = Convert.ToInt32(Engine.Value);
-			   Vacancies.ExpenseClaim.Vehicle.Milometer = Convert.ToInt32(Milo.Value);
+			   // text or on values outside int range; such input is not taken and the form stays.
+			   try
+			   	{
+			   	Vacancies.ExpenseClaim.Vehicle.EngineCC = Convert.ToInt32(Engine.Value);
+			   	Vacancies.ExpenseClaim.Vehicle.Milometer = Convert.ToInt32(Milo.Value);
+			   	}
+			   catch (Exception)
+			   	{
+			   	return;
+			   	}
 			
 			   
 			   // The activity only closes and saves when the vehicle passes IsValid, though the

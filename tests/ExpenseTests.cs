@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -76,10 +77,14 @@ namespace tests
 		{
 			using (Phone phone = Expenses())
 			{
-				phone.Run("click Exp_ButtonExpenses", "group elvExpandable 2", "element Description Taxi", "element Price 12", "click shiftcommit");
+				string picked = Path.Combine(phone.Folder, "picked.png");
+				File.Copy(Photo, picked);
+				phone.Run("click Exp_ButtonExpenses", "group elvExpandable 2", "element Description Taxi", "element Price 12", "tap New Receipt", "dialog negative", "result ok " + picked, "dialog positive", "click shiftcommit");
 				Assert.Contains("[2.0] " + Today + " | Train", phone.Run("child elvExpandable 2 0", "element Description Train", "click shiftcommit"));
 				Assert.DoesNotContain("[2.0]", phone.Run("child elvExpandable 2 0", "click sd_shift_delete", "dialog positive"));
 				Assert.DoesNotContain("Train", File.ReadAllText(Path.Combine(phone.Folder, "files", "expense")));
+				// The picture picked as the receipt is the user's own and stays.
+				Assert.True(File.Exists(picked));
 			}
 		}
 
@@ -103,7 +108,9 @@ namespace tests
 			using (Phone phone = Expenses())
 			{
 				Assert.Contains("screen: belreria.vehicledetails", phone.Run("click Exp_ButtonExpenses", "group elvExpandable 1", "element Description Site visit", "element Miles 42", "click shiftcommit"));
-				phone.Run("element Make Ford", "element Model Focus", "element Engine CC 1600", "element Registration No AB12 CDE", "click Done1");
+				// A cleared milometer is not taken.
+				Assert.Contains("screen: belreria.vehicledetails", phone.Run("element Make Ford", "element Model Focus", "element Engine CC 1600", "element Registration No AB12 CDE", "element Milometer", "click Done1"));
+				phone.Run("element Milometer 0", "click Done1");
 				Assert.Contains("[1.0] " + Today + " | Site visit", phone.Run("click shiftcommit"));
 			}
 		}
@@ -147,6 +154,24 @@ namespace tests
 			{
 				server.Sql("UPDATE Candidate SET Allowed = 1 WHERE GUID = @p0", Guid);
 			}
+			// With the server out of reach, neither the allowance nor the claim goes through, and the app says so.
+			using (Phone phone = Expenses(true))
+			{
+				phone.Run("click Exp_ButtonSend", "dialog positive", "element Job Title Welder", "element Worksite Dock 4", "tap Tick to confirm these details", "click Done1");
+				try
+				{
+					WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
+					Assert.Contains("dialog: Claim Submit Failed. Please try again.", phone.Run("click Exp_ButtonSend"));
+					WebRequest.DefaultWebProxy = server.Proxy;
+					phone.Run("dialog positive", "click Exp_ButtonSend");
+					WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
+					Assert.Contains("dialog: Claim Submit Failed. Please try again.", phone.Run("dialog positive"));
+				}
+				finally
+				{
+					WebRequest.DefaultWebProxy = server.Proxy;
+				}
+			}
 		}
 
 		[Fact]
@@ -157,6 +182,9 @@ namespace tests
 			using (Phone phone = Expenses())
 			{
 				phone.Run("click Exp_ButtonExpenses", "group elvExpandable 2", "element Description Taxi", "element Price 10", "click shiftcommit", "back");
+				// Another month on the calendar leaves the list on the chosen day.
+				Assert.Contains("[0] @ic_action_new_document | Taxi\n", phone.Run("touch 50 50"));
+				phone.Run("touch 650 50");
 				Assert.Contains(">" + day.Day.ToString().PadLeft(2), phone.Run(before ? "touch 50 50" : "screen", Touch(day)));
 				string list = phone.Run("click Exp_ButtonExpenses", "group elvExpandable 2", "element Description Parking", "element Price 3", "click shiftcommit");
 				Assert.Contains("[2.0] " + day.ToString("ddd dd MMM") + " | Parking\n    [2.1] " + Today + " | Taxi", list);

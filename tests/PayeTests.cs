@@ -87,7 +87,7 @@ namespace tests
 		public void TaxFollowsTheBandsAndTheCode(TPayrollPeriod cycle, string letter, int code, double pay, double tax)
 		{
 			PayrollEngine engine = Engine();
-			engine.CalcTax(true, cycle, letter, code, (decimal)pay, 0, 0, 0);
+			Assert.True(engine.CalcTax(true, cycle, letter, code, (decimal)pay, 0, 0, 0));
 			Assert.Equal((decimal)tax, engine.Tax);
 		}
 
@@ -98,6 +98,11 @@ namespace tests
 			engine.CalcTax(true, TPayrollPeriod.ppWeekly, "K", 1000, 100, 0, 0, 0);
 			Assert.Equal(45.00m, engine.Tax);
 			Assert.Equal(13.40m, engine.TaxNPRegulatory);
+			// An amount carried in is added on the cumulative basis only.
+			engine.CalcTax(false, TPayrollPeriod.ppWeekly, "K", 500, 200, 0, 0, 10);
+			Assert.Equal(69.20m, engine.Tax);
+			engine.CalcTax(true, TPayrollPeriod.ppWeekly, "K", 500, 200, 0, 0, 10);
+			Assert.Equal(59.20m, engine.Tax);
 		}
 
 		// Weekly LEL 111, ET = ST 153, UAP 770, UEL 805; monthly ET 663, UAP 3337, UEL 3489.

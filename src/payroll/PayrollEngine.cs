@@ -68,7 +68,7 @@ namespace belreria.payroll
 			decimal dec_PayTotal, dec_MarginalRate;
 			decimal dec_RTI_Tax, dec_ActualTax;
 			decimal dec_TaxCap2;
-			bool blnReturn = false;
+			bool blnReturn = true;
 			m_decCode = pdecCode;
 			// Splits the code into whole 500-point bands plus a remainder; the cast truncates, so
 			// code 944 gives 1 band and 444. Code 1100 gives 1099/500 =
@@ -291,10 +291,10 @@ namespace belreria.payroll
 			m_decTax -= m_decTaxDueTodate;
 			if (pstrLetter == "K") 
 			{
-				// Adds the amount carried from earlier periods, using the value passed in.
-				// Anything over the cap is carried forward again, otherwise the carried amount is
-				// cleared.
-				dec_TaxCap = m_decTax + pdecTaxNPRegulatory;
+				// Adds the amount carried from earlier periods, which the Week1/Month1 basis has
+				// cleared. Anything over the cap is carried forward again, otherwise the carried
+				// amount is cleared.
+				dec_TaxCap = m_decTax + m_decTaxNPRegulatory;
 				if (dec_TaxCap > dec_TaxCap2) 
 				{
 					m_decTaxNPRegulatory = dec_TaxCap - dec_TaxCap2;
@@ -303,7 +303,7 @@ namespace belreria.payroll
 				else
 				{
 					m_decTaxNPRegulatory = 0;
-					m_decTax += pdecTaxNPRegulatory;
+					m_decTax = dec_TaxCap;
 				}
 			}
 			// Negative tax becomes a refund. The refund never exceeds tax due to date, so nothing

@@ -12,6 +12,7 @@ namespace Android.Graphics
 
 	public class Typeface : Java.Lang.Object
 	{
+		public static readonly Typeface Default = new Typeface();
 		public static readonly Typeface DefaultBold = new Typeface();
 	}
 
