@@ -177,8 +177,7 @@ namespace belreria
             text = item.title;
 
             // An ID of -1 marks the "new CV" entry and gets the new-document icon. Other rows get
-            // a trash icon only when deleting is allowed. Without deletion the image is not set,
-            // so a recycled row can still show its earlier icon.
+            // a trash icon only when deleting is allowed, and no icon without deletion.
             if (item.ID == -1)
             {
                 image.SetImageResource(Resource.Drawable.ic_action_new_document);
@@ -186,6 +185,10 @@ namespace belreria
             else if (bDel)
             {
                 image.SetImageResource(Resource.Drawable.ic_action_collections_trash);
+            }
+            else
+            {
+                image.SetImageBitmap(null);
             }
 
             // Screen 0 keeps the icons in their own colours. Any other screen tints them with the

@@ -35,6 +35,8 @@ namespace belreria
 			
 			InitializeRoot();
 			base.OnCreate (bundle);
+			// Back finishes the screen and hands its result over then, before OnStop runs.
+			SetResult(Result.Ok, new Intent());
 		}
 		protected override void OnStop()
 		{

@@ -39,14 +39,22 @@ namespace belreria
           builder.SetMessage ("                                 "); // OK, so this is a hack. But this message is only useful for the parent class
           builder.SetPositiveButton (Resource.String.OK, (sender, args) => {
             System.Console.WriteLine ("OK");
+						var progress = ProgressDialog.Show(this,"Sending               ","Please Wait...",true);
+						// The upload and the list request block, so they run on a pool thread.
+						System.Threading.ThreadPool.QueueUserWorkItem(_=>{
+						try {
 						WebClient client = new System.Net.WebClient();
 						// EscapeDataString keeps spaces and symbols in the file name from breaking
 						// the query string.
 						string uri = Vacancies.strAPI +Vacancies.nAgency.ToString()+ "&Request=addcv&GUID=" +Vacancies.strGUID+ "&FileName=" + System.Uri.EscapeDataString(pickfile.Name)+"&EC=1";
-	          byte[] response = client.UploadFile(uri,pickfile.AbsolutePath);
-	          string s =  Encoding.UTF8.GetString (response);
-						// An empty upload reply leaves the dialog closed and the activity open,
-						// with nothing cached.
+	          byte[] response = null;
+						try {
+							response = client.UploadFile(uri,pickfile.AbsolutePath);
+						} catch (Exception) {
+						}
+	          string s = response == null ? null : Encoding.UTF8.GetString (response);
+						// A failed upload or an empty reply leaves the dialog closed and the
+						// activity open, with nothing cached.
 						if (string.IsNullOrEmpty(s)) 
 							return;
 						s = Vacancies.GetWeb (Vacancies.strAPI +Vacancies.nAgency.ToString()+ "&Request=listcvs&GUID=" +Vacancies.strGUID, null, false);
@@ -65,6 +73,10 @@ namespace belreria
 							Vacancies.FileAdded = 1;
 							this.Finish();
 						}
+						} finally {
+							RunOnUiThread (() => progress.Hide ());
+						}
+						});
           }
           );
 
@@ -184,9 +196,10 @@ namespace belreria
 
 	  private void fill(File f)
 	  {
-	    // ListFiles returns null for unreadable folders. The foreach then throws and the catch
-	    // below leaves the previous listing in place.
+	    // ListFiles returns null for unreadable folders, which leave the previous listing and title in place.
 	    File[] dirs = f.ListFiles();
+	    if (dirs == null)
+	      return;
 	    this.Title = f.Name;
 	    if ((int)Android.OS.Build.VERSION.SdkInt < 11)
 	    {

@@ -222,9 +222,9 @@ namespace belreria
 
 		void OnDateSet(object sender, DatePickerDialog.DateSetEventArgs e) {
 			DateTime date = e.Date;
-			DateTime strDate =date.ToUniversalTime();
+			DateTime strDate =date;
 			NSUserDefaults.StandardUserDefaults.SetString (strDate.ToLongDateString(), "Date");
-			(FindViewById (Resource.Id.date) as TextView).Text = e.Date.ToUniversalTime ().ToLongDateString ();
+			(FindViewById (Resource.Id.date) as TextView).Text = e.Date.ToLongDateString ();
 		}
 		protected override void OnCreate (Bundle bundle)
 		{
@@ -385,8 +385,15 @@ namespace belreria
 								string strLocation = NSUserDefaults.StandardUserDefaults.StringForKey ("Location");
 								strNickname = strNickname + "!" + strLocation;
 								DateTime dt1970=new DateTime(1970, 1, 1);
-								DateTime bdate=DateTime.Parse(NSUserDefaults.StandardUserDefaults.StringForKey("Date"));
-								DateTime current = bdate.ToUniversalTime();
+								DateTime bdate;
+								if (!DateTime.TryParse(NSUserDefaults.StandardUserDefaults.StringForKey("Date"), out bdate)) {
+									RunOnUiThread (() => {
+										progress.Hide ();
+										showCustomDialog ("Please select your DOB");
+									});
+									return;
+								}
+								DateTime current = bdate;
 								TimeSpan t=new TimeSpan(current.Ticks-dt1970.Ticks);
 								double ms = t.TotalMilliseconds;
 								strDate=ms.ToString();
@@ -403,7 +410,7 @@ namespace belreria
 							strExtraPostCode=Vacancies.nBranch.ToString();
 						}
 
-						string strRegisterRequest=Vacancies.strAPI+Vacancies.nAgency.ToString()+"&Request=register&Register="+Uri.EscapeDataString("{\"PushToken\":\""+Vacancies.Token+"\",\"extraStateProvince\":\""+strTitle+"!"+strExtraState+"\",\"extraDateOfBirth\":\"\\/Date("+strDate+")\\/\",\"extraSex\":\"M\",\"extraPostCode\":\""+strExtraPostCode+"\",\"extraCity\":\""+strExtraCity+"\",\"extraStreetAddress\":\""+strExtraStreet+"\",\"extraHouseNo\":\""+strExtraHouse+"\",\"EmailAddress\":\""+strEmailAddress+"\",\"First_Name\":\""+strFirstName+"\",\"Availability\":1,\"HasWorkPermit\":true,\"RequireSponsorship\":false,\"DeviceMD5\":\""+Vacancies.DeviceId+"\",\"Nickname\":\""+strNickname+"\",\"Phone\":\""+strPhone+"\",\"Last_Name\":\""+strLastName+"\",\"Citizenship\":\""+vx.strCit+"\",\"Password\":\""+HttpUtility.UrlEncode(strPassword)+"\"}");
+						string strRegisterRequest=Vacancies.strAPI+Vacancies.nAgency.ToString()+"&Request=register&Register="+Uri.EscapeDataString("{\"PushToken\":\""+Vacancies.Token+"\",\"extraStateProvince\":\""+HttpUtility.JavaScriptStringEncode(strTitle+"!"+strExtraState)+"\",\"extraDateOfBirth\":\"\\/Date("+strDate+")\\/\",\"extraSex\":\"M\",\"extraPostCode\":\""+HttpUtility.JavaScriptStringEncode(strExtraPostCode)+"\",\"extraCity\":\""+HttpUtility.JavaScriptStringEncode(strExtraCity)+"\",\"extraStreetAddress\":\""+HttpUtility.JavaScriptStringEncode(strExtraStreet)+"\",\"extraHouseNo\":\""+HttpUtility.JavaScriptStringEncode(strExtraHouse)+"\",\"EmailAddress\":\""+HttpUtility.JavaScriptStringEncode(strEmailAddress)+"\",\"First_Name\":\""+HttpUtility.JavaScriptStringEncode(strFirstName)+"\",\"Availability\":1,\"HasWorkPermit\":true,\"RequireSponsorship\":false,\"DeviceMD5\":\""+Vacancies.DeviceId+"\",\"Nickname\":\""+HttpUtility.JavaScriptStringEncode(strNickname)+"\",\"Phone\":\""+HttpUtility.JavaScriptStringEncode(strPhone)+"\",\"Last_Name\":\""+HttpUtility.JavaScriptStringEncode(strLastName)+"\",\"Citizenship\":\""+HttpUtility.JavaScriptStringEncode(vx.strCit)+"\",\"Password\":\""+HttpUtility.UrlEncode(strPassword)+"\"}");
 						string strRegisterResponse = Vacancies.GetWeb(strRegisterRequest,this, false);
 						if(string.IsNullOrEmpty(strRegisterResponse)){
 							RunOnUiThread(()=>progress.Hide());
@@ -855,7 +862,7 @@ namespace belreria
 							DateTime current;
 							try {
 								bdate = DateTime.Parse (NSUserDefaults.StandardUserDefaults.StringForKey ("Date"));
-								current = bdate.ToUniversalTime ();
+								current = bdate;
 							} catch {
 								RunOnUiThread (() => {
 									progress.Hide ();
@@ -951,7 +958,7 @@ namespace belreria
 								return;
 							}
 						}
-						string strRegisterRequest=Vacancies.strAPI+Vacancies.nAgency.ToString()+"&Request=register&Register="+Uri.EscapeDataString("{\"PushToken\":\""+Vacancies.Token+"\",\"extraStateProvince\":\""+strTitle+"!"+strExtraState+"\",\"extraDateOfBirth\":\"\\/Date("+strDate+")\\/\",\"extraSex\":\"M\",\"extraPostCode\":\""+strExtraPostCode+"\",\"extraCity\":\""+strExtraCity+"\",\"extraStreetAddress\":\""+strExtraStreet+"\",\"extraHouseNo\":\""+strExtraHouse+"\",\"EmailAddress\":\""+strEmailAddress+"\",\"First_Name\":\""+strFirstName+"\",\"Availability\":1,\"HasWorkPermit\":true,\"RequireSponsorship\":false,\"DeviceMD5\":\""+Vacancies.DeviceId+"\",\"Nickname\":\""+strNickname+"\",\"Phone\":\""+strPhone+"\",\"Last_Name\":\""+strLastName+"\",\"Citizenship\":\""+strCitizenship+"\",\"Password\":\""+HttpUtility.UrlEncode(strPassword)+"\"}");
+						string strRegisterRequest=Vacancies.strAPI+Vacancies.nAgency.ToString()+"&Request=register&Register="+Uri.EscapeDataString("{\"PushToken\":\""+Vacancies.Token+"\",\"extraStateProvince\":\""+HttpUtility.JavaScriptStringEncode(strTitle+"!"+strExtraState)+"\",\"extraDateOfBirth\":\"\\/Date("+strDate+")\\/\",\"extraSex\":\"M\",\"extraPostCode\":\""+HttpUtility.JavaScriptStringEncode(strExtraPostCode)+"\",\"extraCity\":\""+HttpUtility.JavaScriptStringEncode(strExtraCity)+"\",\"extraStreetAddress\":\""+HttpUtility.JavaScriptStringEncode(strExtraStreet)+"\",\"extraHouseNo\":\""+HttpUtility.JavaScriptStringEncode(strExtraHouse)+"\",\"EmailAddress\":\""+HttpUtility.JavaScriptStringEncode(strEmailAddress)+"\",\"First_Name\":\""+HttpUtility.JavaScriptStringEncode(strFirstName)+"\",\"Availability\":1,\"HasWorkPermit\":true,\"RequireSponsorship\":false,\"DeviceMD5\":\""+Vacancies.DeviceId+"\",\"Nickname\":\""+HttpUtility.JavaScriptStringEncode(strNickname)+"\",\"Phone\":\""+HttpUtility.JavaScriptStringEncode(strPhone)+"\",\"Last_Name\":\""+HttpUtility.JavaScriptStringEncode(strLastName)+"\",\"Citizenship\":\""+HttpUtility.JavaScriptStringEncode(strCitizenship)+"\",\"Password\":\""+HttpUtility.UrlEncode(strPassword)+"\"}");
 						string strRegisterResponse = Vacancies.GetWeb(strRegisterRequest,null, false);
 						if(string.IsNullOrEmpty(strRegisterResponse)){
 							RunOnUiThread(()=>progress.Hide());
@@ -1173,7 +1180,7 @@ namespace belreria
 				builder.SetPositiveButton(Resource.String.yes,(a,b)=>
 					{
 
-						string strForgot=Vacancies.GetWeb(Vacancies.strAPI+Vacancies.nAgency.ToString()+"&Request=forgotpassword&email="+dialogMessage  , null,false);
+						string strForgot=Vacancies.GetWeb(Vacancies.strAPI+Vacancies.nAgency.ToString()+"&Request=forgotpassword&email="+HttpUtility.UrlEncode(dialogMessage)  , null,false);
 						if(string.IsNullOrEmpty(strForgot)){
 							return;
 						}

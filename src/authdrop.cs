@@ -46,9 +46,20 @@ namespace belreria
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
+            // A cancelled branch or details screen stops the registration; for 3084 a chosen branch
+            // goes on to the details first, as in Login.
+            if (resultCode != Result.Ok)
+                return;
+            if (requestCode == 33 && Vacancies.nAgency == 3084 && string.IsNullOrEmpty(Vacancies.strExtra))
+            {
+                StartActivityForResult(new Intent(this, typeof(ExtraDetailsITS)), 44);
+                return;
+            }
             string strLinkID = "YOUR_LINKEDIN_CLIENT_ID";
             string strLinkSecret = "YOUR_LINKEDIN_CLIENT_SECRET";
             Vacancies.progress = ProgressDialog.Show(this, "Connecting to LinkedIn              ", "Please Wait...", true);
+            // The member's profile and the requests block, so they run on a pool thread.
+            System.Threading.ThreadPool.QueueUserWorkItem(x => {
             Vacancies.client = new LinkedINRestClient(strLinkID, strLinkSecret, Vacancies.accessToken2);
             Person str = Vacancies.client.RetrieveCurrentMemberProfile(ProfileField.All);
             string emailAddress = str.EmailAddress;
@@ -101,23 +112,31 @@ namespace belreria
                 NSUserDefaults.StandardUserDefaults.SetString(strTown, "Town");
                 NSUserDefaults.StandardUserDefaults.SetString(strHouseNo, "PostCode");
             }
-            string pars = "{\"PushToken\":\"" + Vacancies.Token + "\",\"extraStateProvince\":\""+strState+"!"+strExtra2+"\",\"extraDateOfBirth\":\"\\/Date(1325376000000)\\/\",\"extraSex\":\"M\",\"extraPostCode\":\"" + strHouseNo + "\",\"extraCity\":\"" + strTown+"\",\"extraStreetAddress\":\"" + strCountry + "\",\"extraHouseNo\":\"" + strStreet + "\",\"EmailAddress\":\"" + emailAddress + "\",\"First_Name\":\"" + firstName + "\",\"Availability\":1,\"HasWorkPermit\":true,\"RequireSponsorship\":false,\"DeviceMD5\":\"" + Vacancies.DeviceId + "\",\"Nickname\":\"" + strSurname+"!"+strPost + "\",\"Phone\":\"" + strPhoneNo + "\",\"Last_Name\":\"" + lastName + "\",\"Citizenship\":\"" + strCountryCode + "\",\"Password\":\"" + HttpUtility.UrlEncode(strPassword) + "\"}";
+            string pars = "{\"PushToken\":\"" + Vacancies.Token + "\",\"extraStateProvince\":\""+strState+"!"+strExtra2+"\",\"extraDateOfBirth\":\"\\/Date(1325376000000)\\/\",\"extraSex\":\"M\",\"extraPostCode\":\"" + HttpUtility.JavaScriptStringEncode(strHouseNo) + "\",\"extraCity\":\"" + HttpUtility.JavaScriptStringEncode(strTown) + "\",\"extraStreetAddress\":\"" + HttpUtility.JavaScriptStringEncode(strCountry) + "\",\"extraHouseNo\":\"" + HttpUtility.JavaScriptStringEncode(strStreet) + "\",\"EmailAddress\":\"" + HttpUtility.JavaScriptStringEncode(emailAddress) + "\",\"First_Name\":\"" + HttpUtility.JavaScriptStringEncode(firstName) + "\",\"Availability\":1,\"HasWorkPermit\":true,\"RequireSponsorship\":false,\"DeviceMD5\":\"" + Vacancies.DeviceId + "\",\"Nickname\":\"" + HttpUtility.JavaScriptStringEncode(strSurname+"!"+strPost) + "\",\"Phone\":\"" + HttpUtility.JavaScriptStringEncode(strPhoneNo) + "\",\"Last_Name\":\"" + HttpUtility.JavaScriptStringEncode(lastName) + "\",\"Citizenship\":\"" + HttpUtility.JavaScriptStringEncode(strCountryCode) + "\",\"Password\":\"" + HttpUtility.UrlEncode(strPassword) + "\"}";
             string result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=register&Register=" + System.Uri.EscapeDataString(pars), null, false);
             if (string.IsNullOrEmpty(result))
             {
                 if (Vacancies.progress!=null)
-                    Vacancies.progress.Hide();
+                    RunOnUiThread(() => Vacancies.progress.Hide());
                 return;
             }
             result = result.Replace("ExtraDetails", "ExtraDetail");
             datamap.dataresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
-            
+            if (deserialized2.errorCode != 0)
+            {
+                if (Vacancies.progress != null)
+                    RunOnUiThread(() => Vacancies.progress.Hide());
+                return;
+            }
             string strGUID = deserialized2.data.GUID;
             Vacancies.strGUID = strGUID;
             result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token + "&Send=1", null, false);
             if (string.IsNullOrEmpty(result) && Vacancies.progress != null)
-                Vacancies.progress.Hide();
+                RunOnUiThread(() => Vacancies.progress.Hide());
             DoLoginProcess(deserialized2, strPassword);
+            if (Vacancies.progress != null)
+                RunOnUiThread(() => Vacancies.progress.Hide());
+            });
         }
         public void DoLoginProcess(datamap.dataresult people, string strPassword)
         {
@@ -274,6 +293,8 @@ namespace belreria
         public void Login()
         {
             Vacancies.progress = ProgressDialog.Show(this, "Connecting to LinkedIn              ", "Please Wait...", true);
+            // The member's profile and the requests block, so they run on a pool thread.
+            System.Threading.ThreadPool.QueueUserWorkItem(x => {
             string strLinkID = "YOUR_LINKEDIN_CLIENT_ID";
             string strLinkSecret = "YOUR_LINKEDIN_CLIENT_SECRET";
             Vacancies.client = new LinkedINRestClient(strLinkID, strLinkSecret, Vacancies.accessToken2);
@@ -327,12 +348,12 @@ namespace belreria
                 NSUserDefaults.StandardUserDefaults.SetString(strTown, "Town");
                 NSUserDefaults.StandardUserDefaults.SetString(strHouseNo, "PostCode");
             }
-            string pars = Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=register&Register={%22Social%22:%22true%22,%22Password%22:%22" + HttpUtility.UrlEncode(strPassword) + "%22,%22EmailAddress%22:%22" + emailAddress + "%22}";
+            string pars = Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=register&Register={%22Social%22:%22true%22,%22Password%22:%22" + HttpUtility.UrlEncode(strPassword) + "%22,%22EmailAddress%22:%22" + HttpUtility.UrlEncode(emailAddress) + "%22}";
             string result = Vacancies.GetWeb(pars, null, false);
             if (string.IsNullOrEmpty(result))
             {
                 if (Vacancies.progress != null)
-                    Vacancies.progress.Hide();
+                    RunOnUiThread(() => Vacancies.progress.Hide());
                 return;
             }
             result = result.Replace("ExtraDetails", "ExtraDetail");
@@ -345,7 +366,7 @@ namespace belreria
                     Vacancies.strGUID = strGUID;
                     result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token + "&Send=0", null, false);
                     if (string.IsNullOrEmpty(result) && Vacancies.progress != null)
-                        Vacancies.progress.Hide();
+                        RunOnUiThread(() => Vacancies.progress.Hide());
                 }
                 DoLoginProcess(deserialized2, strPassword);
 
@@ -365,7 +386,7 @@ namespace belreria
                             Intent intent = new Intent(this, typeof(branch));
                             StartActivityForResult(intent, 33);
                             if (Vacancies.progress != null)
-                                Vacancies.progress.Hide();
+                                RunOnUiThread(() => Vacancies.progress.Hide());
                             return;
 
                         }
@@ -379,29 +400,36 @@ namespace belreria
                         Intent intent=new Intent(this, typeof(ExtraDetailsITS));
                         StartActivityForResult(intent, 44);
                         if (Vacancies.progress != null)
-                            Vacancies.progress.Hide();
+                            RunOnUiThread(() => Vacancies.progress.Hide());
                         return;
                     }
-                    string pars2 = "{\"PushToken\":\"" + Vacancies.Token + "\",\"extraStateProvince\":\""+strState+"!"+strExtra2+"\",\"extraDateOfBirth\":\"\\/Date(1325376000000)\\/\",\"extraSex\":\"M\",\"extraPostCode\":\"" + strHouseNo + "\",\"extraCity\":\"" + strTown+"\",\"extraStreetAddress\":\"" + strCountry + "\",\"extraHouseNo\":\"" + strStreet + "\",\"EmailAddress\":\"" + emailAddress + "\",\"First_Name\":\"" + firstName + "\",\"Availability\":1,\"HasWorkPermit\":true,\"RequireSponsorship\":false,\"DeviceMD5\":\"" + Vacancies.DeviceId + "\",\"Nickname\":\"" + strSurname+"!"+strPost + "\",\"Phone\":\"" + strPhoneNo + "\",\"Last_Name\":\"" + lastName + "\",\"Citizenship\":\"" + strCountryCode + "\",\"Password\":\"" + HttpUtility.UrlEncode(strPassword) + "\"}";
+                    string pars2 = "{\"PushToken\":\"" + Vacancies.Token + "\",\"extraStateProvince\":\""+strState+"!"+strExtra2+"\",\"extraDateOfBirth\":\"\\/Date(1325376000000)\\/\",\"extraSex\":\"M\",\"extraPostCode\":\"" + HttpUtility.JavaScriptStringEncode(strHouseNo) + "\",\"extraCity\":\"" + HttpUtility.JavaScriptStringEncode(strTown) + "\",\"extraStreetAddress\":\"" + HttpUtility.JavaScriptStringEncode(strCountry) + "\",\"extraHouseNo\":\"" + HttpUtility.JavaScriptStringEncode(strStreet) + "\",\"EmailAddress\":\"" + HttpUtility.JavaScriptStringEncode(emailAddress) + "\",\"First_Name\":\"" + HttpUtility.JavaScriptStringEncode(firstName) + "\",\"Availability\":1,\"HasWorkPermit\":true,\"RequireSponsorship\":false,\"DeviceMD5\":\"" + Vacancies.DeviceId + "\",\"Nickname\":\"" + HttpUtility.JavaScriptStringEncode(strSurname+"!"+strPost) + "\",\"Phone\":\"" + HttpUtility.JavaScriptStringEncode(strPhoneNo) + "\",\"Last_Name\":\"" + HttpUtility.JavaScriptStringEncode(lastName) + "\",\"Citizenship\":\"" + HttpUtility.JavaScriptStringEncode(strCountryCode) + "\",\"Password\":\"" + HttpUtility.UrlEncode(strPassword) + "\"}";
                     result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=register&Register=" + System.Uri.EscapeDataString(pars2), null, false);
                     if (string.IsNullOrEmpty(result))
                     {
                         if (Vacancies.progress != null)
-                            Vacancies.progress.Hide();
+                            RunOnUiThread(() => Vacancies.progress.Hide());
                         return;
                     }
                 }
                 result = result.Replace("ExtraDetails", "ExtraDetail");
                 deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
+                if (deserialized2.errorCode != 0)
+                {
+                    if (Vacancies.progress != null)
+                        RunOnUiThread(() => Vacancies.progress.Hide());
+                    return;
+                }
                 string strGUID = deserialized2.data.GUID;
                 Vacancies.strGUID = strGUID;
                 result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token + "&Send=1", null, false);
                 if (string.IsNullOrEmpty(result) && Vacancies.progress != null)
-                    Vacancies.progress.Hide();
+                    RunOnUiThread(() => Vacancies.progress.Hide());
                 DoLoginProcess(deserialized2, strPassword);
             }
             if(Vacancies.progress != null)
-                Vacancies.progress.Hide();
+                RunOnUiThread(() => Vacancies.progress.Hide());
+            });
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
@@ -467,10 +495,13 @@ namespace belreria
                     Login();
                 else
                 {
+                    Vacancies.progress = ProgressDialog.Show(this, "Connecting to LinkedIn              ", "Please Wait...", true);
+                    System.Threading.ThreadPool.QueueUserWorkItem(x => {
                     string result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + Vacancies.strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token, null, false);
                     result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=listcvs&GUID=" + Vacancies.strGUID, null, false);
                     if (string.IsNullOrEmpty(result))
                     {
+                        RunOnUiThread(() => Vacancies.progress.Hide());
                         return;
                     }
                     else
@@ -486,6 +517,8 @@ namespace belreria
                             Finish();
                         }
                     }
+                    RunOnUiThread(() => Vacancies.progress.Hide());
+                    });
                 }
             }
             else

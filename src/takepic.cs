@@ -174,7 +174,7 @@ namespace belreria
 					strFilePath = data.Data;
 					strPath = getRealPathFromURI(strFilePath);
 				}
-				if (string.IsNullOrEmpty (strPath)) {
+				if (string.IsNullOrEmpty (strPath) && strFilePath != null) {
 					strPath = strFilePath.Path;
 				}
 
@@ -204,6 +204,9 @@ namespace belreria
 								builder.Show();
 							});
 							return;
+						}
+						finally{
+							client.Dispose();
 						}
 						
 						string webout = System.Text.Encoding.UTF8.GetString (bytes);
@@ -257,8 +260,7 @@ namespace belreria
 			}
 		}
 		/// <summary>
-		/// A cancelled or failed result finishes the activity. The switch below still runs, so the
-		/// TakeImageId branch checks whether the file exists.
+		/// A cancelled or failed result finishes the activity and goes no further.
 		/// </summary>
 		protected override void OnActivityResult (int requestCode, [GeneratedEnum] Result resultCode, Intent data)
 		{
@@ -266,6 +268,7 @@ namespace belreria
 			if (resultCode != Result.Ok) {
 				
 				this.Finish ();
+				return;
 			}
 			
 			switch (requestCode) {			
@@ -307,6 +310,9 @@ namespace belreria
 								builder.Show();
 							});
 							return;
+						}
+						finally{
+							client.Dispose();
 						}
 						
 						string webout = System.Text.Encoding.UTF8.GetString (bytes);
@@ -374,6 +380,7 @@ namespace belreria
 				Android.Content.ContentResolver mContentResolver = ContentResolver;
 				Android.Database.ICursor cursor = mContentResolver.Query(contentUri, proj, null, null, null);
 
+				try {
 				if (cursor != null && cursor.Count > 0) {
 					cursor.MoveToFirst ();
 					int columnIndex = cursor.GetColumnIndex (MediaStore.Images.Media.InterfaceConsts.Data);
@@ -381,6 +388,10 @@ namespace belreria
 					return cursor.GetString (columnIndex);
 				}
 				return null;
+				} finally {
+					if (cursor != null)
+						cursor.Close ();
+				}
 			} catch {
 				return null;
 			}

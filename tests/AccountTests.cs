@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using Xunit;
 
 namespace tests
@@ -120,6 +123,24 @@ namespace tests
 		}
 
 		[Fact]
+		public void Agency3084LinkedInSignInRegistersOnlyWithTheBranchAndTheTickets()
+		{
+			using (Phone phone = Phone.Home("integer/nAgency=3084", "bool/bExtra=true"))
+			{
+				string email = "member" + Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes("member/v3084"))).ToLowerInvariant().Substring(0, 8) + "@linkedin.example";
+				phone.Run("menu 3", "click imageView2", "link http://www.jobsapp.example/linkedin.html?oauth_token=t&oauth_verifier=v3084", "back");
+				Assert.Null(Candidate("GUID", email));
+				Assert.Contains("screen: belreria.ExtraDetailsITS", phone.Run("back", "click imageView2", "item listView 2"));
+				// The address taken meanwhile with another password refuses the registration.
+				server.Sql("INSERT INTO Candidate (GUID, AgencyID, EmailAddress, Password) VALUES ('taken', 3084, @p0, 'Other123')", email);
+				Assert.DoesNotContain("crash", phone.Run("back"));
+				server.Sql("DELETE FROM Candidate WHERE GUID = 'taken'");
+				Assert.Contains(SignedIn, phone.Run("back", "click imageView2", "back"));
+				Assert.Equal("2", Candidate("extraPostCode", email));
+			}
+		}
+
+		[Fact]
 		public void Agency3121RegistersWithThePositionDetails()
 		{
 			using (Phone phone = Phone.Home("integer/nAgency=3121", "integer/nLayout=3", "bool/bExtra=true"))
@@ -130,6 +151,8 @@ namespace tests
 				Assert.Equal("!Engineering!Leeds", Candidate("Nickname", "ed.fox@example.com"));
 				Assert.Equal("Mr!", Candidate("extraStateProvince", "ed.fox@example.com"));
 				Assert.Equal("/Date(642902400000)/", Candidate("extraDateOfBirth", "ed.fox@example.com"));
+				// Signed in again, the birth date is not known on the phone and is asked for.
+				Assert.Contains("dialog: Please select your DOB", phone.Run("click signout", "click imageView1", "type email ed.fox@example.com", "type password Secret12", "click signin", "click update"));
 			}
 		}
 

@@ -39,6 +39,7 @@ namespace tests
 				Assert.Contains("dialog: Your Image has been sent.", phone.Run("result ok " + file));
 				Assert.Contains("intent out: android.intent.action.CHOOSER", phone.Run("dialog positive", "click btnMain4", "dialog negative"));
 				Assert.Contains("dialog: Your Image has been sent.", phone.Run("result ok " + file));
+				Assert.Contains("dialog: File Not Found.", phone.Run("dialog positive", "click btnMain4", "dialog negative", "result ok"));
 				Assert.Equal(2L, server.Sql("SELECT COUNT(*) FROM Received WHERE Kind = 'SendImage' AND GUID = '00000000-0000-4000-8000-000000003086' AND length(Data) = 4"));
 			}
 		}

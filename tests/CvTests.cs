@@ -1,4 +1,5 @@
 using System.IO;
+using System.Net;
 using Xunit;
 
 namespace tests
@@ -57,7 +58,17 @@ namespace tests
 				Cvs(phone, "hal.ivy@example.com");
 				Put(phone, "sdcard/Docs/Hal CV.pdf", "Hal Ivy, welder");
 				Assert.Contains("dialog: Use File Hal CV.pdf as CV?", phone.Run("item listView1 0", "item list 0", "item list 1"));
-				Assert.Contains("[3] @ic_action_collections_trash | Hal CV.pdf", phone.Run("dialog positive"));
+				// With the server out of reach the upload fails and the file stays offered.
+				WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
+				try
+				{
+					Assert.DoesNotContain("crash", phone.Run("dialog positive"));
+				}
+				finally
+				{
+					WebRequest.DefaultWebProxy = server.Proxy;
+				}
+				Assert.Contains("[3] @ic_action_collections_trash | Hal CV.pdf", phone.Run("item list 1", "dialog positive"));
 				Assert.Equal("Hal Ivy, welder", Stored("hal.ivy@example.com", "CAST(Data AS TEXT)"));
 			}
 		}

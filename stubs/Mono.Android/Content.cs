@@ -295,6 +295,7 @@ namespace Android.Content
 			public bool MoveToFirst() { return true; }
 			public int GetColumnIndex(string columnName) { return Array.IndexOf(columns, columnName); }
 			public string GetString(int columnIndex) { return columns[columnIndex] == "_data" ? path : null; }
+			public void Close() { }
 		}
 
 		public Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder)

@@ -260,5 +260,6 @@ namespace Android.Database
 		bool MoveToFirst();
 		int GetColumnIndex(string columnName);
 		string GetString(int columnIndex);
+		void Close();
 	}
 }
