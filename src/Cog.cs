@@ -67,7 +67,7 @@ namespace belreria
 			int Y = (int)(e.GetY () / vRatio);
 			int hotspot = getHotspotColor(X, Y);
 
-			if (hotspot != -1) {
+			if (hotspot != -1 && e.Action == MotionEventActions.Up) {
 				// Hotspot 6 does not pick a theme; the touch is passed through unchanged.
 				if (hotspot == 6)
 					return base.OnTouchEvent(e);

@@ -78,7 +78,7 @@ namespace belreria
 				else
 					webItem.SetBackgroundColor(Android.Graphics.Color.Transparent);
 			}
-			if (Vacancies.bWebImages)
+			if (Vacancies.bWebImages && Android.OS.Build.VERSION.SdkInt != BuildVersionCodes.IceCreamSandwich)
 				webItem.SetBackgroundColor(Android.Graphics.Color.Transparent);
 			else
 				webItem.SetBackgroundColor(Vacancies.WindowColor);

@@ -148,7 +148,7 @@ namespace belreria
 				}
 			}
 
-			if (Vacancies.bWebImages)
+			if (Vacancies.bWebImages && Android.OS.Build.VERSION.SdkInt != Android.OS.BuildVersionCodes.IceCreamSandwichMr1)
 			{
 				webItem.SetBackgroundColor(Android.Graphics.Color.Transparent);
 			}

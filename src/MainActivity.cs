@@ -285,7 +285,7 @@ namespace belreria
 			switch(Vacancies.nLayout)
 			{
 				case 1:
-					if((Vacancies.nAgency != 3023 && Vacancies.nAgency != 3079) || Vacancies.nAgency != 3061)
+					if((Vacancies.nAgency != 3023 && Vacancies.nAgency != 3079) && Vacancies.nAgency != 3061)
 					{
 						SetContentView (Resource.Layout.activity_main);
 						if (Vacancies.nAgency != 3023)

@@ -55,9 +55,10 @@ namespace belreria
 						Finish();
 					});
 					exit.SetNegativeButton ("Ring Us", delegate(object o, DialogClickEventArgs a) {
-						// Reads the agency's first office; an agency with no offices would fail
-						// here when the user taps "Ring Us".
+						// Reads the agency's first office; without one there is no number to ring.
 						Agency ag = CSObject<Agency, Int32>.ReadSafe(Vacancies.nAgency);
+						if (ag == null || ag.Offices.Count == 0)
+							return;
 						// Devices that cannot place calls get the number shown in a message
 						// instead of a dial intent.
 						if (!Vacancies.IsPhone(this))

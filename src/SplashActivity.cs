@@ -25,7 +25,8 @@ namespace belreria
 		private void OnTimeEvent(object source, ElapsedEventArgs e)
 		{	
 			Intent intent = new Intent(this, typeof(MainActivity));
-			animation.Stop();
+			if (animation != null)
+				animation.Stop();
 			t1.Stop();
 			StartActivity(intent);
 		}
@@ -51,6 +52,12 @@ namespace belreria
 
 			t1.Stop();
 			StartActivity(intent);
+		}
+
+		protected override void OnDestroy()
+		{
+			t1.Stop();
+			base.OnDestroy();
 		}
 
 		protected override void OnCreate (Android.OS.Bundle bundle)

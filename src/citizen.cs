@@ -63,6 +63,7 @@ namespace belreria
       	 last = item;
       	items.Add(item); 
       }
+      sr.Close();
       listAdapter = new CitizenListAdapter(this,items);
       lw.Adapter = listAdapter;
       lw.ItemClick += listView_ItemClick;

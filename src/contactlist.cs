@@ -52,7 +52,7 @@ namespace belreria
             // Title bar doesnt work on most higher end phones
             if ((int)Build.VERSION.SdkInt < 11)
             {
-                RequestWindowFeature(WindowFeatures.NoTitleBar);
+                RequestWindowFeature(WindowFeatures.NoTitle);
             }
 
 

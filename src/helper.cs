@@ -103,6 +103,9 @@ public static class helper
     } catch (Exception) {
       return null;
     }
+    if (bitmap == null) {
+      return null;
+    }
     // Worked example: a 1440-pixel-wide image on a 720-pixel screen gives a scale of 0.5. Images
     // narrower than the screen come back unscaled, because they are never enlarged.
     double dblScale = metrics.WidthPixels / (double)bitmap.Width;
@@ -453,8 +456,9 @@ public static class helper
               steArr = Lines[i].Split(new char[] { '~' });
               // The title is updated only every 50 lines to limit the number of UI-thread posts.
               if ((i % 50) == 0) {
+                int n = i;
                 ((Activity)ct).RunOnUiThread(() => {
-                  progress.SetTitle("Processing " + i.ToString() + " of " + Lines.Length.ToString());
+                  progress.SetTitle("Processing " + n.ToString() + " of " + Lines.Length.ToString());
                 });
               }
               string sId = steArr[0];
@@ -895,6 +899,7 @@ public static class helper
       }
       f.Close();
     }
+    zipinputstream.Close();
     Console.WriteLine("Done!!");
   } //UncompressZip
 } //helper

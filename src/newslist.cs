@@ -62,7 +62,7 @@ namespace belreria
             // Title bar doesnt work on most higher end phones
             if ((int)Build.VERSION.SdkInt < 11)
             {
-                RequestWindowFeature(WindowFeatures.NoTitleBar);
+                RequestWindowFeature(WindowFeatures.NoTitle);
             }
             // Caption is set before base.OnCreate, which is where ActivityA applies it. Agency
             // 3040 overrides whatever the chain before it chose.
@@ -111,7 +111,7 @@ namespace belreria
             CSList<NewCat> display = null;
             Agency item = CSObject<Agency, int>.ReadSafe(Vacancies.nAgency);
             // If the agency row is missing or has no categories, display stays null and the
-            // adapter is built with null. For agency 3032, item is read without a null check.
+            // adapter is built with null.
             if (item != null && item.NewCats.CountFast != 0)
             {
                 display = item.NewCats.Where(p => p.NewStories.CountFast > 0).OrderedBy("Date");
@@ -150,7 +150,7 @@ namespace belreria
             // This runs after the "NewStories.CountFast > 0" filter and the industry filter, and
             // it replaces their result. Agency 3032 therefore lists every category, including
             // empty ones, newest first.
-            if (Vacancies.nAgency == 3032)
+            if (Vacancies.nAgency == 3032 && item != null)
             {
                 display = item.NewCats.OrderedBy("Date-");
             }
