@@ -80,7 +80,7 @@ namespace belreria
                 {
                     // Agency 3001 hides "Our Divisions" from the top level because it is reached
                     // only through the "a" contact link in contactlist.
-                    display = item.ContactCats.Where("Title <>'Our Divisions' and Title <>'_Internal'").OrderedBy("Date-");
+                    display = item.ContactCats.Where("Title <>'Our Divisions'").OrderedBy("Date-");
                 }else
                 {
                      if (Vacancies.nAgency == 3064)

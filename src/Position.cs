@@ -18,8 +18,8 @@ namespace belreria
 		TableRow TitleRow;
 
 		void OnDateSet(object sender, DatePickerDialog.DateSetEventArgs e) {
-			NSUserDefaults.StandardUserDefaults.SetString (e.Date.ToUniversalTime ().ToLongDateString (), "Date");
-			(FindViewById (Resource.Id.date) as TextView).Text = e.Date.ToUniversalTime ().ToLongDateString ();
+			NSUserDefaults.StandardUserDefaults.SetString (e.Date.ToLongDateString (), "Date");
+			(FindViewById (Resource.Id.date) as TextView).Text = e.Date.ToLongDateString ();
 		}
 		protected override void OnCreate (Bundle bundle)
 		{

@@ -437,7 +437,7 @@ namespace belreria
 			if ((nAgency == 3079 || nAgency == 3023) && screen != 0)
 			{
 				string industry = strIndustry[screen - 1];
-				sql = "select count(*) from NewCat inner join NewStory on NewStory.CatID = NewCat.CatID where NewCat.AgencyID = " + nAgency.ToString() + " and ((NewCat.Title like '%" + industry + "%' and NewStory.Viewed = 0 ) or (NewCat.Title ='General' and NewStory.Viewed = 0))";
+				sql = "select count(*) from NewCat inner join NewStory on NewStory.CatID = NewCat.CatID where NewCat.AgencyID = " + nAgency.ToString() + " and (NewCat.Title like '%" + industry + "%' and NewStory.Viewed = 0 ) or (NewCat.Title ='General' and NewStory.Viewed = 0)";
 			}
 			newBadge = CSDatabase.GetScalar<int>(sql);
 		}

@@ -50,7 +50,7 @@ namespace belreria
             // Title bar doesnt work on most higher end phones
             if ((int)Build.VERSION.SdkInt < 11)
             {
-                RequestWindowFeature(WindowFeatures.NoTitleBar);
+                RequestWindowFeature(WindowFeatures.NoTitle);
             }
             SetContentView(Resource.Layout.listViewScreen);
             // We will use Vacancies.NewsCatID if we had our defauld values reset

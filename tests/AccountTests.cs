@@ -146,7 +146,19 @@ namespace tests
 			using (Phone phone = Phone.Home("integer/nAgency=3121", "integer/nLayout=3", "bool/bExtra=true"))
 			{
 				Assert.Contains("dialog: Preferred Sector can not be blank", Register(phone, "ed.fox@example.com"));
-				phone.Run("dialog positive", "click extraRow", "type job Engineering", "type location Leeds", "click TitleRow", "dialog item 0", "click DateRow", "date 17/05/1990", "back");
+				// On a phone ahead of UTC the birth date keeps the day picked.
+				string zone = Environment.GetEnvironmentVariable("TZ");
+				Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+				TimeZoneInfo.ClearCachedData();
+				try
+				{
+					phone.Run("dialog positive", "click extraRow", "type job Engineering", "type location Leeds", "click TitleRow", "dialog item 0", "click DateRow", "date 17/05/1990", "back");
+				}
+				finally
+				{
+					Environment.SetEnvironmentVariable("TZ", zone);
+					TimeZoneInfo.ClearCachedData();
+				}
 				Assert.Contains("TextView date \"Thursday, 17 May 1990\"", phone.Run("click register"));
 				Assert.Equal("!Engineering!Leeds", Candidate("Nickname", "ed.fox@example.com"));
 				Assert.Equal("Mr!", Candidate("extraStateProvince", "ed.fox@example.com"));

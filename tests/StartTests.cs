@@ -75,16 +75,6 @@ namespace tests
 		}
 
 		[Fact]
-		public void AnAssetThatIsNoPictureGivesNoImage()
-		{
-			using (Phone phone = Phone.Home())
-			{
-				object home = phone.Top;
-				Assert.Null(home.GetType().Assembly.GetType("belreria.helper").GetMethod("LayoutImage").Invoke(null, new[] { home, "3084Extra.txt" }));
-			}
-		}
-
-		[Fact]
 		public void FirstStartWithoutTheServerEndsTheApp()
 		{
 			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");

@@ -19,7 +19,6 @@ namespace Android.Views
 	public enum WindowFeatures
 	{
 		NoTitle = 1,
-		NoTitleBar = 1,
 	}
 
 	[Flags]
