@@ -49,7 +49,7 @@ namespace belreria {
             InitializeRoot();			
             base.OnCreate(bundle);
 			
-			Android.Widget.Button btnSubmit = (Android.Widget.Button)FindViewById<Android.Widget.Button>(Resource.Id.Done1);
+			Android.Widget.Button btnSubmit = FindViewById<Android.Widget.Button>(Resource.Id.Done1);
 		btnSubmit.SetTextSize(Android.Util.ComplexUnitType.Mm, 6);
           helper.ButtonColor(btnSubmit);
 	    	btnSubmit.Visibility = Android.Views.ViewStates.Visible;

@@ -94,7 +94,7 @@ namespace belreria {
 			// Caption is set before base.OnCreate, which is called after SetContentView here.
 			Caption = strFilename;
 			base.OnCreate(bundle);
-			Android.Widget.Button btnSubmit1 = (Android.Widget.Button)FindViewById<Android.Widget.Button>(Resource.Id.DeleteBut);
+			Android.Widget.Button btnSubmit1 = FindViewById<Android.Widget.Button>(Resource.Id.DeleteBut);
  btnSubmit1.SetTextSize(Android.Util.ComplexUnitType.Mm, 6);
             helper.ButtonColor(btnSubmit1);
     	btnSubmit1.Visibility = Android.Views.ViewStates.Visible;
@@ -142,7 +142,7 @@ namespace belreria {
 					adView.SetBackgroundColor(Vacancies.TintColor);
 			
             
-Android.Widget.Button submit = (Android.Widget.Button)FindViewById<Android.Widget.Button>(Resource.Id.Done1);
+Android.Widget.Button submit = FindViewById<Android.Widget.Button>(Resource.Id.Done1);
            submit.SetTextSize(Android.Util.ComplexUnitType.Mm, 6);
             helper.ButtonColor(submit);
     	submit.Visibility = Android.Views.ViewStates.Visible;
@@ -201,7 +201,7 @@ Android.Widget.Button submit = (Android.Widget.Button)FindViewById<Android.Widge
 			View adView = FindViewById<View>(belreria.Resource.Id.relTop);
 					adView.SetBackgroundColor(Vacancies.TintColor);
 			
-			Android.Widget.Button submit = (Android.Widget.Button)FindViewById<Android.Widget.Button>(Resource.Id.Done1);
+			Android.Widget.Button submit = FindViewById<Android.Widget.Button>(Resource.Id.Done1);
            submit.SetTextSize(Android.Util.ComplexUnitType.Mm, 6);
             helper.ButtonColor(submit);
     	submit.Visibility = Android.Views.ViewStates.Visible;
