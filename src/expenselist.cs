@@ -96,7 +96,7 @@ namespace belreria
             base.OnCreate(bundle);
             // Below API 11 the title bar is hidden, and the request must come before
             // SetContentView or Android throws.
-            if ((int)global::Android.OS.Build.VERSION.SdkInt < 11)
+            if (global::Android.OS.Build.VERSION.SdkInt < global::Android.OS.BuildVersionCodes.Honeycomb)
                 RequestWindowFeature(Android.Views.WindowFeatures.NoTitle);
             SetContentView(Resource.Layout.expenses);
 

@@ -79,7 +79,7 @@ namespace belreria {
 		
 		protected override void OnCreate(Android.OS.Bundle bundle)
 			{			
-			if ((int)global::Android.OS.Build.VERSION.SdkInt < 11)
+			if (global::Android.OS.Build.VERSION.SdkInt < global::Android.OS.BuildVersionCodes.Honeycomb)
 			RequestWindowFeature(Android.Views.WindowFeatures.NoTitle);
 		
 			SetContentView(Resource.Layout.ImageView);
