@@ -53,8 +53,7 @@ namespace belreria
 
         public override Boolean OnOptionsItemSelected(IMenuItem item)
         {
-            int id = item.ItemId;
-            Vacancies.DoMenu(this,id,11);
+            Vacancies.DoMenu(this,item.ItemId,11);
 			Finish();
             return true;
         }

@@ -40,8 +40,7 @@ namespace belreria
 
         public override bool OnOptionsItemSelected(IMenuItem item)
             {
-            int Id = item.ItemId;
-            Vacancies.DoMenu(this, Id, 3);
+            Vacancies.DoMenu(this, item.ItemId, 3);
             // The activity closes after any menu item, so returning to it creates a fresh list.
             Finish();
             return true;
