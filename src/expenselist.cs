@@ -104,8 +104,6 @@ namespace belreria
             base.OnCreate(bundle);
             view = (ViewGroup)Window.PeekDecorView();
 
-            int tse = (int)Vacancies.ats;
-
             Agency agency = Agency.ReadSafe(Vacancies.nAgency);
 			
 			View adView = FindViewById<View>(belreria.Resource.Id.relTop);
