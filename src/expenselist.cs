@@ -109,7 +109,7 @@ namespace belreria
 			View adView = FindViewById<View>(belreria.Resource.Id.relTop);
 					adView.SetBackgroundColor(Vacancies.TintColor);
 			
-            Android.Widget.Button btnSubmit1 = (Android.Widget.Button)((ViewGroup)view).FindViewById(Resource.Id.Done);
+            Android.Widget.Button btnSubmit1 = (Android.Widget.Button)view.FindViewById(Resource.Id.Done);
             btnSubmit1.SetTextSize(Android.Util.ComplexUnitType.Mm, 6);
 			helper.ButtonColor(btnSubmit1);
             btnSubmit1.Visibility = Android.Views.ViewStates.Visible;
