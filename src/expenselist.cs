@@ -199,11 +199,11 @@ namespace belreria
                             break;
                         default:
                             Vacancies.ExpenseCatID = e.GroupPosition;
-                            Intent iii = new Intent(this, typeof (ExpenseView));
-                            iii.PutExtra("bEdit", false);
+                            Intent intent = new Intent(this, typeof (ExpenseView));
+                            intent.PutExtra("bEdit", false);
                             // Request code 0 is used for both adding and editing; "bEdit" alone
                             // tells OnActivityResult which happened.
-                            StartActivityForResult(iii, 0);
+                            StartActivityForResult(intent, 0);
                             break;
                         }
                     e.Handled = true;
@@ -215,9 +215,9 @@ namespace belreria
                     // In the day view the rows are only the day's, so the row's expense is found among them.
                     nPos = e.ChildPosition;
                     Vacancies.ExpenseRow = catlist.m_Categories[e.GroupPosition].m_Expenses.IndexOf(catlist.m_Categories[e.GroupPosition].m_Expenses.FindAll(Shown)[nPos]);
-                    Intent ii = new Intent(this, typeof (ExpenseView));
-                    ii.PutExtra("bEdit", true);
-                    StartActivityForResult(ii, 0);
+                    Intent intent = new Intent(this, typeof (ExpenseView));
+                    intent.PutExtra("bEdit", true);
+                    StartActivityForResult(intent, 0);
                     e.Handled = true;
                 };
 
