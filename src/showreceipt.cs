@@ -173,7 +173,6 @@ Android.Widget.Button submit = FindViewById<Android.Widget.Button>(Resource.Id.D
 		
 		protected override void OnCreate(Bundle bundle)
 			{
-			datamap.ExpenseClaim claim = Vacancies.ExpenseClaim;
 			// A claim may have no vehicle yet; one is created so the form can bind to its fields.
 			if(Vacancies.ExpenseClaim.Vehicle == null)
 				{
