@@ -38,7 +38,7 @@ namespace belreria
         ViewGroup view;
 
         static CalendarMonthView calendarView;
-        static CalExpenseListAdapter Ea;
+        static CalExpenseListAdapter expenseAdapter;
         static ListView lst;
 
         public Expenses()
@@ -88,9 +88,9 @@ namespace belreria
                 s++;
             }
 
-            Ea = new CalExpenseListAdapter(this, objs);
-            lst.Adapter = Ea;
-            Ea.NotifyDataSetChanged();
+            expenseAdapter = new CalExpenseListAdapter(this, objs);
+            lst.Adapter = expenseAdapter;
+            expenseAdapter.NotifyDataSetChanged();
 
             return bFound;
         }
@@ -99,7 +99,7 @@ namespace belreria
         {
             base.OnResume();
 
-            // calendarView and Ea are static and outlive this activity instance; they are rebuilt
+            // calendarView and expenseAdapter are static and outlive this activity instance; they are rebuilt
             // here only when calendarView has not been set.
             if (calendarView == null)
             {
@@ -110,13 +110,13 @@ namespace belreria
                 ListView lst = FindViewById<ListView>(Resource.Id.ListView02);
 
                 List<datamap.ExpenseEx> objs = new List<datamap.ExpenseEx>();
-                Ea = new CalExpenseListAdapter(this, objs);
-                lst.Adapter = Ea;
+                expenseAdapter = new CalExpenseListAdapter(this, objs);
+                lst.Adapter = expenseAdapter;
             }
 
             // Redraw makes the calendar call IsDateExpense for each day; the chosen day's expenses
             // are loaded again after it.
-            Ea.NotifyDataSetChanged();
+            expenseAdapter.NotifyDataSetChanged();
 
             calendarView.Redraw();
             HasExpense(Vacancies.ExpenseDate.Date);
@@ -420,7 +420,7 @@ namespace belreria
         private void listView_ItemClick(object sender, ListView.ItemClickEventArgs e)
         {
             // Select one of the entries in the current day.
-            datamap.ExpenseEx ex = Ea.GetItemAtPosition(e.Position);
+            datamap.ExpenseEx ex = expenseAdapter.GetItemAtPosition(e.Position);
 
             // The category index and row index let ExpenseView find the entry in
             // Vacancies.ExpenseClaim to edit.
@@ -486,10 +486,10 @@ namespace belreria
             // lst must be assigned before HasExpense, which sets its adapter.
             lst = FindViewById<ListView>(Resource.Id.ListView02);
             lst.ItemClick += new EventHandler<ListView.ItemClickEventArgs>(listView_ItemClick);
-            // The list first shows today's expenses; this also creates Ea before
+            // The list first shows today's expenses; this also creates expenseAdapter before
             // NotifyDataSetChanged is called on it.
             HasExpense(DateTime.Now.Date);
-            Ea.NotifyDataSetChanged();
+            expenseAdapter.NotifyDataSetChanged();
 
             calendarView = FindViewById<CalendarMonthView>(Resource.Id.calendarView);
             calendarView.SetDate(DateTime.Now, true);
