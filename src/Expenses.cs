@@ -191,11 +191,7 @@ namespace belreria
                 // Past 30 seconds since Vacancies.lasttime, the earlier confirmation no longer
                 // counts, so the check below forces the user back to the claim details screen
                 // before sending.
-                TimeSpan ts1 = (DateTime.Now - Vacancies.lasttime);
-                var deltaTicks = ts1.Ticks;
-                var deltaSpan = new TimeSpan(deltaTicks);
-
-                if (deltaSpan.TotalSeconds > 30)
+                if ((DateTime.Now - Vacancies.lasttime).TotalSeconds > 30)
                 {
                     Vacancies.ExpenseClaim.ClaimDetails.bConfirmed = false;
                 }
