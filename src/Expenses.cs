@@ -155,12 +155,12 @@ namespace belreria
                 if (result == "NO")
                 {
                     datamap.Agency ag = CSObject<datamap.Agency, int>.ReadSafe(Vacancies.nAgency);
-                    AlertDialog.Builder builder1 = new AlertDialog.Builder(this);
+                    AlertDialog.Builder notApprovedBuilder = new AlertDialog.Builder(this);
 
                     if (Vacancies.IsPhone(this))
                     {
-                        builder1.SetMessage("Sorry, you have not yet been approved. Ring us so we can complete the process?");
-                        builder1.SetPositiveButton(Resource.String.strYes, (object sender, DialogClickEventArgs e) =>
+                        notApprovedBuilder.SetMessage("Sorry, you have not yet been approved. Ring us so we can complete the process?");
+                        notApprovedBuilder.SetPositiveButton(Resource.String.strYes, (object sender, DialogClickEventArgs e) =>
                         {
                             // The dial action runs only when the agency record could be read;
                             // Offices[0] must exist for the number.
@@ -171,7 +171,7 @@ namespace belreria
                                 StartActivity(intent);
                             }
                         });
-                        builder1.SetNegativeButton(Resource.String.strCancel, (sender, e) => { });
+                        notApprovedBuilder.SetNegativeButton(Resource.String.strCancel, (sender, e) => { });
 
                     }
                     else
@@ -179,12 +179,12 @@ namespace belreria
                         // On a non-phone device the number is shown in the message instead of
                         // being dialled, when the agency record could be read.
                         string phone = ag != null ? " on " + ag.Offices[0].Telephone.Trim() : string.Empty;
-                        builder1.SetMessage("Sorry, you have not yet been approved. Ring us" + phone + " so we can complete the process.");
-                        builder1.SetPositiveButton(Resource.String._OK, (sender, e) => { });
+                        notApprovedBuilder.SetMessage("Sorry, you have not yet been approved. Ring us" + phone + " so we can complete the process.");
+                        notApprovedBuilder.SetPositiveButton(Resource.String._OK, (sender, e) => { });
 
                     }
 
-                    builder1.Show();
+                    notApprovedBuilder.Show();
                     return;
                 }
 
@@ -200,14 +200,14 @@ namespace belreria
                 // claimdetails and this method must be called again afterwards.
                 if (Vacancies.ExpenseClaim.ClaimDetails.IsConfirmed() == false)
                 {
-                    AlertDialog.Builder builder2 = new AlertDialog.Builder(this);
-                    builder2.SetMessage("Please confirm your claim details are correct before sending.");
-                    builder2.SetPositiveButton(Resource.String._OK, (sender, e) =>
+                    AlertDialog.Builder confirmBuilder = new AlertDialog.Builder(this);
+                    confirmBuilder.SetMessage("Please confirm your claim details are correct before sending.");
+                    confirmBuilder.SetPositiveButton(Resource.String._OK, (sender, e) =>
                     {
                         var intent = new Intent(this, typeof(claimdetails));
                         StartActivity(intent);
                     });
-                    builder2.Show();
+                    confirmBuilder.Show();
                     return;
                 }
 
