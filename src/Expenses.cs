@@ -470,14 +470,14 @@ namespace belreria
                 StartActivity(intent);
             };
 
-            Button button2 = (Button)view.FindViewById(Resource.Id.Exp_ButtonSend);
-            button2.SetTextSize(Android.Util.ComplexUnitType.Pt, 6f);
-            button2.Click += delegate
+            Button sendButton = (Button)view.FindViewById(Resource.Id.Exp_ButtonSend);
+            sendButton.SetTextSize(Android.Util.ComplexUnitType.Pt, 6f);
+            sendButton.Click += delegate
             {
                 SendClaim();
             };
-            helper.ButtonColor(button2);
-            button2.Visibility = ViewStates.Visible;
+            helper.ButtonColor(sendButton);
+            sendButton.Visibility = ViewStates.Visible;
 
             // lst must be assigned before HasExpense, which sets its adapter.
             lst = FindViewById<ListView>(Resource.Id.ListView02);
