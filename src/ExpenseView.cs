@@ -120,12 +120,12 @@ namespace belreria
 						for (int i = 0; i < expense.Receipts.Count; i++) {
 							string strFile = expense.Receipts[i].FileName;
 							string strPath = expense.Receipts [i].strPath;
-							ButtonElement bbun = new ButtonElement (strFile, null);
-							secRec.Add (bbun);
+							ButtonElement btnReceipt = new ButtonElement (strFile, null);
+							secRec.Add (btnReceipt);
 							// The receipt is copied into a per-iteration local so each button's
 							// click selects its own receipt, not the last one.
 							var e = expense.Receipts [i];
-							bbun.Click += () => {
+							btnReceipt.Click += () => {
 								Vacancies.selected = e;
 								Intent sendback = new Intent (this, typeof(showreceipt));
 								sendback.PutExtra ("Filename", strFile);
@@ -164,10 +164,10 @@ namespace belreria
 						for (int i = 0; i < expense.Receipts.Count; i++) {
 							string strFile = expense.Receipts[i].FileName;
 							string strPath = expense.Receipts [i].strPath;
-							ButtonElement bbun = new ButtonElement (strFile, null);
-							secRec.Add (bbun);
+							ButtonElement btnReceipt = new ButtonElement (strFile, null);
+							secRec.Add (btnReceipt);
 							var e = expense.Receipts [i];
-							bbun.Click += () => {
+							btnReceipt.Click += () => {
 								Vacancies.selected = e;
 								Intent sendback = new Intent (this, typeof(showreceipt));
 								sendback.PutExtra ("Filename", strFile);
@@ -186,10 +186,10 @@ namespace belreria
 						for (int i = 0; i < expense.Receipts.Count; i++) {
 							string strFile = expense.Receipts[i].FileName;
 							string strPath = expense.Receipts [i].strPath;
-							ButtonElement bbun = new ButtonElement (strFile, null);
-							secRec.Add (bbun);
+							ButtonElement btnReceipt = new ButtonElement (strFile, null);
+							secRec.Add (btnReceipt);
 							var e = expense.Receipts [i];
-							bbun.Click += () => {
+							btnReceipt.Click += () => {
 								Vacancies.selected = e;
 								Intent sendback = new Intent (this, typeof(showreceipt));
 								sendback.PutExtra ("Filename", strFile);
@@ -514,10 +514,10 @@ namespace belreria
 			for (int i = 0; i < expense.Receipts.Count; i++) {
 				string strFile = expense.Receipts[i].FileName;
 				string strPath = expense.Receipts [i].strPath;
-				ButtonElement bbun = new ButtonElement (strFile, null);
-				secRec.Add (bbun);
+				ButtonElement btnReceipt = new ButtonElement (strFile, null);
+				secRec.Add (btnReceipt);
 				var e = expense.Receipts [i];
-				bbun.Click += () => {
+				btnReceipt.Click += () => {
 					Vacancies.selected = e;
 					Intent sendback = new Intent (this, typeof(showreceipt));
 					sendback.PutExtra ("Filename", strFile);
