@@ -69,8 +69,7 @@ namespace belreria
 		public String getRealPathFromURI (Android.Net.Uri contentUri)
 		{
 			String[] proj = { MediaStore.Images.Media.InterfaceConsts.Data };
-			ContentResolver cr = ContentResolver;
-			ICursor cursor = cr.Query (contentUri, proj, null, null, null);
+			ICursor cursor = ContentResolver.Query (contentUri, proj, null, null, null);
 			// It returns null when the resolver finds no row, and the callers then use the URI
 			// path.
 			if ((cursor != null) && (cursor.Count > 0)) {
