@@ -279,7 +279,7 @@ namespace belreria
 			// A mileage line cannot be saved without a valid vehicle. The vehicle screen opens
 			// instead and the form stays open.
 			if (expense.bMileage && (catlist.Vehicle == null || !catlist.Vehicle.IsValid ())) {
-				act.Invoke ();
+				openVehicle.Invoke ();
 				return;
 			}
 
@@ -363,7 +363,7 @@ namespace belreria
 				CalcVat(true);
 			};
 
-			act = new Action (() => {
+			openVehicle = new Action (() => {
 				Intent intent = new Intent (this, typeof(vehicledetails));
 				StartActivity (intent);
 			});
@@ -377,7 +377,7 @@ namespace belreria
 			if (Title == "Mileage") {
 				Price = new EntryElement ("Miles", strPrice) { Numeric = true, KeyPress = Price.KeyPress };
 				bMileage = true;
-				ButtonElement selvehicle = new ButtonElement ("Vehicle", act);
+				ButtonElement selvehicle = new ButtonElement ("Vehicle", openVehicle);
 				Root = new RootElement (Title) { new Section (string.Empty) { shiftDescription, eDate, Price, selvehicle, takerec }, 
 					secRec
 				};
@@ -393,7 +393,7 @@ namespace belreria
 		private Java.IO.File _dir;
 		private Java.IO.File _file;
 		string strFileName;
-		Action act;
+		Action openVehicle;
 		int nSection;
 		int nRow;
 
