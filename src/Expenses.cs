@@ -599,10 +599,8 @@ namespace belreria
                 convertView = _activity.LayoutInflater.Inflate(Resource.Layout.ExpHeader, null);
             }
 
-            string strUse = strGroup;
-
             TextView tvKeyword = convertView.FindViewById<TextView>(Resource.Id.tv_GroupName);
-            tvKeyword.SetText(strUse, TextView.BufferType.Normal);
+            tvKeyword.SetText(strGroup, TextView.BufferType.Normal);
 
             return convertView;
         }
