@@ -197,7 +197,7 @@ namespace belreria.payroll
             // afterwards.
             if (pParams.m_dRateU == (decimal)0)  // if uplifted rate not input then calculate
                 { pParams.m_dRateU = pParams.m_dRate * (decimal)1.1207; }
-            payslip.PaymentTotal = ((decimal)Decimal.Round((pParams.m_dHours * pParams.m_dRateU), 2));
+            payslip.PaymentTotal = Decimal.Round((pParams.m_dHours * pParams.m_dRateU), 2);
             payslip.GrossTaxablePay = (payslip.PaymentTotal - pParams.m_dMargin);
             gtp4 = payslip.GrossTaxablePay;
             stauallo = pParams.m_dExpenses;
@@ -213,12 +213,12 @@ namespace belreria.payroll
 
             // The minimum-wage element is hours times the band rate. For example, 40 hours at 6.31
             // gives 252.40.
-            gtp1 = ((decimal)(pParams.m_dHours ) * wm);
+            gtp1 = (pParams.m_dHours * wm);
             payslip.HoursWorked = pParams.m_dHours;
             payslip.Rate =wm ;
             // Holiday pay is 12.08 percent of the minimum-wage element, rounded to pence. For
             // example, 12.08% of 252.40 is 30.49.
-            holidaypay = (decimal)Decimal.Round((sv.HolidayPercentage / 100 * gtp1),2);
+            holidaypay = Decimal.Round((sv.HolidayPercentage / 100 * gtp1),2);
             PR = new PayrollEngine();
             PR.StatutoryValue = sv;
             PR.Initialize(pParams.m_dWeekNo, pParams.m_dMonthNo);
@@ -227,7 +227,7 @@ namespace belreria.payroll
             // for grossing down the bonus.
             if (f1) { Week1Month1 = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, gtp1); }
             else { Week1Month1 = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, (gtp1 + holidaypay)); }
-            payslip.EmployerNI = (decimal)(Decimal.Round(PR.EmployerNI, 2));
+            payslip.EmployerNI = Decimal.Round(PR.EmployerNI, 2);
             // What remains for expenses and bonus is the taxable pay after the margin, less
             // minimum-wage pay, holiday pay and the employer NI already due.
             gtp2 = (gtp4 - gtp1 - holidaypay - payslip.EmployerNI);
@@ -249,11 +249,11 @@ namespace belreria.payroll
             {
                 stauallo = (decimal)0;
             }
-            D20 = (decimal)gtp2;
+            D20 = gtp2;
             // The bonus is grossed down so that the bonus plus employer NI on it fits the
             // remaining amount. For example, 100 at 13.8 gives 100 / 1.138 = 87.87.
-            if (Week1Month1 != (decimal)0) { gtp2 = (decimal)gtp2 / ((decimal)1 + (decimal)Week1Month1 / 100);}
-            gtp2 = (decimal)(Decimal.Round(gtp2, 2));
+            if (Week1Month1 != (decimal)0) { gtp2 = gtp2 / ((decimal)1 + Week1Month1 / 100);}
+            gtp2 = Decimal.Round(gtp2, 2);
             // If no NI was due on the base pay, the whole pay is checked again with the bonus
             // added. If NI now applies, the code steps the pay down one penny at a time until the
             // pay plus employer NI fits within the funds. Each CalcNI call refreshes
@@ -262,7 +262,7 @@ namespace belreria.payroll
                 Week1Month1 = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, (gtp1 + holidaypay + gtp2));
                 if (Week1Month1 != (decimal)0) 
                 {
-                    xn = gtp1 + holidaypay + (decimal)gtp2;
+                    xn = gtp1 + holidaypay + gtp2;
                     while (gtp4 - stauallo - PR.EmployerNI < xn)
                      {
                        xn = xn - (decimal)0.01;
@@ -271,9 +271,9 @@ namespace belreria.payroll
                     payslip.GrossTaxablePay = xn;
                     gtp2 = xn - gtp1 - holidaypay;
                  }
-                 else { payslip.GrossTaxablePay = (decimal)(Decimal.Round(gtp1 + holidaypay + (decimal)gtp2,2)); }
+                 else { payslip.GrossTaxablePay = Decimal.Round(gtp1 + holidaypay + gtp2,2); }
             }
-            else {payslip.GrossTaxablePay = (decimal)(Decimal.Round(gtp1 + holidaypay + (decimal)gtp2,2));} 
+            else {payslip.GrossTaxablePay = Decimal.Round(gtp1 + holidaypay + gtp2,2);} 
             payslip.AllowableExpenses = stauallo;
             payslip.HolidayPay = holidaypay;
             payslip.Bonus = gtp2;
@@ -305,21 +305,21 @@ namespace belreria.payroll
                 {
                     if (!pParams.m_bWeekOne)
                     {
-                        payslip.PAYETax = (decimal)-PR.Refund;
+                        payslip.PAYETax = -PR.Refund;
                     }
                 }
                 else
                 {
                     payslip.PAYETax = PR.Tax;
                 }
-                payslip.PAYETax = (decimal)(Decimal.Round(payslip.PAYETax, 2));
+                payslip.PAYETax = Decimal.Round(payslip.PAYETax, 2);
             }
             // NI is recalculated on the final taxable pay. These figures replace the employer NI
             // used in the bonus calculation above.
             PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle,gtp5);               
-            payslip.EmployeeNI = (decimal)(Decimal.Round(PR.EmployeeNI,2));
-            payslip.EmployerNI = (decimal)(Decimal.Round(PR.EmployerNI,2));
-            payslip.NetPay = Decimal.Round((decimal)(gtp5 - payslip.EmployeeNI - payslip.PAYETax),2); ;
+            payslip.EmployeeNI = Decimal.Round(PR.EmployeeNI,2);
+            payslip.EmployerNI = Decimal.Round(PR.EmployerNI,2);
+            payslip.NetPay = Decimal.Round((gtp5 - payslip.EmployeeNI - payslip.PAYETax),2); ;
             // The to-date figures hold this period only, so they equal the period amounts.
             payslip.PayslipEeNicTodate = payslip.EmployeeNI;
             payslip.PayslipErNicTodate = payslip.EmployerNI;
@@ -328,10 +328,10 @@ namespace belreria.payroll
             payslip.PayslipTaxablePayTodate = payslip.GrossTaxablePay;
             // Deductions taken from the invoiced total are the margin, employer NI and the
             // retained holiday fund.
-            payslip.DeductionTotal = (decimal)(pParams.m_dMargin + payslip.EmployerNI + ToHoliday);
+            payslip.DeductionTotal = (pParams.m_dMargin + payslip.EmployerNI + ToHoliday);
             // The amount banked is the invoiced total less deductions, employee NI and PAYE. It is
             // kept in tN for the comparison row below.
-            payslip.FundsToBank = (decimal)Decimal.Round((payslip.PaymentTotal - payslip.DeductionTotal - payslip.EmployeeNI - payslip.PAYETax), 2);
+            payslip.FundsToBank = Decimal.Round((payslip.PaymentTotal - payslip.DeductionTotal - payslip.EmployeeNI - payslip.PAYETax), 2);
             tN = payslip.FundsToBank;
             
             // Output mode 2 gets a fixed-width table and no font wrapper.
@@ -345,7 +345,7 @@ namespace belreria.payroll
             // As a direct employee, the whole of hours times the plain rate is taxable pay. There
             // is no margin, holiday split or expenses.
             payslip = new PaySlip();
-            payslip.GrossTaxablePay = (decimal)Decimal.Round((pParams.m_dHours * pParams.m_dRate ),2);
+            payslip.GrossTaxablePay = Decimal.Round((pParams.m_dHours * pParams.m_dRate ),2);
             gtp5 = payslip.GrossTaxablePay;
             if (gtp5 > 0)
             {
@@ -356,19 +356,19 @@ namespace belreria.payroll
                 {
                     if (!pParams.m_bWeekOne)
                     {
-                        payslip.PAYETax = (decimal)-PR.Refund;
+                        payslip.PAYETax = -PR.Refund;
                     }
                 }
                 else
                 {
                     payslip.PAYETax = PR.Tax;
                 }
-                payslip.PAYETax = (decimal)(Decimal.Round(payslip.PAYETax, 2));
+                payslip.PAYETax = Decimal.Round(payslip.PAYETax, 2);
             }
             PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, gtp5);
-            payslip.EmployeeNI = (decimal)(Decimal.Round(PR.EmployeeNI, 2));
-            payslip.EmployerNI = (decimal)(Decimal.Round(PR.EmployerNI, 2));
-            payslip.NetPay = Decimal.Round((decimal)(gtp5 - payslip.EmployeeNI - payslip.PAYETax), 2);
+            payslip.EmployeeNI = Decimal.Round(PR.EmployeeNI, 2);
+            payslip.EmployerNI = Decimal.Round(PR.EmployerNI, 2);
+            payslip.NetPay = Decimal.Round((gtp5 - payslip.EmployeeNI - payslip.PAYETax), 2);
 
             strhtml.Append("<tr id='Row10' class='trs_jmk' ><td colspan=2>&nbsp;</td><td></td></tr>");
             strhtml.Append("<tr id='Row11' class='trh_jmk'><td class='tdh2_jmk' colspan=2 >PAYE Calculation at a Rate of " + pParams.m_dRate.ToString("N2") + "</td><td></td></tr>");
@@ -394,7 +394,7 @@ namespace belreria.payroll
             stauallo = pParams.m_dExpenses;
             // The limited-company salary is set at the adult minimum wage for the hours worked,
             // whatever the age band.
-            payslip.GrossTaxablePay = (decimal)Decimal.Round((pParams.m_dHours * sv.NatMinWage),2);
+            payslip.GrossTaxablePay = Decimal.Round((pParams.m_dHours * sv.NatMinWage),2);
             gtp5 = payslip.GrossTaxablePay;
             if (gtp5 > 0)
             {
@@ -403,23 +403,23 @@ namespace belreria.payroll
                 {
                     if (!pParams.m_bWeekOne)
                     {
-                        payslip.PAYETax = (decimal)-PR.Refund;
+                        payslip.PAYETax = -PR.Refund;
                     }
                 }
                 else
                 {
                     payslip.PAYETax = PR.Tax;
                 }
-                payslip.PAYETax = (decimal)(Decimal.Round(payslip.PAYETax, 2));
+                payslip.PAYETax = Decimal.Round(payslip.PAYETax, 2);
             }
             PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, gtp5);
-            payslip.EmployeeNI = (decimal)(Decimal.Round(PR.EmployeeNI, 2));
-            payslip.EmployerNI = (decimal)(Decimal.Round(PR.EmployerNI, 2));
-            payslip.NetPay = Decimal.Round((decimal)(gtp5 - payslip.EmployeeNI - payslip.PAYETax), 2);
+            payslip.EmployeeNI = Decimal.Round(PR.EmployeeNI, 2);
+            payslip.EmployerNI = Decimal.Round(PR.EmployerNI, 2);
+            payslip.NetPay = Decimal.Round((gtp5 - payslip.EmployeeNI - payslip.PAYETax), 2);
 
             // The dividend pool is the full contract value less the salary and the employer NI on
             // it.
-            Bonus = (decimal)Decimal.Round((pParams.m_dHours * pParams.m_dRate - gtp5 - payslip.EmployerNI), 2);
+            Bonus = Decimal.Round((pParams.m_dHours * pParams.m_dRate - gtp5 - payslip.EmployerNI), 2);
             // Expenses are capped at the pool and never go below zero. When the pool cannot cover
             // them, no dividend is paid.
             if (stauallo > Bonus)
