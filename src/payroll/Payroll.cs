@@ -186,7 +186,7 @@ namespace belreria.payroll
             decimal gtp4,wm,gtp5 ; 
             PaySlip payslip;
             decimal stauallo, holidaypay, gtp1, gtp2, ToHoliday, tN;
-            decimal Bonus, Week1Month1, payref, pr, y, D20, d1 ,xn;
+            decimal Bonus, NIRate, payref, pr, y, D20, d1 ,xn;
             bool f1;
             PayrollEngine PR;
             f1 = pParams.m_bRetain;
@@ -225,8 +225,8 @@ namespace belreria.payroll
             // When holiday pay is retained, NI is worked out on the minimum-wage element alone.
             // Otherwise the holiday pay is included. A non-zero result is used below as the rate
             // for grossing down the bonus.
-            if (f1) { Week1Month1 = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, gtp1); }
-            else { Week1Month1 = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, (gtp1 + holidaypay)); }
+            if (f1) { NIRate = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, gtp1); }
+            else { NIRate = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, (gtp1 + holidaypay)); }
             payslip.EmployerNI = Decimal.Round(PR.EmployerNI, 2);
             // What remains for expenses and bonus is the taxable pay after the margin, less
             // minimum-wage pay, holiday pay and the employer NI already due.
@@ -252,15 +252,15 @@ namespace belreria.payroll
             D20 = gtp2;
             // The bonus is grossed down so that the bonus plus employer NI on it fits the
             // remaining amount. For example, 100 at 13.8 gives 100 / 1.138 = 87.87.
-            if (Week1Month1 != (decimal)0) { gtp2 = gtp2 / ((decimal)1 + Week1Month1 / 100);}
+            if (NIRate != (decimal)0) { gtp2 = gtp2 / ((decimal)1 + NIRate / 100);}
             gtp2 = Decimal.Round(gtp2, 2);
             // If no NI was due on the base pay, the whole pay is checked again with the bonus
             // added. If NI now applies, the code steps the pay down one penny at a time until the
             // pay plus employer NI fits within the funds. Each CalcNI call refreshes
             // PR.EmployerNI, which the loop condition depends on.
-            if (Week1Month1 == 0) {   
-                Week1Month1 = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, (gtp1 + holidaypay + gtp2));
-                if (Week1Month1 != (decimal)0) 
+            if (NIRate == 0) {   
+                NIRate = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, (gtp1 + holidaypay + gtp2));
+                if (NIRate != (decimal)0) 
                 {
                     xn = gtp1 + holidaypay + gtp2;
                     while (gtp4 - stauallo - PR.EmployerNI < xn)
