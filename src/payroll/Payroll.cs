@@ -187,9 +187,9 @@ namespace belreria.payroll
             PaySlip payslip;
             decimal stauallo, holidaypay, gtp1, gtp2, ToHoliday, tN;
             decimal Bonus, NIRate, payref, pr, y, D20, d1 ,xn;
-            bool f1;
+            bool bRetain;
             PayrollEngine PR;
-            f1 = pParams.m_bRetain;
+            bRetain = pParams.m_bRetain;
             System.Text.StringBuilder strhtml = new System.Text.StringBuilder();  // use stringbuilder here for hmtl output
             payslip = new PaySlip();
             // A zero uplifted rate means none was entered. It is then derived as the base rate
@@ -225,7 +225,7 @@ namespace belreria.payroll
             // When holiday pay is retained, NI is worked out on the minimum-wage element alone.
             // Otherwise the holiday pay is included. A non-zero result is used below as the rate
             // for grossing down the bonus.
-            if (f1) { NIRate = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, gtp1); }
+            if (bRetain) { NIRate = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, gtp1); }
             else { NIRate = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, (gtp1 + holidaypay)); }
             payslip.EmployerNI = Decimal.Round(PR.EmployerNI, 2);
             // What remains for expenses and bonus is the taxable pay after the margin, less
@@ -233,7 +233,7 @@ namespace belreria.payroll
             gtp2 = (gtp4 - gtp1 - holidaypay - payslip.EmployerNI);
             // Retained holiday pay goes to the holiday fund. It is removed from this period's pay,
             // but only after it has been taken out of the remaining amount above.
-            if (f1) { ToHoliday = holidaypay; holidaypay = (decimal)0; }
+            if (bRetain) { ToHoliday = holidaypay; holidaypay = (decimal)0; }
             payslip.ToHolidayFund = ToHoliday;
             // Expenses are capped at whatever remains. If nothing remains, no expenses are paid.
             if (gtp2 > (decimal)0)
