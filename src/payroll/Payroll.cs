@@ -186,7 +186,7 @@ namespace belreria.payroll
             decimal gtp4,wm,gtp5 ; 
             PaySlip payslip;
             decimal stauallo, holidaypay, gtp1, gtp2, ToHoliday, tN;
-            decimal Bonus, NIRate, payref, pr, y, D20, d1 ,xn;
+            decimal Bonus, NIRate, payref, pr, y, D20, taxCode ,xn;
             bool bRetain;
             PayrollEngine PR;
             bRetain = pParams.m_bRetain;
@@ -277,7 +277,7 @@ namespace belreria.payroll
             payslip.AllowableExpenses = stauallo;
             payslip.HolidayPay = holidaypay;
             payslip.Bonus = gtp2;
-            d1 =  pParams.m_dTaxCode;
+            taxCode =  pParams.m_dTaxCode;
             pr = pParams.m_dPastPay;
             payref = pParams.m_dPastTax;
             // Any past pay forces the cumulative basis, whatever flag was passed in.
@@ -298,7 +298,7 @@ namespace belreria.payroll
             gtp5 = payslip.GrossTaxablePay;
             if (gtp5 > 0)
             {
-                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, d1, gtp5, pr, payref, y);
+                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pr, payref, y);
                 // A refund is applied only on the cumulative basis. On week 1 or month 1, a refund
                 // leaves PAYETax at its default.
                 if (PR.Refund != (decimal)0)
@@ -337,7 +337,7 @@ namespace belreria.payroll
             // Output mode 2 gets a fixed-width table and no font wrapper.
             if (pParams.m_dXml == (decimal)2)  { strhtml.Append("<Table id='Tbl01' class='tbl_jmk' width=400>"); }
             else { strhtml.Append("<font face=\"Helvetica-Light\"><Table id='Tbl01' class='tbl_jmk'>"); }
-            payslip.strTaxCode = d1.ToString() + pParams.m_strTaxLetter;
+            payslip.strTaxCode = taxCode.ToString() + pParams.m_strTaxLetter;
             // The umbrella payslip is stored before payslip is pointed at a new instance, so the
             // later calculations do not overwrite it.
             m_UmbrellaPayslip = payslip;
@@ -351,7 +351,7 @@ namespace belreria.payroll
             {
                 // The PAYE comparison reuses the tax code, basis and past figures settled for the
                 // umbrella payslip.
-                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, d1, gtp5, pr, payref, y);
+                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pr, payref, y);
                 if (PR.Refund != (decimal)0)
                 {
                     if (!pParams.m_bWeekOne)
@@ -398,7 +398,7 @@ namespace belreria.payroll
             gtp5 = payslip.GrossTaxablePay;
             if (gtp5 > 0)
             {
-                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, d1, gtp5, pr, payref, y);
+                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pr, payref, y);
                 if (PR.Refund != (decimal)0)
                 {
                     if (!pParams.m_bWeekOne)
