@@ -186,7 +186,7 @@ namespace belreria.payroll
             decimal gtp4,wm,gtp5 ; 
             PaySlip payslip;
             decimal stauallo, holidaypay, gtp1, gtp2, ToHoliday, tN;
-            decimal Bonus, NIRate, payref, pr, y, D20, taxCode ,xn;
+            decimal Bonus, NIRate, pastTax, pastPay, y, D20, taxCode ,xn;
             bool bRetain;
             PayrollEngine PR;
             bRetain = pParams.m_bRetain;
@@ -278,10 +278,10 @@ namespace belreria.payroll
             payslip.HolidayPay = holidaypay;
             payslip.Bonus = gtp2;
             taxCode =  pParams.m_dTaxCode;
-            pr = pParams.m_dPastPay;
-            payref = pParams.m_dPastTax;
+            pastPay = pParams.m_dPastPay;
+            pastTax = pParams.m_dPastTax;
             // Any past pay forces the cumulative basis, whatever flag was passed in.
-            if (pr != 0) {pParams.m_bWeekOne = false; }
+            if (pastPay != 0) {pParams.m_bWeekOne = false; }
             if (!pParams.m_bWeekOne)
             {
                 payslip.Week1Month1 = pParams.m_dWeekNo.ToString();
@@ -289,8 +289,8 @@ namespace belreria.payroll
             else
             {
                 // On the week 1 or month 1 basis, past pay and past tax are ignored.
-                pr = 0;
-                payref = 0;
+                pastPay = 0;
+                pastTax = 0;
                 if (pParams.m_pCycle == TPayrollPeriod.ppWeekly) { payslip.Week1Month1 = "W1"; }
                 if (pParams.m_pCycle == TPayrollPeriod.ppMonthly) { payslip.Week1Month1 = "M1"; }
             }
@@ -298,7 +298,7 @@ namespace belreria.payroll
             gtp5 = payslip.GrossTaxablePay;
             if (gtp5 > 0)
             {
-                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pr, payref, y);
+                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pastPay, pastTax, y);
                 // A refund is applied only on the cumulative basis. On week 1 or month 1, a refund
                 // leaves PAYETax at its default.
                 if (PR.Refund != (decimal)0)
@@ -351,7 +351,7 @@ namespace belreria.payroll
             {
                 // The PAYE comparison reuses the tax code, basis and past figures settled for the
                 // umbrella payslip.
-                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pr, payref, y);
+                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pastPay, pastTax, y);
                 if (PR.Refund != (decimal)0)
                 {
                     if (!pParams.m_bWeekOne)
@@ -398,7 +398,7 @@ namespace belreria.payroll
             gtp5 = payslip.GrossTaxablePay;
             if (gtp5 > 0)
             {
-                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pr, payref, y);
+                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pastPay, pastTax, y);
                 if (PR.Refund != (decimal)0)
                 {
                     if (!pParams.m_bWeekOne)
