@@ -186,7 +186,7 @@ namespace belreria.payroll
             decimal gtp4,wm,gtp5 ; 
             PaySlip payslip;
             decimal stauallo, holidaypay, gtp1, gtp2, ToHoliday, tN;
-            decimal Bonus, NIRate, pastTax, pastPay, y, D20, taxCode ,xn;
+            decimal Bonus, NIRate, pastTax, pastPay, taxNPRegulatory, D20, taxCode ,xn;
             bool bRetain;
             PayrollEngine PR;
             bRetain = pParams.m_bRetain;
@@ -294,11 +294,11 @@ namespace belreria.payroll
                 if (pParams.m_pCycle == TPayrollPeriod.ppWeekly) { payslip.Week1Month1 = "W1"; }
                 if (pParams.m_pCycle == TPayrollPeriod.ppMonthly) { payslip.Week1Month1 = "M1"; }
             }
-            y = 0;
+            taxNPRegulatory = 0;
             gtp5 = payslip.GrossTaxablePay;
             if (gtp5 > 0)
             {
-                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pastPay, pastTax, y);
+                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pastPay, pastTax, taxNPRegulatory);
                 // A refund is applied only on the cumulative basis. On week 1 or month 1, a refund
                 // leaves PAYETax at its default.
                 if (PR.Refund != (decimal)0)
@@ -351,7 +351,7 @@ namespace belreria.payroll
             {
                 // The PAYE comparison reuses the tax code, basis and past figures settled for the
                 // umbrella payslip.
-                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pastPay, pastTax, y);
+                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pastPay, pastTax, taxNPRegulatory);
                 if (PR.Refund != (decimal)0)
                 {
                     if (!pParams.m_bWeekOne)
@@ -398,7 +398,7 @@ namespace belreria.payroll
             gtp5 = payslip.GrossTaxablePay;
             if (gtp5 > 0)
             {
-                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pastPay, pastTax, y);
+                PR.CalcTax(pParams.m_bWeekOne, pParams.m_pCycle, pParams.m_strTaxLetter, taxCode, gtp5, pastPay, pastTax, taxNPRegulatory);
                 if (PR.Refund != (decimal)0)
                 {
                     if (!pParams.m_bWeekOne)
