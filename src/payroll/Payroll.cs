@@ -186,7 +186,7 @@ namespace belreria.payroll
             decimal gtp4,wm,gtp5 ; 
             PaySlip payslip;
             decimal stauallo, holidaypay, gtp1, gtp2, ToHoliday, tN;
-            decimal Bonus, NIRate, pastTax, pastPay, taxNPRegulatory, D20, taxCode ,xn;
+            decimal Bonus, NIRate, pastTax, pastPay, taxNPRegulatory, D20, taxCode ,taxablePay;
             bool bRetain;
             PayrollEngine PR;
             bRetain = pParams.m_bRetain;
@@ -262,14 +262,14 @@ namespace belreria.payroll
                 NIRate = PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, (gtp1 + holidaypay + gtp2));
                 if (NIRate != (decimal)0) 
                 {
-                    xn = gtp1 + holidaypay + gtp2;
-                    while (gtp4 - stauallo - PR.EmployerNI < xn)
+                    taxablePay = gtp1 + holidaypay + gtp2;
+                    while (gtp4 - stauallo - PR.EmployerNI < taxablePay)
                      {
-                       xn = xn - (decimal)0.01;
-                       PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, xn);
+                       taxablePay = taxablePay - (decimal)0.01;
+                       PR.CalcNI(pParams.m_strNiLetter, pParams.m_pCycle, taxablePay);
                      }
-                    payslip.GrossTaxablePay = xn;
-                    gtp2 = xn - gtp1 - holidaypay;
+                    payslip.GrossTaxablePay = taxablePay;
+                    gtp2 = taxablePay - gtp1 - holidaypay;
                  }
                  else { payslip.GrossTaxablePay = Decimal.Round(gtp1 + holidaypay + gtp2,2); }
             }
