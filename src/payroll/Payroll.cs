@@ -186,7 +186,7 @@ namespace belreria.payroll
             decimal gtp4,wm,gtp5 ; 
             PaySlip payslip;
             decimal stauallo, holidaypay, gtp1, gtp2, ToHoliday, tN;
-            decimal Bonus, NIRate, pastTax, pastPay, taxNPRegulatory, D20, taxCode ,taxablePay;
+            decimal Bonus, NIRate, pastTax, pastPay, taxNPRegulatory, taxCode ,taxablePay;
             bool bRetain;
             PayrollEngine PR;
             bRetain = pParams.m_bRetain;
@@ -249,7 +249,6 @@ namespace belreria.payroll
             {
                 stauallo = (decimal)0;
             }
-            D20 = gtp2;
             // The bonus is grossed down so that the bonus plus employer NI on it fits the
             // remaining amount. For example, 100 at 13.8 gives 100 / 1.138 = 87.87.
             if (NIRate != (decimal)0) { gtp2 = gtp2 / ((decimal)1 + NIRate / 100);}
