@@ -183,7 +183,7 @@ namespace belreria.payroll
         /// </summary>
         public  void CalcPayslip(Parameters pParams)
         {
-            decimal gtp4,wm,gtp5 ; 
+            decimal gtp4,minWage,gtp5 ; 
             PaySlip payslip;
             decimal stauallo, holidaypay, gtp1, gtp2, ToHoliday, tN;
             decimal Bonus, NIRate, pastTax, pastPay, taxNPRegulatory, taxCode ,taxablePay;
@@ -204,18 +204,18 @@ namespace belreria.payroll
             // A negative expense amount is replaced with 2000. A zero amount is kept as zero.
             if (stauallo < 0) { stauallo = 2000; }
              ToHoliday = 0;
-            wm = sv.NatMinWage;
+            minWage = sv.NatMinWage;
             // These tests must stay in this order, because each later test overrides the earlier
             // one. Age 0 is treated as the apprentice rate, not as an age under 18.
-            if (pParams.m_dAge < 21) { wm = sv.NatMin20; }
-            if (pParams.m_dAge < 18) { wm = sv.NatMin18; }
-            if (pParams.m_dAge == 0)  { wm = sv.NatMinAp; }
+            if (pParams.m_dAge < 21) { minWage = sv.NatMin20; }
+            if (pParams.m_dAge < 18) { minWage = sv.NatMin18; }
+            if (pParams.m_dAge == 0)  { minWage = sv.NatMinAp; }
 
             // The minimum-wage element is hours times the band rate. For example, 40 hours at 6.31
             // gives 252.40.
-            gtp1 = (pParams.m_dHours * wm);
+            gtp1 = (pParams.m_dHours * minWage);
             payslip.HoursWorked = pParams.m_dHours;
-            payslip.Rate =wm ;
+            payslip.Rate =minWage ;
             // Holiday pay is 12.08 percent of the minimum-wage element, rounded to pence. For
             // example, 12.08% of 252.40 is 30.49.
             holidaypay = Decimal.Round((sv.HolidayPercentage / 100 * gtp1),2);
