@@ -185,7 +185,7 @@ namespace belreria.payroll
         {
             decimal gtp4,minWage,gtp5 ; 
             PaySlip payslip;
-            decimal stauallo, holidaypay, gtp1, gtp2, ToHoliday, tN;
+            decimal stauallo, holidaypay, gtp1, gtp2, ToHoliday, fundsToBank;
             decimal Bonus, NIRate, pastTax, pastPay, taxNPRegulatory, taxCode ,taxablePay;
             bool bRetain;
             PayrollEngine PR;
@@ -329,9 +329,9 @@ namespace belreria.payroll
             // retained holiday fund.
             payslip.DeductionTotal = (pParams.m_dMargin + payslip.EmployerNI + ToHoliday);
             // The amount banked is the invoiced total less deductions, employee NI and PAYE. It is
-            // kept in tN for the comparison row below.
+            // kept in fundsToBank for the comparison row below.
             payslip.FundsToBank = Decimal.Round((payslip.PaymentTotal - payslip.DeductionTotal - payslip.EmployeeNI - payslip.PAYETax), 2);
-            tN = payslip.FundsToBank;
+            fundsToBank = payslip.FundsToBank;
             
             // Output mode 2 gets a fixed-width table and no font wrapper.
             if (pParams.m_dXml == (decimal)2)  { strhtml.Append("<Table id='Tbl01' class='tbl_jmk' width=400>"); }
@@ -379,7 +379,7 @@ namespace belreria.payroll
             strhtml.Append("<tr id='Row18' class='trs_jmk'><td colspan=2>&nbsp;</td><td></td></tr>");
             // The difference row compares the umbrella amount banked with PAYE net pay. It is
             // shown only in output mode 2.
-            if (pParams.m_dXml == (decimal)2) { strhtml.Append("<tr id='Row19' class='tr_jmk'><td colspan=2>You will be better off by " + (tN - payslip.NetPay).ToString("N2") + "</td><td></td></tr>"); }
+            if (pParams.m_dXml == (decimal)2) { strhtml.Append("<tr id='Row19' class='tr_jmk'><td colspan=2>You will be better off by " + (fundsToBank - payslip.NetPay).ToString("N2") + "</td><td></td></tr>"); }
             m_PAYEPayslip = payslip;
 
             payslip = new PaySlip();
