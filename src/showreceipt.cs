@@ -94,11 +94,11 @@ namespace belreria {
 			// Caption is set before base.OnCreate, which is called after SetContentView here.
 			Caption = strFilename;
 			base.OnCreate(bundle);
-			Android.Widget.Button btnSubmit1 = FindViewById<Android.Widget.Button>(Resource.Id.DeleteBut);
- btnSubmit1.SetTextSize(Android.Util.ComplexUnitType.Mm, 6);
-            helper.ButtonColor(btnSubmit1);
-    	btnSubmit1.Visibility = Android.Views.ViewStates.Visible;
-	           btnSubmit1.Click += ((a,b) => 
+			Android.Widget.Button btnDelete = FindViewById<Android.Widget.Button>(Resource.Id.DeleteBut);
+ btnDelete.SetTextSize(Android.Util.ComplexUnitType.Mm, 6);
+            helper.ButtonColor(btnDelete);
+    	btnDelete.Visibility = Android.Views.ViewStates.Visible;
+	           btnDelete.Click += ((a,b) => 
 	           {
 			   bDelete = true;
 			 	Intent result = new Intent();
