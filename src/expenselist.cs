@@ -109,17 +109,17 @@ namespace belreria
 			View adView = FindViewById<View>(belreria.Resource.Id.relTop);
 					adView.SetBackgroundColor(Vacancies.TintColor);
 			
-            Android.Widget.Button btnSubmit1 = (Android.Widget.Button)view.FindViewById(Resource.Id.Done);
-            btnSubmit1.SetTextSize(Android.Util.ComplexUnitType.Mm, 6);
-			helper.ButtonColor(btnSubmit1);
-            btnSubmit1.Visibility = Android.Views.ViewStates.Visible;
-            btnSubmit1.Click += ((a, b) =>
+            Android.Widget.Button btnView = (Android.Widget.Button)view.FindViewById(Resource.Id.Done);
+            btnView.SetTextSize(Android.Util.ComplexUnitType.Mm, 6);
+			helper.ButtonColor(btnView);
+            btnView.Visibility = Android.Views.ViewStates.Visible;
+            btnView.Click += ((a, b) =>
                 {
                     // Button text doubles as the mode flag: "View Day" means the full claim is
                     // shown now and a tap filters to ExpenseDate.
-                    if (btnSubmit1.Text == "View Day")
+                    if (btnView.Text == "View Day")
                         {
-                        btnSubmit1.SetText("View Claim", TextView.BufferType.Normal);
+                        btnView.SetText("View Claim", TextView.BufferType.Normal);
                         // The dictionary is cleared and refilled in place rather than replaced
                         // because the adapter holds this same instance.
                         dictGroup.Clear();
@@ -143,7 +143,7 @@ namespace belreria
                         }
                     else
                         {
-                        btnSubmit1.SetText("View Day", TextView.BufferType.Normal);
+                        btnView.SetText("View Day", TextView.BufferType.Normal);
                         dictGroup.Clear();
                         foreach (datamap.ExpenseCategory cat in catlist.m_Categories)
                             {
