@@ -106,8 +106,8 @@ namespace belreria
 
             Agency agency = Agency.ReadSafe(Vacancies.nAgency);
 			
-			View adView = FindViewById<View>(belreria.Resource.Id.relTop);
-					adView.SetBackgroundColor(Vacancies.TintColor);
+			View layoutheader = FindViewById<View>(belreria.Resource.Id.relTop);
+					layoutheader.SetBackgroundColor(Vacancies.TintColor);
 			
             Android.Widget.Button btnView = (Android.Widget.Button)view.FindViewById(Resource.Id.Done);
             btnView.SetTextSize(Android.Util.ComplexUnitType.Mm, 6);

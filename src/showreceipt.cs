@@ -88,8 +88,8 @@ namespace belreria {
 			// caption.
 			strFilename = Intent.GetStringExtra("Filename");
 			strPath = Intent.GetStringExtra("Path");
-			View adView = FindViewById<View>(belreria.Resource.Id.relTop);
-					adView.SetBackgroundColor(Vacancies.TintColor);
+			View layoutheader = FindViewById<View>(belreria.Resource.Id.relTop);
+					layoutheader.SetBackgroundColor(Vacancies.TintColor);
 			
 			// Caption is set before base.OnCreate, which is called after SetContentView here.
 			Caption = strFilename;
@@ -138,8 +138,8 @@ namespace belreria {
             
             base.OnCreate(bundle);
 
-			View adView = FindViewById<View>(belreria.Resource.Id.relTop);
-					adView.SetBackgroundColor(Vacancies.TintColor);
+			View layoutheader = FindViewById<View>(belreria.Resource.Id.relTop);
+					layoutheader.SetBackgroundColor(Vacancies.TintColor);
 			
             
 Android.Widget.Button submit = FindViewById<Android.Widget.Button>(Resource.Id.Done1);
@@ -197,8 +197,8 @@ Android.Widget.Button submit = FindViewById<Android.Widget.Button>(Resource.Id.D
 
 			base.OnCreate(bundle);
 			
-			View adView = FindViewById<View>(belreria.Resource.Id.relTop);
-					adView.SetBackgroundColor(Vacancies.TintColor);
+			View layoutheader = FindViewById<View>(belreria.Resource.Id.relTop);
+					layoutheader.SetBackgroundColor(Vacancies.TintColor);
 			
 			Android.Widget.Button submit = FindViewById<Android.Widget.Button>(Resource.Id.Done1);
            submit.SetTextSize(Android.Util.ComplexUnitType.Mm, 6);
