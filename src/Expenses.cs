@@ -228,11 +228,11 @@ namespace belreria
                         // This assigns the captured local from the approval check, so it is shared
                         // with the enclosing method rather than a new variable.
                         result = "";
-                        string strRequest2;
+                        string strImageRequest;
 
                         // FileName is appended last so each receipt's name can be concatenated
                         // straight onto this prefix.
-                        strRequest2 = Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=expenseimage2&GUID=" + Vacancies.strGUID + "&FileName=";
+                        strImageRequest = Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=expenseimage2&GUID=" + Vacancies.strGUID + "&FileName=";
 
                         int nIm = 0;
 
@@ -254,7 +254,7 @@ namespace belreria
                                             {
                                                 Byte[] ResponseBytes;
                                                 // Upload the receipt image to the server
-                                                ResponseBytes = myWebClient.UploadFile(strRequest2 + rec.FileName, rec.strPath);
+                                                ResponseBytes = myWebClient.UploadFile(strImageRequest + rec.FileName, rec.strPath);
                                                 result = System.Text.Encoding.UTF8.GetString(ResponseBytes);
 
                                                 // The flag is set only after UploadFile returns
