@@ -117,7 +117,7 @@ namespace belreria
 
 			protected override void OnCreate (Bundle bundle)
         {
-			if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 				RequestWindowFeature (WindowFeatures.NoTitle);
 		
         		base.OnCreate(bundle);
@@ -126,7 +126,7 @@ namespace belreria
 	      	View lLL = (View) vHeader.Parent;
 			lLL.SetBackgroundColor (Vacancies.TintColor);
 						
-			if ((int)Android.OS.Build.VERSION.SdkInt >= (int)Android.OS.BuildVersionCodes.Honeycomb && (this.ActionBar != null))
+			if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Honeycomb && (this.ActionBar != null))
 				this.ActionBar.SetBackgroundDrawable(new ColorDrawable (Color.ParseColor ("#000000")));
 
 			ViewGroup layout =  (ViewGroup)Window.PeekDecorView ();
@@ -201,7 +201,7 @@ namespace belreria
 	    if (dirs == null)
 	      return;
 	    this.Title = f.Name;
-	    if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+	    if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 	    {
 	    TextView proptitle = this.FindViewById<TextView> (Resource.Id.ListTitle);
 	      proptitle.Text=this.Title;

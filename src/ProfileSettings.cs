@@ -57,7 +57,7 @@ namespace belreria
           }
 		protected override void OnCreate (Bundle bundle)
         {
-			if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 				RequestWindowFeature (WindowFeatures.NoTitle);
 				// Agency 3049 uses its own layout, which has the extra row and images handled at
 				// the end of OnCreate.

@@ -32,7 +32,7 @@ namespace belreria
         {
 			// Below API 11 the title bar is hidden here, which must happen before SetContentView
 			// or Android throws.
-			if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 				RequestWindowFeature (WindowFeatures.NoTitle);
 
       SetContentView(2130903046);

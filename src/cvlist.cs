@@ -265,7 +265,7 @@ namespace belreria
    
 		protected override void OnCreate (Bundle bundle)
         {
-			if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 				RequestWindowFeature (WindowFeatures.NoTitle);
 			SetContentView(2130903049);
 			chooser = new DBChooser (Vacancies.dropboxAppKey);
@@ -345,7 +345,7 @@ namespace belreria
 	      {
 					// Below API 12 the Dropbox Chooser is not launched, and a plain message dialog
 					// is shown instead.
-					if ((int)Android.OS.Build.VERSION.SdkInt < 12)
+					if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.HoneycombMr1)
 					showCustomDialog ("Sorry. Not supported on Android verions below 3.1",1);
 					else
 					chooser.ForResultType (DBChooser.ResultType.DirectLink).Launch (this, dropboxRequest);

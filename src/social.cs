@@ -70,7 +70,7 @@ namespace belreria
 
     protected override void OnCreate (Bundle bundle)
     {
-      if ((int)Build.VERSION.SdkInt < 11)
+      if (Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
         RequestWindowFeature( WindowFeatures.NoTitle);
       SetContentView (Resource.Layout.sociallinks);
       // Agency 3085 gets its own caption, heading and a visible registration button. Every other

@@ -37,6 +37,7 @@ namespace Android.OS
 	public enum BuildVersionCodes
 	{
 		Honeycomb = 11,
+		HoneycombMr1 = 12,
 		IceCreamSandwich = 14,
 		IceCreamSandwichMr1 = 15,
 		JellyBean = 16,
