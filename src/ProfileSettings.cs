@@ -96,13 +96,13 @@ namespace belreria
 			if (Vacancies.nAgency==3049)
 			{
 					// Agency 3049 uses different string resources for these two labels.
-					setCustomText(view,Resource.Id.myprofile,2131230798);
-        setCustomText(view,Resource.Id.viewapplications,2131230801);
+					setCustomText(view,Resource.Id.myprofile,Resource.String.screenTitleYourProfileRig);
+        setCustomText(view,Resource.Id.viewapplications,Resource.String.screenTitleVacancyFiltersRig);
         }
         else
         {
-        setCustomText(view,Resource.Id.myprofile,2131230797);
-        setCustomText(view,Resource.Id.viewapplications,2131230802);
+        setCustomText(view,Resource.Id.myprofile,Resource.String.screenTitleYourProfile);
+        setCustomText(view,Resource.Id.viewapplications,Resource.String.screenTitleVacancyFilters);
         }
 
       TableRow tr= this.FindViewById<TableRow>(Resource.Id.LayoutRow1);
@@ -131,7 +131,7 @@ namespace belreria
 			{
 				im = FindViewById<ImageView>(Resource.Id.imageView10) as ImageView;
 			       im.SetImageResource(Resource.Drawable.selectall);
-			       	setCustomText(view,Resource.Id.menu_settings,2131230795);
+			       	setCustomText(view,Resource.Id.menu_settings,Resource.String.screenTitleJobApplications);
         
        TableRow trz= this.FindViewById<TableRow>(Resource.Id.LayoutRow3);
       trz.Click += delegate

@@ -35,10 +35,10 @@ namespace belreria
 			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 				RequestWindowFeature (WindowFeatures.NoTitle);
 
-      SetContentView(2130903046);
+      SetContentView(Resource.Layout.citview);
       Caption = "Citizenship";
       base.OnCreate(bundle);
-      ListView lw = FindViewById<ListView>(2131427362) as ListView;
+      ListView lw = FindViewById<ListView>(Resource.Id.listView);
 			view = (ViewGroup)Window.PeekDecorView ();
 			if (Vacancies.bImages) {
 				view.SetBackgroundDrawable (Vacancies.background);

@@ -267,7 +267,7 @@ namespace belreria
         {
 			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 				RequestWindowFeature (WindowFeatures.NoTitle);
-			SetContentView(2130903049);
+			SetContentView(Resource.Layout.cv);
 			chooser = new DBChooser (Vacancies.dropboxAppKey);
 			Caption="Your CVs";
 			string strMode = this.Intent.GetStringExtra("Select");
@@ -322,7 +322,7 @@ namespace belreria
 					CVItems.Add(new CVItem(c.name,c.ID));
       } 
 	    listAdapter = new CVListAdapter (this, CVItems,bMode);
-	    var lw = FindViewById<ListView>(2131427366) as ListView;
+	    var lw = FindViewById<ListView>(Resource.Id.listView1);
 	    if (Vacancies.bTableViews)
 	      lw.DividerHeight = 0;
 
