@@ -41,7 +41,7 @@ namespace belreria
               TextView sw = (layout.FindViewById(i) as TextView);
               // Tablets get a fixed larger text size, while phones keep the layout size.
               if (!bPhone)
-              	sw.TextSize = (System.Single) 22.0;
+              	sw.TextSize = 22;
               sw.SetText(a);
               sw.SetTextColor(Vacancies.TextColor);
           }
@@ -70,21 +70,21 @@ namespace belreria
              base.OnCreate(bundle);
 			   view =  (ViewGroup)Window.PeekDecorView ();
  			bPhone= Vacancies.IsPhone(this); 
-         ImageView im = FindViewById<ImageView>(Resource.Id.imageView1) as ImageView;
+         ImageView im = FindViewById<ImageView>(Resource.Id.imageView1);
          im.SetImageResource(Resource.Drawable.selectall);
          // The icons are tinted only when Vacancies.screen is nonzero.
          if (Vacancies.screen!=0)
               im.SetColorFilter(Vacancies.TintColor, PorterDuff.Mode.Multiply);
-        im = FindViewById<ImageView>(Resource.Id.imageView2) as ImageView;
+        im = FindViewById<ImageView>(Resource.Id.imageView2);
         im.SetImageResource(Resource.Drawable.selectall);
 				if (Vacancies.screen!=0)
               im.SetColorFilter(Vacancies.TintColor, PorterDuff.Mode.Multiply);
-        im = FindViewById<ImageView>(Resource.Id.imageView3) as ImageView;
+        im = FindViewById<ImageView>(Resource.Id.imageView3);
         im.SetImageResource(Resource.Drawable.iphb);
 				if (Vacancies.screen!=0)
               im.SetColorFilter(Vacancies.TintColor, PorterDuff.Mode.Multiply);
         
-       im = FindViewById<ImageView>(Resource.Id.imageView4) as ImageView;
+       im = FindViewById<ImageView>(Resource.Id.imageView4);
        im.SetImageResource(Resource.Drawable.ipmail);
 				if (Vacancies.screen!=0)
               im.SetColorFilter(Vacancies.TintColor, PorterDuff.Mode.Multiply);
@@ -129,7 +129,7 @@ namespace belreria
 				// would return null in the other layout.
 				if (Vacancies.nAgency==3049)
 			{
-				im = FindViewById<ImageView>(Resource.Id.imageView10) as ImageView;
+				im = FindViewById<ImageView>(Resource.Id.imageView10);
 			       im.SetImageResource(Resource.Drawable.selectall);
 			       	setCustomText(view,Resource.Id.menu_settings,Resource.String.screenTitleJobApplications);
         
@@ -140,7 +140,7 @@ namespace belreria
 				intent.SetFlags (ActivityFlags.ClearTop | ActivityFlags.NewTask);
                 this.StartActivity (intent);
             }; 
-				im = FindViewById<ImageView>(Resource.Id.imageView11) as ImageView;
+				im = FindViewById<ImageView>(Resource.Id.imageView11);
 			       im.SetImageResource(Resource.Drawable.cv);
        				if (Vacancies.screen!=0)
               			im.SetColorFilter(Vacancies.TintColor, PorterDuff.Mode.Multiply);
