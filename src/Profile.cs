@@ -53,8 +53,7 @@ namespace belreria
 		}
 		public override bool OnOptionsItemSelected (IMenuItem item)
 		{
-			int nItem = item.ItemId;
-			Vacancies.DoMenu (this, nItem, 3);
+			Vacancies.DoMenu (this, item.ItemId, 3);
 			Finish ();
 			return true;
 		}

@@ -433,8 +433,7 @@ namespace belreria
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            int num = item.ItemId;
-            Vacancies.DoMenu(this, num);
+            Vacancies.DoMenu(this, item.ItemId);
             this.Finish();
             return true;
         }

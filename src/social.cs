@@ -30,8 +30,7 @@ namespace belreria
     }
     public override bool OnOptionsItemSelected(IMenuItem item)
     {      
-      int id = item.ItemId;
-      Vacancies.DoMenu(this, id);
+      Vacancies.DoMenu(this, item.ItemId);
       Finish();
       return true;
     }
