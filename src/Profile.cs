@@ -1219,9 +1219,9 @@ namespace belreria
 			dismissDialog();
 			dialogMessage = text;
 			if (text.IndexOf ("@") != -1) {
-				ShowDialog (1);
+				ShowDialog (PASSWORD_DIALOG);
 			} else {
-				ShowDialog (2);
+				ShowDialog (MESSAGE_DIALOG);
 			}
 		}
 		protected void dismissDialog()

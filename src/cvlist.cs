@@ -39,7 +39,7 @@ namespace belreria
             });
             return builder.Create ();
 
-					case 2:
+					case MESSAGE_DIALOG:
 						builder = new Android.App.AlertDialog.Builder (this);
 						builder.SetMessage ("                                 "); // OK, so this is a hack. But this message is only useful for the parent class
 		        builder.SetPositiveButton (Resource.String.OK, (s, b) => {
