@@ -52,21 +52,16 @@ namespace NSUserDefaults
         {
             Android.Content.ISharedPreferences prefs
                             = Android.App.Application.Context.GetSharedPreferences("MyPreferences", 0);
-            int retval;
             switch (strKey)
             {
                 case "Monthly":
-                    retval = prefs.GetInt(strKey, 1);
-                    return retval;
+                    return prefs.GetInt(strKey, 1);
                 case "CIS":
-                    retval = prefs.GetInt(strKey, 0);
-                    return retval;
+                    return prefs.GetInt(strKey, 0);
                 case "Age":
-                    retval = prefs.GetInt(strKey, 0);
-                    return retval;
+                    return prefs.GetInt(strKey, 0);
                 default:
-                    retval = prefs.GetInt(strKey, 0);
-                    return retval;
+                    return prefs.GetInt(strKey, 0);
             }
         }
         /// <summary>
