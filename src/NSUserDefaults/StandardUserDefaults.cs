@@ -15,7 +15,7 @@ namespace NSUserDefaults
         public static bool BoolForKey(string strKey)
         {
             Android.Content.ISharedPreferences prefs 
-                = Android.App.Application.Context.GetSharedPreferences("MyPreferences", 0);
+                = Android.App.Application.Context.GetSharedPreferences("MyPreferences", Android.Content.FileCreationMode.Private);
             return prefs.GetBoolean(strKey, false);
         }
 
@@ -26,7 +26,7 @@ namespace NSUserDefaults
         public static String StringForKey(String strKey)
         {
             Android.Content.ISharedPreferences prefs
-            = Android.App.Application.Context.GetSharedPreferences("MyPreferences", 0);
+            = Android.App.Application.Context.GetSharedPreferences("MyPreferences", Android.Content.FileCreationMode.Private);
             switch (strKey) 
             {
                 case "Hours":
@@ -51,7 +51,7 @@ namespace NSUserDefaults
         public static int IntForKey(string strKey)
         {
             Android.Content.ISharedPreferences prefs
-                            = Android.App.Application.Context.GetSharedPreferences("MyPreferences", 0);
+                            = Android.App.Application.Context.GetSharedPreferences("MyPreferences", Android.Content.FileCreationMode.Private);
             switch (strKey)
             {
                 case "Monthly":
@@ -71,7 +71,7 @@ namespace NSUserDefaults
         public static void SetString(String value, string StrKey)
         {
             Android.Content.ISharedPreferences prefs
-                            = Android.App.Application.Context.GetSharedPreferences("MyPreferences", 0);
+                            = Android.App.Application.Context.GetSharedPreferences("MyPreferences", Android.Content.FileCreationMode.Private);
             Android.Content.ISharedPreferencesEditor edit = prefs.Edit();
             edit.PutString(StrKey, value);
             edit.Commit();
@@ -79,7 +79,7 @@ namespace NSUserDefaults
         public static void SetInt(int value, string StrKey)
         {
             Android.Content.ISharedPreferences prefs
-                            = Android.App.Application.Context.GetSharedPreferences("MyPreferences", 0);
+                            = Android.App.Application.Context.GetSharedPreferences("MyPreferences", Android.Content.FileCreationMode.Private);
             Android.Content.ISharedPreferencesEditor edit = prefs.Edit();
             edit.PutInt(StrKey, value);
             edit.Commit();
@@ -88,7 +88,7 @@ namespace NSUserDefaults
         {
 
             Android.Content.ISharedPreferences prefs
-                = Android.App.Application.Context.GetSharedPreferences("MyPreferences", 0);
+                = Android.App.Application.Context.GetSharedPreferences("MyPreferences", Android.Content.FileCreationMode.Private);
             Android.Content.ISharedPreferencesEditor edit = prefs.Edit();
             edit.PutBoolean(StrKey, value);
             edit.Commit();
@@ -98,7 +98,7 @@ namespace NSUserDefaults
         /// </summary>
         public static void RemoveObject(string StrKey) {
             Android.Content.ISharedPreferences prefs
-    = Android.App.Application.Context.GetSharedPreferences("MyPreferences", 0);
+    = Android.App.Application.Context.GetSharedPreferences("MyPreferences", Android.Content.FileCreationMode.Private);
             Android.Content.ISharedPreferencesEditor edit = prefs.Edit();
             edit.Remove(StrKey);
             edit.Commit();
