@@ -45,18 +45,13 @@ namespace belreria
 
 		private void Save()
 		{
-			string strX =  CurentJobTitle.Value;
-			string str1 =  Address1.Value;
-			string str2 =  Address2.Value;
-			string str3 =  Town.Value;
-			string str4 =  PostCode.Value;
 			// Labels and keys do not match: the address and post-code keys hold the employer,
 			// salary and previous-employer fields. The keys are kept so stored data still loads.
-			NSUserDefaults.StandardUserDefaults.SetString (strX, "CJobTitle");
-			NSUserDefaults.StandardUserDefaults.SetString (str1, "Address1");
-			NSUserDefaults.StandardUserDefaults.SetString (str2, "Address2");
-			NSUserDefaults.StandardUserDefaults.SetString (str3, "Town");
-			NSUserDefaults.StandardUserDefaults.SetString (str4, "PostCode");
+			NSUserDefaults.StandardUserDefaults.SetString (CurentJobTitle.Value, "CJobTitle");
+			NSUserDefaults.StandardUserDefaults.SetString (Address1.Value, "Address1");
+			NSUserDefaults.StandardUserDefaults.SetString (Address2.Value, "Address2");
+			NSUserDefaults.StandardUserDefaults.SetString (Town.Value, "Town");
+			NSUserDefaults.StandardUserDefaults.SetString (PostCode.Value, "PostCode");
 		}
 
 		protected override void OnResume ()
