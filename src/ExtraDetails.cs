@@ -55,7 +55,7 @@ namespace belreria
 		void InitializeRoot()
 		{
 			
-			var root = new RootElement("Extra Details") {
+			Root = new RootElement("Extra Details") {
 				new Section (string.Empty){
 					CurentJobTitle,
 					Address1,
@@ -85,7 +85,6 @@ namespace belreria
 
 				}
 			};
-			Root = root;
 		}		
 		
 	}
