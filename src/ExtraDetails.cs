@@ -29,8 +29,8 @@ namespace belreria
 		/// The group keys "el" and "del" must match the keys passed to the RadioElements below. The
 		/// stored integer is the index of the selected option.
 		/// </summary>
-		static MonoDroid.Dialog.RadioGroup tl=new MonoDroid.Dialog.RadioGroup("el",NSUserDefaults.StandardUserDefaults.IntForKey("Eligibility"));
-		static MonoDroid.Dialog.RadioGroup se=new MonoDroid.Dialog.RadioGroup("del",NSUserDefaults.StandardUserDefaults.IntForKey("Sector"));
+		static MonoDroid.Dialog.RadioGroup Eligibility=new MonoDroid.Dialog.RadioGroup("el",NSUserDefaults.StandardUserDefaults.IntForKey("Eligibility"));
+		static MonoDroid.Dialog.RadioGroup Sector=new MonoDroid.Dialog.RadioGroup("del",NSUserDefaults.StandardUserDefaults.IntForKey("Sector"));
 	
 		protected override void OnCreate (Bundle bundle)
 		{		       
@@ -48,8 +48,8 @@ namespace belreria
 			NSUserDefaults.StandardUserDefaults.SetString(Address2.Value, "Address2");
 			NSUserDefaults.StandardUserDefaults.SetString(Town.Value, "Town");
 			NSUserDefaults.StandardUserDefaults.SetString(PostCode.Value, "PostCode");
-			NSUserDefaults.StandardUserDefaults.SetInt(tl.Selected, "Eligibility");
-			NSUserDefaults.StandardUserDefaults.SetInt(se.Selected, "Sector");
+			NSUserDefaults.StandardUserDefaults.SetInt(Eligibility.Selected, "Eligibility");
+			NSUserDefaults.StandardUserDefaults.SetInt(Sector.Selected, "Sector");
 			base.OnPause();
 		}
 		void InitializeRoot()
@@ -62,7 +62,7 @@ namespace belreria
 					Address2,
 					Town,
 					PostCode,
-					new RootElement("Eligibility",tl){                 
+					new RootElement("Eligibility",Eligibility){                 
 						new Section (){
 					new RadioElement("Right of Abode (UK/EU citizenship","el"),
 					new RadioElement("Visa/Working permit with at least 2 years remaining","el"),
@@ -70,7 +70,7 @@ namespace belreria
 
 					}
 					},
-					new RootElement("Sector",se){                 
+					new RootElement("Sector",Sector){                 
 						new Section (){
 					new RadioElement("Hotels","del"),
 					new RadioElement("Bar & Club","del"),
