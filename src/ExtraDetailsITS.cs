@@ -23,8 +23,8 @@ namespace belreria
 		private RadioElement3 rad;
 		private Section main;
 		public int i;
-		RootElement re;
-		Section sc;
+		RootElement group;
+		Section groupSection;
 
 		List<RadioElement3> all = new List<RadioElement3>();
 
@@ -79,17 +79,17 @@ namespace belreria
 				if (str[0] == '!')
 				{
 					i++;
-					re = new RootElement(str.Substring(1), new RadioGroup("tst",-1)) { };
-					sc = new Section();
-					re.Add(sc);
-					main.Elements.Add (re);				
+					group = new RootElement(str.Substring(1), new RadioGroup("tst",-1));
+					groupSection = new Section();
+					group.Add(groupSection);
+					main.Elements.Add (group);				
 				}
 				if (str[0] != '!')
 				{					
 					rad = new RadioElement3(str, count,  null);
 					all.Add (rad);
-					sc.Elements.Add (rad);				
-					rad.Group = re.Caption;
+					groupSection.Elements.Add (rad);				
+					rad.Group = group.Caption;
 					try {
 						// A missing or unreadable key counts as unticked.
 						rad.bOn = NSUserDefaults.StandardUserDefaults.BoolForKey(count.ToString());
