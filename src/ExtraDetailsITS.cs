@@ -22,7 +22,7 @@ namespace belreria
 	{
 		private RadioElement3 rad;
 		private Section main;
-		public int i;
+		public int nGroups;
 		RootElement group;
 		Section groupSection;
 
@@ -78,7 +78,7 @@ namespace belreria
 				// would have no section, and an empty line throws on str[0].
 				if (str[0] == '!')
 				{
-					i++;
+					nGroups++;
 					group = new RootElement(str.Substring(1), new RadioGroup("tst",-1));
 					groupSection = new Section();
 					group.Add(groupSection);
