@@ -55,19 +55,16 @@ namespace belreria
 
 			Vacancies.strExtra = str;
 
-			Intent intent = new Intent();
-			SetResult(Result.Ok, intent);
+			SetResult(Result.Ok, new Intent());
 			base.OnStop();
 		}
 
 		private void InitializeRoot() 
 		{
 			Root = new RootElement("Tickets / Qualifications");
-			Stream stm = this.Assets.Open("3084Extra.txt");
-			StreamReader strm = new StreamReader(stm);
-			string str = string.Empty;
+			StreamReader strm = new StreamReader(this.Assets.Open("3084Extra.txt"));
 			// The first line of the asset is a header and is skipped.
-			str = strm.ReadLine ();
+			string str = strm.ReadLine ();
 
 			main = new Section();
 			Root.Sections.Add(main);
