@@ -45,8 +45,7 @@ namespace belreria
 				RadioElement3 ra = null;
 				Action a = delegate {
 					Vacancies.nBranch = ra.nIdx;
-					Intent intent = new Intent();
-					SetResult(Result.Ok, intent);
+					SetResult(Result.Ok, new Intent());
 					Finish();
 				};
 				// Branch numbers start at 1, so 0 in nBranch means nothing has been chosen.
