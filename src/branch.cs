@@ -26,19 +26,19 @@ namespace belreria
 
 		private void InitializeRoot() 
 		{
-			string [] arr = null;
+			string [] strBranches = null;
 			// The branch list depends on the agency; any agency not named gets the default list.
 			if (Vacancies.nAgency == 3084)
-					 arr = new string[] { "Bristol & the West of England", "Wales" };
+					 strBranches = new string[] { "Bristol & the West of England", "Wales" };
 			else if (Vacancies.nAgency == 3094)
-					 arr = new string[] { "Nottingham", "Derby", "Leicester", "Warrington", "Manchester", "Birmingham", "Sheffield", "Newcastle" };
+					 strBranches = new string[] { "Nottingham", "Derby", "Leicester", "Warrington", "Manchester", "Birmingham", "Sheffield", "Newcastle" };
 			else
-					 arr = new string[] { "Barnsley", "Hull", "Liverpool", "Newcastle", "Portsmouth", "Stoke", 
+					 strBranches = new string[] { "Barnsley", "Hull", "Liverpool", "Newcastle", "Portsmouth", "Stoke", 
 				              "Warrington", "London & South East – Primary", "London & South East – Secondary", 
 						      "London & South East – SEN/TA", "London & South East – Nursery", "International", "Cardiff" };
 			Root = new RootElement("Branch");
 			Section sec = new Section ("Please select your Branch");
-			for (int i = 0; i < arr.Length; i++) 
+			for (int i = 0; i < strBranches.Length; i++) 
 			{
 				// ra is declared before the delegate so the closure reads the element built just
 				// below.
@@ -49,7 +49,7 @@ namespace belreria
 					Finish();
 				};
 				// Branch numbers start at 1, so 0 in nBranch means nothing has been chosen.
-				ra = new RadioElement3(arr[i], i+1, a);
+				ra = new RadioElement3(strBranches[i], i+1, a);
 				sec.Add(ra);
 			}
 			Root.Add(sec);
