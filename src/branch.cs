@@ -40,17 +40,17 @@ namespace belreria
 			Section sec = new Section ("Please select your Branch");
 			for (int i = 0; i < strBranches.Length; i++) 
 			{
-				// ra is declared before the delegate so the closure reads the element built just
+				// radio is declared before the delegate so the closure reads the element built just
 				// below.
-				RadioElement3 ra = null;
+				RadioElement3 radio = null;
 				Action a = delegate {
-					Vacancies.nBranch = ra.nIdx;
+					Vacancies.nBranch = radio.nIdx;
 					SetResult(Result.Ok, new Intent());
 					Finish();
 				};
 				// Branch numbers start at 1, so 0 in nBranch means nothing has been chosen.
-				ra = new RadioElement3(strBranches[i], i+1, a);
-				sec.Add(ra);
+				radio = new RadioElement3(strBranches[i], i+1, a);
+				sec.Add(radio);
 			}
 			Root.Add(sec);
 		}
