@@ -220,9 +220,7 @@ namespace belreria
 		}
 
 		void OnDateSet(object sender, DatePickerDialog.DateSetEventArgs e) {
-			DateTime date = e.Date;
-			DateTime strDate =date;
-			NSUserDefaults.StandardUserDefaults.SetString (strDate.ToLongDateString(), "Date");
+			NSUserDefaults.StandardUserDefaults.SetString (e.Date.ToLongDateString(), "Date");
 			(FindViewById (Resource.Id.date) as TextView).Text = e.Date.ToLongDateString ();
 		}
 		protected override void OnCreate (Bundle bundle)
