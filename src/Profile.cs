@@ -57,14 +57,14 @@ namespace belreria
 			Finish ();
 			return true;
 		}
-		protected void SignOut(bool bB)
+		protected void SignOut(bool bSignedIn)
 		{
 			if (Vacancies.nAgency == 3121) {
-				if (!bB) {
+				if (!bSignedIn) {
 					Vacancies.ballowed = false;
 					NSUserDefaults.StandardUserDefaults.SetBool (Vacancies.ballowed,"Allowed");
 				} else {
-					Vacancies.signedin = bB;
+					Vacancies.signedin = bSignedIn;
 					Vacancies.CheckAllowed();
 				}
 				Vacancies.images [13] = null;
@@ -74,8 +74,8 @@ namespace belreria
 			}
 			User u = User.ReadSafe (1);
 			if (u != null) {
-				u.SignedIn= bB;
-				Vacancies.signedin = bB;
+				u.SignedIn= bSignedIn;
+				Vacancies.signedin = bSignedIn;
 				u.Save ();
 			}
 			if (!Vacancies.signedin) {
@@ -85,9 +85,9 @@ namespace belreria
 				}
 			}
 		}
-		void Populate(ViewGroup layout, bool bB)
+		void Populate(ViewGroup layout, bool bSignedIn)
 		{
-			if (bB) {
+			if (bSignedIn) {
 				User u=User.ReadSafe(1);
 				if(u!=null)
 				{
