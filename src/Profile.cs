@@ -349,12 +349,12 @@ namespace belreria
 							}
 							strPhone="Not Supplied";
 						}
-						bool b=true;
+						bool bNickname=true;
 						if (Vacancies.nAgency == 3064 || Vacancies.nAgency == 1453 || Vacancies.nAgency == 3063 || Vacancies.nAgency == 3049) {
-							b = false;
+							bNickname = false;
 						}
 						string strNickname = string.Empty;
-						if (b) {
+						if (bNickname) {
 							strNickname = getText(view,Resource.Id.nickname,Resource.String.nick,false);
 						}
 						string strEmailAddress=getText(view,Resource.Id.email,Resource.String.email);
@@ -762,12 +762,12 @@ namespace belreria
 								strPhone = "Not Supplied";
 							}
 						}
-						bool b=true;
+						bool bNickname=true;
 						if (Vacancies.nAgency == 3078 || Vacancies.nAgency == 3064 || Vacancies.nAgency == 3063 || Vacancies.nAgency == 3049 || Vacancies.nAgency == 1453) {
-							b = false;
+							bNickname = false;
 						}
 						string strNickname = string.Empty;
-						if (b) {
+						if (bNickname) {
 							strNickname = getText (view, Resource.Id.nickname, Resource.String.nick, false);
 						}
 						string strEmailAddress=getText(view,Resource.Id.email,Resource.String.email);
