@@ -252,8 +252,7 @@ namespace belreria
 			}
 			signout = FindViewById<Button> (Resource.Id.signout);
 			if (Vacancies.bExtra) {
-				TextView tR = FindViewById<TextView> (Resource.Id.extra);
-				tR.Visibility = ViewStates.Visible;
+				FindViewById<TextView> (Resource.Id.extra).Visibility = ViewStates.Visible;
 				extraRow = FindViewById<TableRow> (Resource.Id.extraRow);
 				if (Vacancies.nAgency == 3032) {
 					setCustomText(view, Resource.Id.extrabtn, Resource.String.extra2btn);
@@ -390,8 +389,7 @@ namespace belreria
 									});
 									return;
 								}
-								DateTime current = bdate;
-								TimeSpan t=new TimeSpan(current.Ticks-dt1970.Ticks);
+								TimeSpan t=new TimeSpan(bdate.Ticks-dt1970.Ticks);
 								double ms = t.TotalMilliseconds;
 								strDate=ms.ToString();
 								strTitle = NSUserDefaults.StandardUserDefaults.StringForKey ("Title");
@@ -542,8 +540,7 @@ namespace belreria
 								return;
 							}
 							string strLoginRequest=Vacancies.strAPI+Vacancies.nAgency.ToString()+"&Request=register&Register={%22Password%22:%22"+HttpUtility.UrlEncode(strPassword)+"%22,%22EmailAddress%22:%22"+HttpUtility.UrlEncode(strEmailAddress)+"%22}";
-							string strLoginResponse = string.Empty;
-							strLoginResponse = Vacancies.GetWeb (strLoginRequest,this, false);
+							string strLoginResponse = Vacancies.GetWeb (strLoginRequest,this, false);
 							if(string.IsNullOrEmpty(strLoginResponse)){
 								RunOnUiThread(()=>{
 									progress.Hide ();
@@ -642,18 +639,14 @@ namespace belreria
 										}
 									}
 								}
-								string strStatus=string.Empty;
-								strStatus = Vacancies.GetWeb (Vacancies.strAPI + Vacancies.nAgency.ToString () + "&Request=jobstatus&GUID=" + Vacancies.strGUID, this,false);
+								string strStatus = Vacancies.GetWeb (Vacancies.strAPI + Vacancies.nAgency.ToString () + "&Request=jobstatus&GUID=" + Vacancies.strGUID, this,false);
 								if(!string.IsNullOrEmpty(strStatus)){
 									statusresult s=JsonConvert.DeserializeObject<statusresult>(strStatus);
 									if (s != null && s.errorCode == 0 && s.data != null) {
-										int nCount = 0;
 										if (s.data.Count > 0) {
 											foreach (retap sa in s.data) {
 												string sql = "select jobid from job where JobID={0}";
-												int nLook=sa.JOBID;
-												nCount = CSDatabase.GetScalar<int> (string.Format (sql, nLook.ToString ()));
-												sa.JOBID = nCount;
+												sa.JOBID = CSDatabase.GetScalar<int> (string.Format (sql, sa.JOBID.ToString ()));
 											}
 											for (int nLoop = s.data.Count - 1; nLoop >= 0; nLoop--) {
 												if (s.data [nLoop].JOBID == 0) {
@@ -856,10 +849,8 @@ namespace belreria
 						if(Vacancies.nAgency == 3121){
 							DateTime dt1970=new DateTime(1970, 1, 1);
 							DateTime bdate;
-							DateTime current;
 							try {
 								bdate = DateTime.Parse (NSUserDefaults.StandardUserDefaults.StringForKey ("Date"));
-								current = bdate;
 							} catch {
 								RunOnUiThread (() => {
 									progress.Hide ();
@@ -867,7 +858,7 @@ namespace belreria
 								});
 								return;
 							}
-							TimeSpan t=new TimeSpan(current.Ticks-dt1970.Ticks);
+							TimeSpan t=new TimeSpan(bdate.Ticks-dt1970.Ticks);
 							double ms = t.TotalMilliseconds;
 							strDate=ms.ToString();
 							strTitle = NSUserDefaults.StandardUserDefaults.StringForKey("Title");
