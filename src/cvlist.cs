@@ -77,8 +77,7 @@ namespace belreria
 													// matches, since GetScalar then gives the default.
 													foreach(datamap.retap r in objJSONJobs.data)
 													{
-														int JOBID = Vici.CoolStorage.CSDatabase.GetScalar<int>(String.Format("select jobid from job where jobID='{0}'",r.JOBID.ToString()));
-														r.JOBID = JOBID;
+														r.JOBID = Vici.CoolStorage.CSDatabase.GetScalar<int>(String.Format("select jobid from job where jobID='{0}'",r.JOBID.ToString()));
 														}
 													// This walks backwards so RemoveAt does not shift
 													// entries still to be checked. Jobs with no local
@@ -92,8 +91,7 @@ namespace belreria
 												// App.json caches the filtered status, and
 												// Vacancies.status is replaced only when the server
 												// reports no error.
-												string strPOP = Path.Combine (Vacancies.strPath, "App.json");
-												var sw2 = new StreamWriter (strPOP);
+												var sw2 = new StreamWriter (Path.Combine (Vacancies.strPath, "App.json"));
 												sw2.Write (Newtonsoft.Json.JsonConvert.SerializeObject (objJSONJobs));
 												sw2.Close ();			
 												Vacancies.status = objJSONJobs;
