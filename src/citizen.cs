@@ -37,7 +37,7 @@ namespace belreria
       SetContentView(Resource.Layout.citview);
       Caption = "Citizenship";
       base.OnCreate(bundle);
-      ListView lw = FindViewById<ListView>(Resource.Id.listView);
+      ListView listView = FindViewById<ListView>(Resource.Id.listView);
 			view = (ViewGroup)Window.PeekDecorView ();
 			if (Vacancies.bImages) {
 				view.SetBackgroundDrawable (Vacancies.background);
@@ -64,8 +64,8 @@ namespace belreria
       }
       sr.Close();
       listAdapter = new CitizenListAdapter(this,items);
-      lw.Adapter = listAdapter;
-      lw.ItemClick += listView_ItemClick;
+      listView.Adapter = listAdapter;
+      listView.ItemClick += listView_ItemClick;
     }
     private void listView_ItemClick (object sender, AdapterView.ItemClickEventArgs e)
     {

@@ -319,12 +319,12 @@ namespace belreria
 					CVItems.Add(new CVItem(c.name,c.ID));
       } 
 	    listAdapter = new CVListAdapter (this, CVItems,bMode);
-	    var lw = FindViewById<ListView>(Resource.Id.listView1);
+	    var listView = FindViewById<ListView>(Resource.Id.listView1);
 	    if (Vacancies.bTableViews)
-	      lw.DividerHeight = 0;
+	      listView.DividerHeight = 0;
 
-	    lw.Adapter = listAdapter;
-	    lw.ItemClick += listView_ItemClick;	    
+	    listView.Adapter = listAdapter;
+	    listView.ItemClick += listView_ItemClick;	    
     }
 
     private void listView_ItemClick (object sender, AdapterView.ItemClickEventArgs e)
