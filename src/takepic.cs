@@ -169,13 +169,13 @@ namespace belreria
 			AlertDialog.Builder builder = new AlertDialog.Builder(this);
 			if (data != null) {
 				string strPath = string.Empty;
-				Android.Net.Uri strFilePath = null;
+				Android.Net.Uri fileUri = null;
 				if (data.Data != null) {
-					strFilePath = data.Data;
-					strPath = getRealPathFromURI(strFilePath);
+					fileUri = data.Data;
+					strPath = getRealPathFromURI(fileUri);
 				}
-				if (string.IsNullOrEmpty (strPath) && strFilePath != null) {
-					strPath = strFilePath.Path;
+				if (string.IsNullOrEmpty (strPath) && fileUri != null) {
+					strPath = fileUri.Path;
 				}
 
 				bool isE = System.IO.File.Exists(strPath);
@@ -278,10 +278,10 @@ namespace belreria
 				Intent mediaScanIntent = new Intent(Intent.ActionMediaScannerScanFile);
 				// Builds a URI from the file chosen before capture, since the camera returns no
 				// data URI when ExtraOutput is set.
-				Android.Net.Uri strFilePath = Android.Net.Uri.FromFile(_file);
-				string strPath=getRealPathFromURI (strFilePath);
+				Android.Net.Uri fileUri = Android.Net.Uri.FromFile(_file);
+				string strPath=getRealPathFromURI (fileUri);
 				if (string.IsNullOrEmpty (strPath)) {
-					strPath = strFilePath.Path;
+					strPath = fileUri.Path;
 				}
 
 				
