@@ -187,11 +187,11 @@ namespace belreria
 					// progress updates are sent back through RunOnUiThread.
 					ThreadPool.QueueUserWorkItem(_=>{														
 						WebClient client = new WebClient();
-						string mypath = Vacancies.strAPI+Vacancies.nAgency.ToString() +"&Request=SendImage&GUID="+Vacancies.strGUID;
+						string strURL = Vacancies.strAPI+Vacancies.nAgency.ToString() +"&Request=SendImage&GUID="+Vacancies.strGUID;
 						
 						byte[] bytes = null;
 						try{
-							bytes = client.UploadFile(mypath,strPath);
+							bytes = client.UploadFile(strURL,strPath);
 						}
 						catch(Exception ex){
 							RunOnUiThread (() => {
@@ -293,11 +293,11 @@ namespace belreria
 					
 					ThreadPool.QueueUserWorkItem(_=>{
 						WebClient client = new WebClient();
-						string mypath = Vacancies.strAPI+Vacancies.nAgency.ToString() +"&Request=SendImage&GUID="+Vacancies.strGUID;
+						string strURL = Vacancies.strAPI+Vacancies.nAgency.ToString() +"&Request=SendImage&GUID="+Vacancies.strGUID;
 						
 						byte[] bytes = null;
 						try{
-							bytes = client.UploadFile(mypath,strPath);
+							bytes = client.UploadFile(strURL,strPath);
 						}
 						catch(Exception ex){
 							RunOnUiThread (() => {
