@@ -178,8 +178,7 @@ namespace belreria
 					strPath = fileUri.Path;
 				}
 
-				bool isE = System.IO.File.Exists(strPath);
-				if(isE)
+				if(System.IO.File.Exists(strPath))
 				{
 					var progress = ProgressDialog.Show(this,"Sending               ","Please Wait...",true);
 					
@@ -286,8 +285,7 @@ namespace belreria
 
 				
 				
-				bool isE = System.IO.File.Exists(strPath);
-				if(isE)
+				if(System.IO.File.Exists(strPath))
 				{
 					var progress = ProgressDialog.Show(this,"Sending               ","Please Wait...",true);
 					
@@ -377,8 +375,7 @@ namespace belreria
 		{ 
 			try {
 				string[] proj = { MediaStore.Images.Media.InterfaceConsts.Data }; 
-				Android.Content.ContentResolver mContentResolver = ContentResolver;
-				Android.Database.ICursor cursor = mContentResolver.Query(contentUri, proj, null, null, null);
+				Android.Database.ICursor cursor = ContentResolver.Query(contentUri, proj, null, null, null);
 
 				try {
 				if (cursor != null && cursor.Count > 0) {
