@@ -184,12 +184,12 @@ namespace belreria
 	     }
 	     else
 	     {
-	     	File object1 = new File(o.Path);
+	     	File file = new File(o.Path);
 				// The storage root entry is not offered as a CV.
-				if ((object1.Name=="sdcard")||(o.Data=="sdcard"))
+				if ((file.Name=="sdcard")||(o.Data=="sdcard"))
 					return;
-     	 	pickfile = object1;
-	      showCustomDialog ("Use File "+object1.Name+" as CV?");
+     	 	pickfile = file;
+	      showCustomDialog ("Use File "+file.Name+" as CV?");
 	      }
 	     base.OnListItemClick(l, v, position, id);
 	  }
