@@ -219,9 +219,9 @@ namespace belreria
 	        else
 	        {
 	        	// The extension must be one of these.
-	        	string[] S={".DOCX",".PDF",".TXT",".DOC",".RTF"};
+	        	string[] strExtensions={".DOCX",".PDF",".TXT",".DOC",".RTF"};
 	        	string fileExt = System.IO.Path.GetExtension(file.AbsolutePath).ToUpper();
-	        	if (S.Contains(fileExt))
+	        	if (strExtensions.Contains(fileExt))
 	          	 dlist.Add(new Option(file.Name,"File Size: "+file.Length(),file.AbsolutePath));
 	        }
 	      }
