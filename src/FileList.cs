@@ -123,8 +123,8 @@ namespace belreria
         		base.OnCreate(bundle);
 			SetContentView(Resource.Layout.filelist);
 	      	View vHeader = this.Window.FindViewById<View> (Resource.Id.ListTitle); 
-	      	View lLL = (View) vHeader.Parent;
-			lLL.SetBackgroundColor (Vacancies.TintColor);
+	      	View vTitleBar = (View) vHeader.Parent;
+			vTitleBar.SetBackgroundColor (Vacancies.TintColor);
 						
 			if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Honeycomb && (this.ActionBar != null))
 				this.ActionBar.SetBackgroundDrawable(new ColorDrawable (Color.ParseColor ("#000000")));
