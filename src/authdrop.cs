@@ -61,17 +61,17 @@ namespace belreria
             // The member's profile and the requests block, so they run on a pool thread.
             System.Threading.ThreadPool.QueueUserWorkItem(x => {
             Vacancies.client = new LinkedINRestClient(strLinkID, strLinkSecret, Vacancies.accessToken2);
-            Person str = Vacancies.client.RetrieveCurrentMemberProfile(ProfileField.All);
-            string emailAddress = str.EmailAddress;
-            string strCit = str.Location.Country.Code;
+            Person person = Vacancies.client.RetrieveCurrentMemberProfile(ProfileField.All);
+            string emailAddress = person.EmailAddress;
+            string strCit = person.Location.Country.Code;
 
-            string firstName = str.FirstName;
-            string lastName = str.LastName;
+            string firstName = person.FirstName;
+            string lastName = person.LastName;
             string strPassword = Vacancies.accessToken2.Token;
             string strPhoneNo = "Not Supplied";
-            if (str.PhoneNumbers.Count > 0)
+            if (person.PhoneNumbers.Count > 0)
             {
-                strPhoneNo = str.PhoneNumbers[0].PhoneNumber;
+                strPhoneNo = person.PhoneNumbers[0].PhoneNumber;
             }
             string strState = string.Empty;
             string strExtra2 = string.Empty;
@@ -81,14 +81,14 @@ namespace belreria
             string strCountry = string.Empty;
             string strPost = string.Empty;
             string strCountryCode=string.Empty;
-            if (str.Location != null)
+            if (person.Location != null)
             {
-                strTown = str.Location.Name;
-                strCountryCode = str.Location.Country.Code;
+                strTown = person.Location.Name;
+                strCountryCode = person.Location.Country.Code;
             }
-            if (str.Positions.Count > 0)
+            if (person.Positions.Count > 0)
             {
-                strPost = str.Positions[0].Title;
+                strPost = person.Positions[0].Title;
             }
             string strSurname = string.Empty;
 
@@ -97,12 +97,12 @@ namespace belreria
             {
                 strStreet = "Not provided";
                 strHouseNo = "Not provided";
-                if (str.Positions.Count > 0)
+                if (person.Positions.Count > 0)
                 {
-                    strStreet = str.Positions[0].Company.Name;
-                    if (str.Positions.Count > 1)
+                    strStreet = person.Positions[0].Company.Name;
+                    if (person.Positions.Count > 1)
                     {
-                        strHouseNo = str.Positions[1].Company.Name;
+                        strHouseNo = person.Positions[1].Company.Name;
                     }
                 }
                 strCountry = "Not provided";
@@ -298,17 +298,17 @@ namespace belreria
             string strLinkID = "YOUR_LINKEDIN_CLIENT_ID";
             string strLinkSecret = "YOUR_LINKEDIN_CLIENT_SECRET";
             Vacancies.client = new LinkedINRestClient(strLinkID, strLinkSecret, Vacancies.accessToken2);
-            Person str = Vacancies.client.RetrieveCurrentMemberProfile(ProfileField.All);
-            string emailAddress = str.EmailAddress;
-            string strCit = str.Location.Country.Code;
+            Person person = Vacancies.client.RetrieveCurrentMemberProfile(ProfileField.All);
+            string emailAddress = person.EmailAddress;
+            string strCit = person.Location.Country.Code;
 
-            string firstName = str.FirstName;
-            string lastName = str.LastName;
+            string firstName = person.FirstName;
+            string lastName = person.LastName;
             string strPassword = Vacancies.accessToken2.Token;
             string strPhoneNo = "Not Supplied";
-            if (str.PhoneNumbers.Count > 0)
+            if (person.PhoneNumbers.Count > 0)
             {
-                strPhoneNo = str.PhoneNumbers[0].PhoneNumber;
+                strPhoneNo = person.PhoneNumbers[0].PhoneNumber;
             }
             string strState = string.Empty;
             string strExtra2 = string.Empty;
@@ -318,14 +318,14 @@ namespace belreria
             string strCountry = string.Empty;
             string strPost = string.Empty;
             string strCountryCode=string.Empty;
-            if (str.Location!=null)
+            if (person.Location!=null)
             {
-                strTown = str.Location.Name;
-                strCountryCode = str.Location.Country.Code;
+                strTown = person.Location.Name;
+                strCountryCode = person.Location.Country.Code;
             }
-            if (str.Positions.Count > 0)
+            if (person.Positions.Count > 0)
             {
-                strPost = str.Positions[0].Title;
+                strPost = person.Positions[0].Title;
             }
             string strSurname = string.Empty;
             strHouseNo = Vacancies.nBranch.ToString();
@@ -333,12 +333,12 @@ namespace belreria
             {
                 strStreet = "Not provided";
                 strHouseNo = "Not provided";
-                if (str.Positions.Count > 0)
+                if (person.Positions.Count > 0)
                 {
-                    strStreet = str.Positions[0].Company.Name;
-                    if (str.Positions.Count > 1)
+                    strStreet = person.Positions[0].Company.Name;
+                    if (person.Positions.Count > 1)
                     {
-                        strHouseNo = str.Positions[1].Company.Name;
+                        strHouseNo = person.Positions[1].Company.Name;
                     }
                 }
                 strCountry = "Not provided";
