@@ -285,9 +285,9 @@ namespace belreria
             else
             {
                 this.Finish();
-                Intent intent2 = new Intent(this, typeof(Profile));
-                 intent2.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-                this.StartActivity(intent2);
+                Intent intent = new Intent(this, typeof(Profile));
+                 intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+                this.StartActivity(intent);
             }
         }
         public void Login()
