@@ -140,8 +140,7 @@ namespace belreria
         }
         public void DoLoginProcess(datamap.dataresult people, string strPassword)
         {
-            datamap.User user = null;
-            user = CSObject<datamap.User, int>.ReadSafe(1);
+            datamap.User user = CSObject<datamap.User, int>.ReadSafe(1);
             if (user == null)
             {
                 user = CSObject<datamap.User>.New();
@@ -486,8 +485,6 @@ namespace belreria
             }
             webItem.Settings.JavaScriptEnabled = true;
             Vacancies.linkedin();
-            string strUrl = Vacancies.dropurl;
-            string strXML = strUrl;
             if (Vacancies.accessToken2 != null)
             {
                 if (Vacancies.bLinkedReg)
@@ -523,7 +520,7 @@ namespace belreria
             else
             {
                 Vacancies.progress = ProgressDialog.Show(this, "Connecting to LinkedIn              ", "Please Wait...", true);
-                webItem.LoadUrl(strXML);
+                webItem.LoadUrl(Vacancies.dropurl);
             }
         }
     }
