@@ -264,13 +264,13 @@ namespace belreria
             }
             else
             {
-                datamap.cvresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.cvresult>(result);
-                if (deserialized2.errorCode == 0)
+                datamap.cvresult cvResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.cvresult>(result);
+                if (cvResult.errorCode == 0)
                 {
                     var streamWriter = new System.IO.StreamWriter(System.IO.Path.Combine(Vacancies.strPath, "CV.json"));
                     streamWriter.Write(result);
                     streamWriter.Close();
-                    Vacancies.myCV = deserialized2;
+                    Vacancies.myCV = cvResult;
                 }
             }
 
@@ -502,13 +502,13 @@ namespace belreria
                     }
                     else
                     {
-                        datamap.cvresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.cvresult>(result);
-                        if (deserialized2.errorCode == 0)
+                        datamap.cvresult cvResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.cvresult>(result);
+                        if (cvResult.errorCode == 0)
                         {
                             var streamWriter = new System.IO.StreamWriter(System.IO.Path.Combine(Vacancies.strPath, "CV.json"));
                             streamWriter.Write(result);
                             streamWriter.Close();
-                            Vacancies.myCV = deserialized2;
+                            Vacancies.myCV = cvResult;
                             Vacancies.FileAdded = 2;
                             Finish();
                         }
