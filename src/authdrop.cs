@@ -223,25 +223,25 @@ namespace belreria
             }
             if (!string.IsNullOrEmpty(result))
             {
-                datamap.statusresult deserialized3 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.statusresult>(result);
-                if (deserialized3 != null)
+                datamap.statusresult statusResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.statusresult>(result);
+                if (statusResult != null)
                 {
-                    if (deserialized3.errorCode == 0)
+                    if (statusResult.errorCode == 0)
                     {
-                        if (deserialized3.data != null)
+                        if (statusResult.data != null)
                         {
-                            if (deserialized3.data.Count > 0)
+                            if (statusResult.data.Count > 0)
                             {
-                                foreach (datamap.retap status in deserialized3.data)
+                                foreach (datamap.retap status in statusResult.data)
                                 {
                                     string strp = "select jobid from job where JobID={0}";
                                     status.JOBID = CSDatabase.GetScalar<int>(string.Format(strp, status.JOBID.ToString()));
                                 }
-                                for (int i = deserialized3.data.Count - 1; i >= 0; i--)
+                                for (int i = statusResult.data.Count - 1; i >= 0; i--)
                                 {
-                                    if (deserialized3.data[i].JOBID == 0)
+                                    if (statusResult.data[i].JOBID == 0)
                                     {
-                                        deserialized3.data.RemoveAt(i);
+                                        statusResult.data.RemoveAt(i);
                                     }
                                 }
                             }
@@ -250,9 +250,9 @@ namespace belreria
 
                         using (var streamWriter = new StreamWriter(fN))
                         {
-                            streamWriter.Write(Newtonsoft.Json.JsonConvert.SerializeObject(deserialized3));
+                            streamWriter.Write(Newtonsoft.Json.JsonConvert.SerializeObject(statusResult));
                             streamWriter.Close();
-                            Vacancies.status = deserialized3;
+                            Vacancies.status = statusResult;
                         }
                     }
                 }
