@@ -206,12 +206,12 @@ namespace belreria
             }
             else
             {
-                datamap.deviceresult deserialized4 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.deviceresult>(result);
+                datamap.deviceresult deviceResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.deviceresult>(result);
 
-                if (deserialized4.errorCode == 0)
+                if (deviceResult.errorCode == 0)
                 {
-                    Vacancies.strPhoneNo = deserialized4.data.Phone;
-                    user.PhoneNo = deserialized4.data.Phone;
+                    Vacancies.strPhoneNo = deviceResult.data.Phone;
+                    user.PhoneNo = deviceResult.data.Phone;
                     user.Save();
                 }
 
