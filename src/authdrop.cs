@@ -121,19 +121,19 @@ namespace belreria
                 return;
             }
             result = result.Replace("ExtraDetails", "ExtraDetail");
-            datamap.dataresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
-            if (deserialized2.errorCode != 0)
+            datamap.dataresult registerResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
+            if (registerResult.errorCode != 0)
             {
                 if (Vacancies.progress != null)
                     RunOnUiThread(() => Vacancies.progress.Hide());
                 return;
             }
-            string strGUID = deserialized2.data.GUID;
+            string strGUID = registerResult.data.GUID;
             Vacancies.strGUID = strGUID;
             result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token + "&Send=1", null, false);
             if (string.IsNullOrEmpty(result) && Vacancies.progress != null)
                 RunOnUiThread(() => Vacancies.progress.Hide());
-            DoLoginProcess(deserialized2, strPassword);
+            DoLoginProcess(registerResult, strPassword);
             if (Vacancies.progress != null)
                 RunOnUiThread(() => Vacancies.progress.Hide());
             });
@@ -356,23 +356,23 @@ namespace belreria
                 return;
             }
             result = result.Replace("ExtraDetails", "ExtraDetail");
-            datamap.dataresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
-            if(deserialized2.errorCode == 0)
+            datamap.dataresult registerResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
+            if(registerResult.errorCode == 0)
             {
                 if (Vacancies.bLinkedReg)
                 {
-                    string strGUID = deserialized2.data.GUID;
+                    string strGUID = registerResult.data.GUID;
                     Vacancies.strGUID = strGUID;
                     result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token + "&Send=0", null, false);
                     if (string.IsNullOrEmpty(result) && Vacancies.progress != null)
                         RunOnUiThread(() => Vacancies.progress.Hide());
                 }
-                DoLoginProcess(deserialized2, strPassword);
+                DoLoginProcess(registerResult, strPassword);
 
             }
             else
             {
-                if (deserialized2.errorCode == 3)
+                if (registerResult.errorCode == 3)
                 {
                     if (Vacancies.nAgency == 3061)
                     {
@@ -412,19 +412,19 @@ namespace belreria
                     }
                 }
                 result = result.Replace("ExtraDetails", "ExtraDetail");
-                deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
-                if (deserialized2.errorCode != 0)
+                registerResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
+                if (registerResult.errorCode != 0)
                 {
                     if (Vacancies.progress != null)
                         RunOnUiThread(() => Vacancies.progress.Hide());
                     return;
                 }
-                string strGUID = deserialized2.data.GUID;
+                string strGUID = registerResult.data.GUID;
                 Vacancies.strGUID = strGUID;
                 result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token + "&Send=1", null, false);
                 if (string.IsNullOrEmpty(result) && Vacancies.progress != null)
                     RunOnUiThread(() => Vacancies.progress.Hide());
-                DoLoginProcess(deserialized2, strPassword);
+                DoLoginProcess(registerResult, strPassword);
             }
             if(Vacancies.progress != null)
                 RunOnUiThread(() => Vacancies.progress.Hide());
