@@ -48,8 +48,7 @@ namespace belreria
         if(!Vacancies.bPhone)
           tvHead.TextSize = 22;
         // An empty strExtra still leaves a trailing line break after the heading.
-        string str=GetString(a)+"\n"+strExtra;
-        tvHead.SetText(str,TextView.BufferType.Normal);     
+        tvHead.SetText(GetString(a)+"\n"+strExtra,TextView.BufferType.Normal);     
         tvHead.SetTextColor(Vacancies.TextColor);
       }
     }
