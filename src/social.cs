@@ -104,9 +104,9 @@ namespace belreria
       ImageView img=FindViewById<ImageView> (Resource.Id.imageView1);
       img.Click+=delegate  
       {
-        Intent tabbed = new Intent(this, typeof(Profile));
-        tabbed.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-        StartActivity(tabbed);
+        Intent intent = new Intent(this, typeof(Profile));
+        intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+        StartActivity(intent);
       };
       ImageView img2=FindViewById<ImageView> (Resource.Id.imageView2);
       img2.Click+=delegate  
@@ -114,9 +114,9 @@ namespace belreria
         // Only this image sets bLinkedReg, marking the linked-account registration flow before
         // authdrop starts.
         Vacancies.bLinkedReg = true;
-        Intent tabbed = new Intent(this, typeof(authdrop));
-        tabbed.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-        StartActivity(tabbed);
+        Intent intent = new Intent(this, typeof(authdrop));
+        intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+        StartActivity(intent);
       };
     }
 	}
