@@ -37,12 +37,12 @@ namespace belreria
       	// skipped.
       	if ((layout.FindViewById (i) is TextView))
             {
-              TextView sw = (layout.FindViewById(i) as TextView);
+              TextView t = (layout.FindViewById(i) as TextView);
               // Tablets get a fixed larger text size, while phones keep the layout size.
               if (!bPhone)
-              	sw.TextSize = 22;
-              sw.SetText(a);
-              sw.SetTextColor(Vacancies.TextColor);
+              	t.TextSize = 22;
+              t.SetText(a);
+              t.SetTextColor(Vacancies.TextColor);
           }
      	}
           protected override void OnResume() {
