@@ -104,16 +104,16 @@ namespace belreria
         setCustomText(view,Resource.Id.viewapplications,Resource.String.screenTitleVacancyFilters);
         }
 
-      TableRow tr= this.FindViewById<TableRow>(Resource.Id.LayoutRow1);
-      tr.Click += delegate
+      TableRow profileRow= this.FindViewById<TableRow>(Resource.Id.LayoutRow1);
+      profileRow.Click += delegate
             {
               Intent intent = new Intent (this, typeof(Profile));
 				intent.SetFlags (ActivityFlags.ClearTop | ActivityFlags.NewTask);
                 this.StartActivity (intent);
             };
             
-       TableRow tr2= this.FindViewById<TableRow>(Resource.Id.LayoutRow2);
-      tr2.Click += delegate
+       TableRow filterRow= this.FindViewById<TableRow>(Resource.Id.LayoutRow2);
+      filterRow.Click += delegate
             {
               Intent intent = new Intent (this, typeof(catfilterlist));
 				intent.SetFlags (ActivityFlags.ClearTop | ActivityFlags.NewTask);
@@ -121,7 +121,7 @@ namespace belreria
             };
 			// Agencies 3079 and 3082 hide the filter row.
 			if ((Vacancies.nAgency==3079)||(Vacancies.nAgency==3082))
-				tr2.Visibility = ViewStates.Gone;
+				filterRow.Visibility = ViewStates.Gone;
 				
 				
 				// LayoutRow3 and imageView10/11 are used only in the 3049 layout, and FindViewById
@@ -132,8 +132,8 @@ namespace belreria
 			       im.SetImageResource(Resource.Drawable.selectall);
 			       	setCustomText(view,Resource.Id.menu_settings,Resource.String.screenTitleJobApplications);
         
-       TableRow trz= this.FindViewById<TableRow>(Resource.Id.LayoutRow3);
-      trz.Click += delegate
+       TableRow applicationsRow= this.FindViewById<TableRow>(Resource.Id.LayoutRow3);
+      applicationsRow.Click += delegate
             {
               Intent intent = new Intent (this, typeof(jobapps));
 				intent.SetFlags (ActivityFlags.ClearTop | ActivityFlags.NewTask);
