@@ -138,7 +138,7 @@ namespace belreria
                 RunOnUiThread(() => Vacancies.progress.Hide());
             });
         }
-        public void DoLoginProcess(datamap.dataresult people, string strPassword)
+        public void DoLoginProcess(datamap.dataresult registerResult, string strPassword)
         {
             datamap.User user = CSObject<datamap.User, int>.ReadSafe(1);
             if (user == null)
@@ -146,34 +146,34 @@ namespace belreria
                 user = CSObject<datamap.User>.New();
             }
             
-            user.FirstName = people.data.First_Name;
-            user.LastName = people.data.Last_Name;
-            user.Email = people.data.EmailAddress;
-            user.GUID = people.data.GUID;
+            user.FirstName = registerResult.data.First_Name;
+            user.LastName = registerResult.data.Last_Name;
+            user.Email = registerResult.data.EmailAddress;
+            user.GUID = registerResult.data.GUID;
 
-            user.Nickname = people.data.Nickname;
-            if(!string.IsNullOrEmpty(people.data.Phone))
-                user.PhoneNo = people.data.Phone;
-            user.Password = people.data.Password;
+            user.Nickname = registerResult.data.Nickname;
+            if(!string.IsNullOrEmpty(registerResult.data.Phone))
+                user.PhoneNo = registerResult.data.Phone;
+            user.Password = registerResult.data.Password;
 
-            user.Citizenship = people.data.Citizenship;
-            vx.strCit = people.data.Citizenship;
+            user.Citizenship = registerResult.data.Citizenship;
+            vx.strCit = registerResult.data.Citizenship;
             Vacancies.strCitvalue = vx.strCit;
             Vacancies.strCitizen = string.Empty;
-            Vacancies.strPassword = people.data.Password;
+            Vacancies.strPassword = registerResult.data.Password;
             Vacancies.strGUID = user.GUID;
 
 
-            if (people.data.ExtraDetail != null)
+            if (registerResult.data.ExtraDetail != null)
             {
 
 
-                if (people.data.ExtraDetail.Length > 0)
+                if (registerResult.data.ExtraDetail.Length > 0)
                 {
-                    user.Line1 = people.data.ExtraDetail[0].extraHouseNo;
-                    user.Line2 = people.data.ExtraDetail[0].extraStreetAddress;
-                    user.City = people.data.ExtraDetail[0].extraCity;
-                    user.PostCode = people.data.ExtraDetail[0].extraPostCode;
+                    user.Line1 = registerResult.data.ExtraDetail[0].extraHouseNo;
+                    user.Line2 = registerResult.data.ExtraDetail[0].extraStreetAddress;
+                    user.City = registerResult.data.ExtraDetail[0].extraCity;
+                    user.PostCode = registerResult.data.ExtraDetail[0].extraPostCode;
                     if (Vacancies.nAgency == 3084 || Vacancies.nAgency == 3091 || Vacancies.nAgency == 3061 || Vacancies.nAgency == 3094)
                     {
                         if (!string.IsNullOrEmpty(user.PostCode))
@@ -188,7 +188,7 @@ namespace belreria
                             }
                         }
                     }
-                    user.Eligible = people.data.ExtraDetail[0].extraStateProvince;
+                    user.Eligible = registerResult.data.ExtraDetail[0].extraStateProvince;
 
                 }
             }
@@ -199,7 +199,7 @@ namespace belreria
             Vacancies.strPassword = strPassword;
 
             string pars = "{\"DeviceMD5\":\"" + Vacancies.DeviceId + "\"}";
-            string result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=device&GUID=" + people.data.GUID + "&Device=" + pars, null, false);
+            string result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=device&GUID=" + registerResult.data.GUID + "&Device=" + pars, null, false);
             if (string.IsNullOrEmpty(result))
             {
                 return;
@@ -257,7 +257,7 @@ namespace belreria
                     }
                 }
             }
-            result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=listcvs&GUID=" + people.data.GUID, null, false);
+            result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=listcvs&GUID=" + registerResult.data.GUID, null, false);
             if (string.IsNullOrEmpty(result))
             {
                 return;
