@@ -22,9 +22,9 @@ namespace belreria
 	{
 		private RadioElement3 rad;
 		private Section main;
-		public int i;
-		RootElement re;
-		Section sc;
+		public int nGroups;
+		RootElement group;
+		Section groupSection;
 
 		List<RadioElement3> all = new List<RadioElement3>();
 
@@ -55,19 +55,16 @@ namespace belreria
 
 			Vacancies.strExtra = str;
 
-			Intent intent = new Intent();
-			SetResult(Result.Ok, intent);
+			SetResult(Result.Ok, new Intent());
 			base.OnStop();
 		}
 
 		private void InitializeRoot() 
 		{
 			Root = new RootElement("Tickets / Qualifications");
-			Stream stm = this.Assets.Open("3084Extra.txt");
-			StreamReader strm = new StreamReader(stm);
-			string str = string.Empty;
+			StreamReader strm = new StreamReader(this.Assets.Open("3084Extra.txt"));
 			// The first line of the asset is a header and is skipped.
-			str = strm.ReadLine ();
+			string str = strm.ReadLine ();
 
 			main = new Section();
 			Root.Sections.Add(main);
@@ -78,18 +75,18 @@ namespace belreria
 				// would have no section, and an empty line throws on str[0].
 				if (str[0] == '!')
 				{
-					i++;
-					re = new RootElement(str.Substring(1), new RadioGroup("tst",-1)) { };
-					sc = new Section();
-					re.Add(sc);
-					main.Elements.Add (re);				
+					nGroups++;
+					group = new RootElement(str.Substring(1), new RadioGroup("tst",-1));
+					groupSection = new Section();
+					group.Add(groupSection);
+					main.Elements.Add (group);				
 				}
 				if (str[0] != '!')
 				{					
 					rad = new RadioElement3(str, count,  null);
 					all.Add (rad);
-					sc.Elements.Add (rad);				
-					rad.Group = re.Caption;
+					groupSection.Elements.Add (rad);				
+					rad.Group = group.Caption;
 					try {
 						// A missing or unreadable key counts as unticked.
 						rad.bOn = NSUserDefaults.StandardUserDefaults.BoolForKey(count.ToString());

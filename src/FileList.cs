@@ -117,16 +117,16 @@ namespace belreria
 
 			protected override void OnCreate (Bundle bundle)
         {
-			if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 				RequestWindowFeature (WindowFeatures.NoTitle);
 		
         		base.OnCreate(bundle);
 			SetContentView(Resource.Layout.filelist);
 	      	View vHeader = this.Window.FindViewById<View> (Resource.Id.ListTitle); 
-	      	View lLL = (View) vHeader.Parent;
-			lLL.SetBackgroundColor (Vacancies.TintColor);
+	      	View vTitleBar = (View) vHeader.Parent;
+			vTitleBar.SetBackgroundColor (Vacancies.TintColor);
 						
-			if ((int)Android.OS.Build.VERSION.SdkInt >= (int)Android.OS.BuildVersionCodes.Honeycomb && (this.ActionBar != null))
+			if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Honeycomb && (this.ActionBar != null))
 				this.ActionBar.SetBackgroundDrawable(new ColorDrawable (Color.ParseColor ("#000000")));
 
 			ViewGroup layout =  (ViewGroup)Window.PeekDecorView ();
@@ -184,12 +184,12 @@ namespace belreria
 	     }
 	     else
 	     {
-	     	File object1 = new File(o.Path);
+	     	File file = new File(o.Path);
 				// The storage root entry is not offered as a CV.
-				if ((object1.Name=="sdcard")||(o.Data=="sdcard"))
+				if ((file.Name=="sdcard")||(o.Data=="sdcard"))
 					return;
-     	 	pickfile = object1;
-	      showCustomDialog ("Use File "+object1.Name+" as CV?");
+     	 	pickfile = file;
+	      showCustomDialog ("Use File "+file.Name+" as CV?");
 	      }
 	     base.OnListItemClick(l, v, position, id);
 	  }
@@ -201,7 +201,7 @@ namespace belreria
 	    if (dirs == null)
 	      return;
 	    this.Title = f.Name;
-	    if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+	    if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 	    {
 	    TextView proptitle = this.FindViewById<TextView> (Resource.Id.ListTitle);
 	      proptitle.Text=this.Title;
@@ -219,9 +219,9 @@ namespace belreria
 	        else
 	        {
 	        	// The extension must be one of these.
-	        	string[] S={".DOCX",".PDF",".TXT",".DOC",".RTF"};
+	        	string[] strExtensions={".DOCX",".PDF",".TXT",".DOC",".RTF"};
 	        	string fileExt = System.IO.Path.GetExtension(file.AbsolutePath).ToUpper();
-	        	if (S.Contains(fileExt))
+	        	if (strExtensions.Contains(fileExt))
 	          	 dlist.Add(new Option(file.Name,"File Size: "+file.Length(),file.AbsolutePath));
 	        }
 	      }

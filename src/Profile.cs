@@ -53,19 +53,18 @@ namespace belreria
 		}
 		public override bool OnOptionsItemSelected (IMenuItem item)
 		{
-			int nItem = item.ItemId;
-			Vacancies.DoMenu (this, nItem, 3);
+			Vacancies.DoMenu (this, item.ItemId, 3);
 			Finish ();
 			return true;
 		}
-		protected void SignOut(bool bB)
+		protected void SignOut(bool bSignedIn)
 		{
 			if (Vacancies.nAgency == 3121) {
-				if (!bB) {
+				if (!bSignedIn) {
 					Vacancies.ballowed = false;
 					NSUserDefaults.StandardUserDefaults.SetBool (Vacancies.ballowed,"Allowed");
 				} else {
-					Vacancies.signedin = bB;
+					Vacancies.signedin = bSignedIn;
 					Vacancies.CheckAllowed();
 				}
 				Vacancies.images [13] = null;
@@ -75,8 +74,8 @@ namespace belreria
 			}
 			User u = User.ReadSafe (1);
 			if (u != null) {
-				u.SignedIn= bB;
-				Vacancies.signedin = bB;
+				u.SignedIn= bSignedIn;
+				Vacancies.signedin = bSignedIn;
 				u.Save ();
 			}
 			if (!Vacancies.signedin) {
@@ -86,9 +85,9 @@ namespace belreria
 				}
 			}
 		}
-		void Populate(ViewGroup layout, bool bB)
+		void Populate(ViewGroup layout, bool bSignedIn)
 		{
-			if (bB) {
+			if (bSignedIn) {
 				User u=User.ReadSafe(1);
 				if(u!=null)
 				{
@@ -221,14 +220,12 @@ namespace belreria
 		}
 
 		void OnDateSet(object sender, DatePickerDialog.DateSetEventArgs e) {
-			DateTime date = e.Date;
-			DateTime strDate =date;
-			NSUserDefaults.StandardUserDefaults.SetString (strDate.ToLongDateString(), "Date");
+			NSUserDefaults.StandardUserDefaults.SetString (e.Date.ToLongDateString(), "Date");
 			(FindViewById (Resource.Id.date) as TextView).Text = e.Date.ToLongDateString ();
 		}
 		protected override void OnCreate (Bundle bundle)
 		{
-			if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 			{
 				RequestWindowFeature(WindowFeatures.NoTitle);
 			}
@@ -255,8 +252,7 @@ namespace belreria
 			}
 			signout = FindViewById<Button> (Resource.Id.signout);
 			if (Vacancies.bExtra) {
-				TextView tR = FindViewById<TextView> (Resource.Id.extra);
-				tR.Visibility = ViewStates.Visible;
+				FindViewById<TextView> (Resource.Id.extra).Visibility = ViewStates.Visible;
 				extraRow = FindViewById<TableRow> (Resource.Id.extraRow);
 				if (Vacancies.nAgency == 3032) {
 					setCustomText(view, Resource.Id.extrabtn, Resource.String.extra2btn);
@@ -352,12 +348,12 @@ namespace belreria
 							}
 							strPhone="Not Supplied";
 						}
-						bool b=true;
+						bool bNickname=true;
 						if (Vacancies.nAgency == 3064 || Vacancies.nAgency == 1453 || Vacancies.nAgency == 3063 || Vacancies.nAgency == 3049) {
-							b = false;
+							bNickname = false;
 						}
 						string strNickname = string.Empty;
-						if (b) {
+						if (bNickname) {
 							strNickname = getText(view,Resource.Id.nickname,Resource.String.nick,false);
 						}
 						string strEmailAddress=getText(view,Resource.Id.email,Resource.String.email);
@@ -393,8 +389,7 @@ namespace belreria
 									});
 									return;
 								}
-								DateTime current = bdate;
-								TimeSpan t=new TimeSpan(current.Ticks-dt1970.Ticks);
+								TimeSpan t=new TimeSpan(bdate.Ticks-dt1970.Ticks);
 								double ms = t.TotalMilliseconds;
 								strDate=ms.ToString();
 								strTitle = NSUserDefaults.StandardUserDefaults.StringForKey ("Title");
@@ -545,8 +540,7 @@ namespace belreria
 								return;
 							}
 							string strLoginRequest=Vacancies.strAPI+Vacancies.nAgency.ToString()+"&Request=register&Register={%22Password%22:%22"+HttpUtility.UrlEncode(strPassword)+"%22,%22EmailAddress%22:%22"+HttpUtility.UrlEncode(strEmailAddress)+"%22}";
-							string strLoginResponse = string.Empty;
-							strLoginResponse = Vacancies.GetWeb (strLoginRequest,this, false);
+							string strLoginResponse = Vacancies.GetWeb (strLoginRequest,this, false);
 							if(string.IsNullOrEmpty(strLoginResponse)){
 								RunOnUiThread(()=>{
 									progress.Hide ();
@@ -645,18 +639,14 @@ namespace belreria
 										}
 									}
 								}
-								string strStatus=string.Empty;
-								strStatus = Vacancies.GetWeb (Vacancies.strAPI + Vacancies.nAgency.ToString () + "&Request=jobstatus&GUID=" + Vacancies.strGUID, this,false);
+								string strStatus = Vacancies.GetWeb (Vacancies.strAPI + Vacancies.nAgency.ToString () + "&Request=jobstatus&GUID=" + Vacancies.strGUID, this,false);
 								if(!string.IsNullOrEmpty(strStatus)){
 									statusresult s=JsonConvert.DeserializeObject<statusresult>(strStatus);
 									if (s != null && s.errorCode == 0 && s.data != null) {
-										int nCount = 0;
 										if (s.data.Count > 0) {
 											foreach (retap sa in s.data) {
 												string sql = "select jobid from job where JobID={0}";
-												int nLook=sa.JOBID;
-												nCount = CSDatabase.GetScalar<int> (string.Format (sql, nLook.ToString ()));
-												sa.JOBID = nCount;
+												sa.JOBID = CSDatabase.GetScalar<int> (string.Format (sql, sa.JOBID.ToString ()));
 											}
 											for (int nLoop = s.data.Count - 1; nLoop >= 0; nLoop--) {
 												if (s.data [nLoop].JOBID == 0) {
@@ -765,12 +755,12 @@ namespace belreria
 								strPhone = "Not Supplied";
 							}
 						}
-						bool b=true;
+						bool bNickname=true;
 						if (Vacancies.nAgency == 3078 || Vacancies.nAgency == 3064 || Vacancies.nAgency == 3063 || Vacancies.nAgency == 3049 || Vacancies.nAgency == 1453) {
-							b = false;
+							bNickname = false;
 						}
 						string strNickname = string.Empty;
-						if (b) {
+						if (bNickname) {
 							strNickname = getText (view, Resource.Id.nickname, Resource.String.nick, false);
 						}
 						string strEmailAddress=getText(view,Resource.Id.email,Resource.String.email);
@@ -859,10 +849,8 @@ namespace belreria
 						if(Vacancies.nAgency == 3121){
 							DateTime dt1970=new DateTime(1970, 1, 1);
 							DateTime bdate;
-							DateTime current;
 							try {
 								bdate = DateTime.Parse (NSUserDefaults.StandardUserDefaults.StringForKey ("Date"));
-								current = bdate;
 							} catch {
 								RunOnUiThread (() => {
 									progress.Hide ();
@@ -870,7 +858,7 @@ namespace belreria
 								});
 								return;
 							}
-							TimeSpan t=new TimeSpan(current.Ticks-dt1970.Ticks);
+							TimeSpan t=new TimeSpan(bdate.Ticks-dt1970.Ticks);
 							double ms = t.TotalMilliseconds;
 							strDate=ms.ToString();
 							strTitle = NSUserDefaults.StandardUserDefaults.StringForKey("Title");
@@ -1220,9 +1208,9 @@ namespace belreria
 			dismissDialog();
 			dialogMessage = text;
 			if (text.IndexOf ("@") != -1) {
-				ShowDialog (1);
+				ShowDialog (PASSWORD_DIALOG);
 			} else {
-				ShowDialog (2);
+				ShowDialog (MESSAGE_DIALOG);
 			}
 		}
 		protected void dismissDialog()

@@ -27,8 +27,7 @@ namespace belreria
       }
       public override bool OnOptionsItemSelected(IMenuItem item)
       {
-          int id = item.ItemId;
-          Vacancies.DoMenu(this,id,-1);
+          Vacancies.DoMenu(this,item.ItemId,-1);
           Finish();
           return true;
       }
@@ -38,12 +37,12 @@ namespace belreria
       	// skipped.
       	if ((layout.FindViewById (i) is TextView))
             {
-              TextView sw = (layout.FindViewById(i) as TextView);
+              TextView t = (layout.FindViewById(i) as TextView);
               // Tablets get a fixed larger text size, while phones keep the layout size.
               if (!bPhone)
-              	sw.TextSize = (System.Single) 22.0;
-              sw.SetText(a);
-              sw.SetTextColor(Vacancies.TextColor);
+              	t.TextSize = 22;
+              t.SetText(a);
+              t.SetTextColor(Vacancies.TextColor);
           }
      	}
           protected override void OnResume() {
@@ -57,7 +56,7 @@ namespace belreria
           }
 		protected override void OnCreate (Bundle bundle)
         {
-			if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 				RequestWindowFeature (WindowFeatures.NoTitle);
 				// Agency 3049 uses its own layout, which has the extra row and images handled at
 				// the end of OnCreate.
@@ -70,21 +69,21 @@ namespace belreria
              base.OnCreate(bundle);
 			   view =  (ViewGroup)Window.PeekDecorView ();
  			bPhone= Vacancies.IsPhone(this); 
-         ImageView im = FindViewById<ImageView>(Resource.Id.imageView1) as ImageView;
+         ImageView im = FindViewById<ImageView>(Resource.Id.imageView1);
          im.SetImageResource(Resource.Drawable.selectall);
          // The icons are tinted only when Vacancies.screen is nonzero.
          if (Vacancies.screen!=0)
               im.SetColorFilter(Vacancies.TintColor, PorterDuff.Mode.Multiply);
-        im = FindViewById<ImageView>(Resource.Id.imageView2) as ImageView;
+        im = FindViewById<ImageView>(Resource.Id.imageView2);
         im.SetImageResource(Resource.Drawable.selectall);
 				if (Vacancies.screen!=0)
               im.SetColorFilter(Vacancies.TintColor, PorterDuff.Mode.Multiply);
-        im = FindViewById<ImageView>(Resource.Id.imageView3) as ImageView;
+        im = FindViewById<ImageView>(Resource.Id.imageView3);
         im.SetImageResource(Resource.Drawable.iphb);
 				if (Vacancies.screen!=0)
               im.SetColorFilter(Vacancies.TintColor, PorterDuff.Mode.Multiply);
         
-       im = FindViewById<ImageView>(Resource.Id.imageView4) as ImageView;
+       im = FindViewById<ImageView>(Resource.Id.imageView4);
        im.SetImageResource(Resource.Drawable.ipmail);
 				if (Vacancies.screen!=0)
               im.SetColorFilter(Vacancies.TintColor, PorterDuff.Mode.Multiply);
@@ -96,25 +95,25 @@ namespace belreria
 			if (Vacancies.nAgency==3049)
 			{
 					// Agency 3049 uses different string resources for these two labels.
-					setCustomText(view,Resource.Id.myprofile,2131230798);
-        setCustomText(view,Resource.Id.viewapplications,2131230801);
+					setCustomText(view,Resource.Id.myprofile,Resource.String.screenTitleYourProfileRig);
+        setCustomText(view,Resource.Id.viewapplications,Resource.String.screenTitleVacancyFiltersRig);
         }
         else
         {
-        setCustomText(view,Resource.Id.myprofile,2131230797);
-        setCustomText(view,Resource.Id.viewapplications,2131230802);
+        setCustomText(view,Resource.Id.myprofile,Resource.String.screenTitleYourProfile);
+        setCustomText(view,Resource.Id.viewapplications,Resource.String.screenTitleVacancyFilters);
         }
 
-      TableRow tr= this.FindViewById<TableRow>(Resource.Id.LayoutRow1);
-      tr.Click += delegate
+      TableRow profileRow= this.FindViewById<TableRow>(Resource.Id.LayoutRow1);
+      profileRow.Click += delegate
             {
               Intent intent = new Intent (this, typeof(Profile));
 				intent.SetFlags (ActivityFlags.ClearTop | ActivityFlags.NewTask);
                 this.StartActivity (intent);
             };
             
-       TableRow tr2= this.FindViewById<TableRow>(Resource.Id.LayoutRow2);
-      tr2.Click += delegate
+       TableRow filterRow= this.FindViewById<TableRow>(Resource.Id.LayoutRow2);
+      filterRow.Click += delegate
             {
               Intent intent = new Intent (this, typeof(catfilterlist));
 				intent.SetFlags (ActivityFlags.ClearTop | ActivityFlags.NewTask);
@@ -122,25 +121,25 @@ namespace belreria
             };
 			// Agencies 3079 and 3082 hide the filter row.
 			if ((Vacancies.nAgency==3079)||(Vacancies.nAgency==3082))
-				tr2.Visibility = ViewStates.Gone;
+				filterRow.Visibility = ViewStates.Gone;
 				
 				
 				// LayoutRow3 and imageView10/11 are used only in the 3049 layout, and FindViewById
 				// would return null in the other layout.
 				if (Vacancies.nAgency==3049)
 			{
-				im = FindViewById<ImageView>(Resource.Id.imageView10) as ImageView;
+				im = FindViewById<ImageView>(Resource.Id.imageView10);
 			       im.SetImageResource(Resource.Drawable.selectall);
-			       	setCustomText(view,Resource.Id.menu_settings,2131230795);
+			       	setCustomText(view,Resource.Id.menu_settings,Resource.String.screenTitleJobApplications);
         
-       TableRow trz= this.FindViewById<TableRow>(Resource.Id.LayoutRow3);
-      trz.Click += delegate
+       TableRow applicationsRow= this.FindViewById<TableRow>(Resource.Id.LayoutRow3);
+      applicationsRow.Click += delegate
             {
               Intent intent = new Intent (this, typeof(jobapps));
 				intent.SetFlags (ActivityFlags.ClearTop | ActivityFlags.NewTask);
                 this.StartActivity (intent);
             }; 
-				im = FindViewById<ImageView>(Resource.Id.imageView11) as ImageView;
+				im = FindViewById<ImageView>(Resource.Id.imageView11);
 			       im.SetImageResource(Resource.Drawable.cv);
        				if (Vacancies.screen!=0)
               			im.SetColorFilter(Vacancies.TintColor, PorterDuff.Mode.Multiply);

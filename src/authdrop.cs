@@ -61,17 +61,17 @@ namespace belreria
             // The member's profile and the requests block, so they run on a pool thread.
             System.Threading.ThreadPool.QueueUserWorkItem(x => {
             Vacancies.client = new LinkedINRestClient(strLinkID, strLinkSecret, Vacancies.accessToken2);
-            Person str = Vacancies.client.RetrieveCurrentMemberProfile(ProfileField.All);
-            string emailAddress = str.EmailAddress;
-            string strCit = str.Location.Country.Code;
+            Person person = Vacancies.client.RetrieveCurrentMemberProfile(ProfileField.All);
+            string emailAddress = person.EmailAddress;
+            string strCit = person.Location.Country.Code;
 
-            string firstName = str.FirstName;
-            string lastName = str.LastName;
+            string firstName = person.FirstName;
+            string lastName = person.LastName;
             string strPassword = Vacancies.accessToken2.Token;
             string strPhoneNo = "Not Supplied";
-            if (str.PhoneNumbers.Count > 0)
+            if (person.PhoneNumbers.Count > 0)
             {
-                strPhoneNo = str.PhoneNumbers[0].PhoneNumber;
+                strPhoneNo = person.PhoneNumbers[0].PhoneNumber;
             }
             string strState = string.Empty;
             string strExtra2 = string.Empty;
@@ -81,14 +81,14 @@ namespace belreria
             string strCountry = string.Empty;
             string strPost = string.Empty;
             string strCountryCode=string.Empty;
-            if (str.Location != null)
+            if (person.Location != null)
             {
-                strTown = str.Location.Name;
-                strCountryCode = str.Location.Country.Code;
+                strTown = person.Location.Name;
+                strCountryCode = person.Location.Country.Code;
             }
-            if (str.Positions.Count > 0)
+            if (person.Positions.Count > 0)
             {
-                strPost = str.Positions[0].Title;
+                strPost = person.Positions[0].Title;
             }
             string strSurname = string.Empty;
 
@@ -97,12 +97,12 @@ namespace belreria
             {
                 strStreet = "Not provided";
                 strHouseNo = "Not provided";
-                if (str.Positions.Count > 0)
+                if (person.Positions.Count > 0)
                 {
-                    strStreet = str.Positions[0].Company.Name;
-                    if (str.Positions.Count > 1)
+                    strStreet = person.Positions[0].Company.Name;
+                    if (person.Positions.Count > 1)
                     {
-                        strHouseNo = str.Positions[1].Company.Name;
+                        strHouseNo = person.Positions[1].Company.Name;
                     }
                 }
                 strCountry = "Not provided";
@@ -121,60 +121,59 @@ namespace belreria
                 return;
             }
             result = result.Replace("ExtraDetails", "ExtraDetail");
-            datamap.dataresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
-            if (deserialized2.errorCode != 0)
+            datamap.dataresult registerResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
+            if (registerResult.errorCode != 0)
             {
                 if (Vacancies.progress != null)
                     RunOnUiThread(() => Vacancies.progress.Hide());
                 return;
             }
-            string strGUID = deserialized2.data.GUID;
+            string strGUID = registerResult.data.GUID;
             Vacancies.strGUID = strGUID;
             result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token + "&Send=1", null, false);
             if (string.IsNullOrEmpty(result) && Vacancies.progress != null)
                 RunOnUiThread(() => Vacancies.progress.Hide());
-            DoLoginProcess(deserialized2, strPassword);
+            DoLoginProcess(registerResult, strPassword);
             if (Vacancies.progress != null)
                 RunOnUiThread(() => Vacancies.progress.Hide());
             });
         }
-        public void DoLoginProcess(datamap.dataresult people, string strPassword)
+        public void DoLoginProcess(datamap.dataresult registerResult, string strPassword)
         {
-            datamap.User user = null;
-            user = CSObject<datamap.User, int>.ReadSafe(1);
+            datamap.User user = CSObject<datamap.User, int>.ReadSafe(1);
             if (user == null)
             {
                 user = CSObject<datamap.User>.New();
             }
             
-            user.FirstName = people.data.First_Name;
-            user.LastName = people.data.Last_Name;
-            user.Email = people.data.EmailAddress;
-            user.GUID = people.data.GUID;
+            user.FirstName = registerResult.data.First_Name;
+            user.LastName = registerResult.data.Last_Name;
+            user.Email = registerResult.data.EmailAddress;
+            user.GUID = registerResult.data.GUID;
 
-            user.Nickname = people.data.Nickname;
-            if(!string.IsNullOrEmpty(people.data.Phone))
-                user.PhoneNo = people.data.Phone;
-            user.Password = people.data.Password;
+            user.Nickname = registerResult.data.Nickname;
+            if(!string.IsNullOrEmpty(registerResult.data.Phone))
+                user.PhoneNo = registerResult.data.Phone;
+            user.Password = registerResult.data.Password;
 
-            user.Citizenship = people.data.Citizenship;
-            vx.strCit = people.data.Citizenship;
+            user.Citizenship = registerResult.data.Citizenship;
+            vx.strCit = registerResult.data.Citizenship;
             Vacancies.strCitvalue = vx.strCit;
             Vacancies.strCitizen = string.Empty;
-            Vacancies.strPassword = people.data.Password;
+            Vacancies.strPassword = registerResult.data.Password;
             Vacancies.strGUID = user.GUID;
 
 
-            if (people.data.ExtraDetail != null)
+            if (registerResult.data.ExtraDetail != null)
             {
 
 
-                if (people.data.ExtraDetail.Length > 0)
+                if (registerResult.data.ExtraDetail.Length > 0)
                 {
-                    user.Line1 = people.data.ExtraDetail[0].extraHouseNo;
-                    user.Line2 = people.data.ExtraDetail[0].extraStreetAddress;
-                    user.City = people.data.ExtraDetail[0].extraCity;
-                    user.PostCode = people.data.ExtraDetail[0].extraPostCode;
+                    user.Line1 = registerResult.data.ExtraDetail[0].extraHouseNo;
+                    user.Line2 = registerResult.data.ExtraDetail[0].extraStreetAddress;
+                    user.City = registerResult.data.ExtraDetail[0].extraCity;
+                    user.PostCode = registerResult.data.ExtraDetail[0].extraPostCode;
                     if (Vacancies.nAgency == 3084 || Vacancies.nAgency == 3091 || Vacancies.nAgency == 3061 || Vacancies.nAgency == 3094)
                     {
                         if (!string.IsNullOrEmpty(user.PostCode))
@@ -189,7 +188,7 @@ namespace belreria
                             }
                         }
                     }
-                    user.Eligible = people.data.ExtraDetail[0].extraStateProvince;
+                    user.Eligible = registerResult.data.ExtraDetail[0].extraStateProvince;
 
                 }
             }
@@ -200,19 +199,19 @@ namespace belreria
             Vacancies.strPassword = strPassword;
 
             string pars = "{\"DeviceMD5\":\"" + Vacancies.DeviceId + "\"}";
-            string result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=device&GUID=" + people.data.GUID + "&Device=" + pars, null, false);
+            string result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=device&GUID=" + registerResult.data.GUID + "&Device=" + pars, null, false);
             if (string.IsNullOrEmpty(result))
             {
                 return;
             }
             else
             {
-                datamap.deviceresult deserialized4 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.deviceresult>(result);
+                datamap.deviceresult deviceResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.deviceresult>(result);
 
-                if (deserialized4.errorCode == 0)
+                if (deviceResult.errorCode == 0)
                 {
-                    Vacancies.strPhoneNo = deserialized4.data.Phone;
-                    user.PhoneNo = deserialized4.data.Phone;
+                    Vacancies.strPhoneNo = deviceResult.data.Phone;
+                    user.PhoneNo = deviceResult.data.Phone;
                     user.Save();
                 }
 
@@ -224,25 +223,25 @@ namespace belreria
             }
             if (!string.IsNullOrEmpty(result))
             {
-                datamap.statusresult deserialized3 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.statusresult>(result);
-                if (deserialized3 != null)
+                datamap.statusresult statusResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.statusresult>(result);
+                if (statusResult != null)
                 {
-                    if (deserialized3.errorCode == 0)
+                    if (statusResult.errorCode == 0)
                     {
-                        if (deserialized3.data != null)
+                        if (statusResult.data != null)
                         {
-                            if (deserialized3.data.Count > 0)
+                            if (statusResult.data.Count > 0)
                             {
-                                foreach (datamap.retap status in deserialized3.data)
+                                foreach (datamap.retap status in statusResult.data)
                                 {
                                     string strp = "select jobid from job where JobID={0}";
                                     status.JOBID = CSDatabase.GetScalar<int>(string.Format(strp, status.JOBID.ToString()));
                                 }
-                                for (int i = deserialized3.data.Count - 1; i >= 0; i--)
+                                for (int i = statusResult.data.Count - 1; i >= 0; i--)
                                 {
-                                    if (deserialized3.data[i].JOBID == 0)
+                                    if (statusResult.data[i].JOBID == 0)
                                     {
-                                        deserialized3.data.RemoveAt(i);
+                                        statusResult.data.RemoveAt(i);
                                     }
                                 }
                             }
@@ -251,27 +250,27 @@ namespace belreria
 
                         using (var streamWriter = new StreamWriter(fN))
                         {
-                            streamWriter.Write(Newtonsoft.Json.JsonConvert.SerializeObject(deserialized3));
+                            streamWriter.Write(Newtonsoft.Json.JsonConvert.SerializeObject(statusResult));
                             streamWriter.Close();
-                            Vacancies.status = deserialized3;
+                            Vacancies.status = statusResult;
                         }
                     }
                 }
             }
-            result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=listcvs&GUID=" + people.data.GUID, null, false);
+            result = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=listcvs&GUID=" + registerResult.data.GUID, null, false);
             if (string.IsNullOrEmpty(result))
             {
                 return;
             }
             else
             {
-                datamap.cvresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.cvresult>(result);
-                if (deserialized2.errorCode == 0)
+                datamap.cvresult cvResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.cvresult>(result);
+                if (cvResult.errorCode == 0)
                 {
                     var streamWriter = new System.IO.StreamWriter(System.IO.Path.Combine(Vacancies.strPath, "CV.json"));
                     streamWriter.Write(result);
                     streamWriter.Close();
-                    Vacancies.myCV = deserialized2;
+                    Vacancies.myCV = cvResult;
                 }
             }
 
@@ -285,9 +284,9 @@ namespace belreria
             else
             {
                 this.Finish();
-                Intent intent2 = new Intent(this, typeof(Profile));
-                 intent2.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-                this.StartActivity(intent2);
+                Intent intent = new Intent(this, typeof(Profile));
+                 intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+                this.StartActivity(intent);
             }
         }
         public void Login()
@@ -298,17 +297,17 @@ namespace belreria
             string strLinkID = "YOUR_LINKEDIN_CLIENT_ID";
             string strLinkSecret = "YOUR_LINKEDIN_CLIENT_SECRET";
             Vacancies.client = new LinkedINRestClient(strLinkID, strLinkSecret, Vacancies.accessToken2);
-            Person str = Vacancies.client.RetrieveCurrentMemberProfile(ProfileField.All);
-            string emailAddress = str.EmailAddress;
-            string strCit = str.Location.Country.Code;
+            Person person = Vacancies.client.RetrieveCurrentMemberProfile(ProfileField.All);
+            string emailAddress = person.EmailAddress;
+            string strCit = person.Location.Country.Code;
 
-            string firstName = str.FirstName;
-            string lastName = str.LastName;
+            string firstName = person.FirstName;
+            string lastName = person.LastName;
             string strPassword = Vacancies.accessToken2.Token;
             string strPhoneNo = "Not Supplied";
-            if (str.PhoneNumbers.Count > 0)
+            if (person.PhoneNumbers.Count > 0)
             {
-                strPhoneNo = str.PhoneNumbers[0].PhoneNumber;
+                strPhoneNo = person.PhoneNumbers[0].PhoneNumber;
             }
             string strState = string.Empty;
             string strExtra2 = string.Empty;
@@ -318,14 +317,14 @@ namespace belreria
             string strCountry = string.Empty;
             string strPost = string.Empty;
             string strCountryCode=string.Empty;
-            if (str.Location!=null)
+            if (person.Location!=null)
             {
-                strTown = str.Location.Name;
-                strCountryCode = str.Location.Country.Code;
+                strTown = person.Location.Name;
+                strCountryCode = person.Location.Country.Code;
             }
-            if (str.Positions.Count > 0)
+            if (person.Positions.Count > 0)
             {
-                strPost = str.Positions[0].Title;
+                strPost = person.Positions[0].Title;
             }
             string strSurname = string.Empty;
             strHouseNo = Vacancies.nBranch.ToString();
@@ -333,12 +332,12 @@ namespace belreria
             {
                 strStreet = "Not provided";
                 strHouseNo = "Not provided";
-                if (str.Positions.Count > 0)
+                if (person.Positions.Count > 0)
                 {
-                    strStreet = str.Positions[0].Company.Name;
-                    if (str.Positions.Count > 1)
+                    strStreet = person.Positions[0].Company.Name;
+                    if (person.Positions.Count > 1)
                     {
-                        strHouseNo = str.Positions[1].Company.Name;
+                        strHouseNo = person.Positions[1].Company.Name;
                     }
                 }
                 strCountry = "Not provided";
@@ -357,23 +356,23 @@ namespace belreria
                 return;
             }
             result = result.Replace("ExtraDetails", "ExtraDetail");
-            datamap.dataresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
-            if(deserialized2.errorCode == 0)
+            datamap.dataresult registerResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
+            if(registerResult.errorCode == 0)
             {
                 if (Vacancies.bLinkedReg)
                 {
-                    string strGUID = deserialized2.data.GUID;
+                    string strGUID = registerResult.data.GUID;
                     Vacancies.strGUID = strGUID;
                     result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token + "&Send=0", null, false);
                     if (string.IsNullOrEmpty(result) && Vacancies.progress != null)
                         RunOnUiThread(() => Vacancies.progress.Hide());
                 }
-                DoLoginProcess(deserialized2, strPassword);
+                DoLoginProcess(registerResult, strPassword);
 
             }
             else
             {
-                if (deserialized2.errorCode == 3)
+                if (registerResult.errorCode == 3)
                 {
                     if (Vacancies.nAgency == 3061)
                     {
@@ -413,19 +412,19 @@ namespace belreria
                     }
                 }
                 result = result.Replace("ExtraDetails", "ExtraDetail");
-                deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
-                if (deserialized2.errorCode != 0)
+                registerResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.dataresult>(result);
+                if (registerResult.errorCode != 0)
                 {
                     if (Vacancies.progress != null)
                         RunOnUiThread(() => Vacancies.progress.Hide());
                     return;
                 }
-                string strGUID = deserialized2.data.GUID;
+                string strGUID = registerResult.data.GUID;
                 Vacancies.strGUID = strGUID;
                 result = Vacancies.GetWeb(Vacancies.strProdUrl + "linkedin.aspx?AgencyID=" + Vacancies.nAgency.ToString() + "&UserID=" + strGUID + "&Secret=" + Vacancies.accessToken2.Secret + "&SToken=" + Vacancies.accessToken2.Token + "&Send=1", null, false);
                 if (string.IsNullOrEmpty(result) && Vacancies.progress != null)
                     RunOnUiThread(() => Vacancies.progress.Hide());
-                DoLoginProcess(deserialized2, strPassword);
+                DoLoginProcess(registerResult, strPassword);
             }
             if(Vacancies.progress != null)
                 RunOnUiThread(() => Vacancies.progress.Hide());
@@ -433,8 +432,7 @@ namespace belreria
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            int num = item.ItemId;
-            Vacancies.DoMenu(this, num);
+            Vacancies.DoMenu(this, item.ItemId);
             this.Finish();
             return true;
         }
@@ -454,7 +452,7 @@ namespace belreria
         protected override void OnCreate(Bundle bundle)
         {
             
-            if ((int)Build.VERSION.SdkInt < 11)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
             {
                 RequestWindowFeature(WindowFeatures.NoTitle);
             }
@@ -487,8 +485,6 @@ namespace belreria
             }
             webItem.Settings.JavaScriptEnabled = true;
             Vacancies.linkedin();
-            string strUrl = Vacancies.dropurl;
-            string strXML = strUrl;
             if (Vacancies.accessToken2 != null)
             {
                 if (Vacancies.bLinkedReg)
@@ -506,13 +502,13 @@ namespace belreria
                     }
                     else
                     {
-                        datamap.cvresult deserialized2 = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.cvresult>(result);
-                        if (deserialized2.errorCode == 0)
+                        datamap.cvresult cvResult = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.cvresult>(result);
+                        if (cvResult.errorCode == 0)
                         {
                             var streamWriter = new System.IO.StreamWriter(System.IO.Path.Combine(Vacancies.strPath, "CV.json"));
                             streamWriter.Write(result);
                             streamWriter.Close();
-                            Vacancies.myCV = deserialized2;
+                            Vacancies.myCV = cvResult;
                             Vacancies.FileAdded = 2;
                             Finish();
                         }
@@ -524,7 +520,7 @@ namespace belreria
             else
             {
                 Vacancies.progress = ProgressDialog.Show(this, "Connecting to LinkedIn              ", "Please Wait...", true);
-                webItem.LoadUrl(strXML);
+                webItem.LoadUrl(Vacancies.dropurl);
             }
         }
     }

@@ -22,8 +22,7 @@ namespace belreria
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            int id = item.ItemId;
-            Vacancies.DoMenu(this,id,-1);
+            Vacancies.DoMenu(this,item.ItemId,-1);
             Finish();
             return true;
         }
@@ -32,13 +31,13 @@ namespace belreria
         {
 			// Below API 11 the title bar is hidden here, which must happen before SetContentView
 			// or Android throws.
-			if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 				RequestWindowFeature (WindowFeatures.NoTitle);
 
-      SetContentView(2130903046);
+      SetContentView(Resource.Layout.citview);
       Caption = "Citizenship";
       base.OnCreate(bundle);
-      ListView lw = FindViewById<ListView>(2131427362) as ListView;
+      ListView listView = FindViewById<ListView>(Resource.Id.listView);
 			view = (ViewGroup)Window.PeekDecorView ();
 			if (Vacancies.bImages) {
 				view.SetBackgroundDrawable (Vacancies.background);
@@ -65,8 +64,8 @@ namespace belreria
       }
       sr.Close();
       listAdapter = new CitizenListAdapter(this,items);
-      lw.Adapter = listAdapter;
-      lw.ItemClick += listView_ItemClick;
+      listView.Adapter = listAdapter;
+      listView.ItemClick += listView_ItemClick;
     }
     private void listView_ItemClick (object sender, AdapterView.ItemClickEventArgs e)
     {

@@ -39,7 +39,7 @@ namespace belreria
             });
             return builder.Create ();
 
-					case 2:
+					case MESSAGE_DIALOG:
 						builder = new Android.App.AlertDialog.Builder (this);
 						builder.SetMessage ("                                 "); // OK, so this is a hack. But this message is only useful for the parent class
 		        builder.SetPositiveButton (Resource.String.OK, (s, b) => {
@@ -77,8 +77,7 @@ namespace belreria
 													// matches, since GetScalar then gives the default.
 													foreach(datamap.retap r in objJSONJobs.data)
 													{
-														int JOBID = Vici.CoolStorage.CSDatabase.GetScalar<int>(String.Format("select jobid from job where jobID='{0}'",r.JOBID.ToString()));
-														r.JOBID = JOBID;
+														r.JOBID = Vici.CoolStorage.CSDatabase.GetScalar<int>(String.Format("select jobid from job where jobID='{0}'",r.JOBID.ToString()));
 														}
 													// This walks backwards so RemoveAt does not shift
 													// entries still to be checked. Jobs with no local
@@ -92,8 +91,7 @@ namespace belreria
 												// App.json caches the filtered status, and
 												// Vacancies.status is replaced only when the server
 												// reports no error.
-												string strPOP = Path.Combine (Vacancies.strPath, "App.json");
-												var sw2 = new StreamWriter (strPOP);
+												var sw2 = new StreamWriter (Path.Combine (Vacancies.strPath, "App.json"));
 												sw2.Write (Newtonsoft.Json.JsonConvert.SerializeObject (objJSONJobs));
 												sw2.Close ();			
 												Vacancies.status = objJSONJobs;
@@ -188,8 +186,7 @@ namespace belreria
 			
       public override bool OnOptionsItemSelected(IMenuItem item)
       {
-        int id = item.ItemId;
-        Vacancies.DoMenu(this,id,-1);
+        Vacancies.DoMenu(this,item.ItemId,-1);
         Finish();
         return true;
       }
@@ -265,9 +262,9 @@ namespace belreria
    
 		protected override void OnCreate (Bundle bundle)
         {
-			if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 				RequestWindowFeature (WindowFeatures.NoTitle);
-			SetContentView(2130903049);
+			SetContentView(Resource.Layout.cv);
 			chooser = new DBChooser (Vacancies.dropboxAppKey);
 			Caption="Your CVs";
 			string strMode = this.Intent.GetStringExtra("Select");
@@ -322,12 +319,12 @@ namespace belreria
 					CVItems.Add(new CVItem(c.name,c.ID));
       } 
 	    listAdapter = new CVListAdapter (this, CVItems,bMode);
-	    var lw = FindViewById<ListView>(2131427366) as ListView;
+	    var listView = FindViewById<ListView>(Resource.Id.listView1);
 	    if (Vacancies.bTableViews)
-	      lw.DividerHeight = 0;
+	      listView.DividerHeight = 0;
 
-	    lw.Adapter = listAdapter;
-	    lw.ItemClick += listView_ItemClick;	    
+	    listView.Adapter = listAdapter;
+	    listView.ItemClick += listView_ItemClick;	    
     }
 
     private void listView_ItemClick (object sender, AdapterView.ItemClickEventArgs e)
@@ -345,7 +342,7 @@ namespace belreria
 	      {
 					// Below API 12 the Dropbox Chooser is not launched, and a plain message dialog
 					// is shown instead.
-					if ((int)Android.OS.Build.VERSION.SdkInt < 12)
+					if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.HoneycombMr1)
 					showCustomDialog ("Sorry. Not supported on Android verions below 3.1",1);
 					else
 					chooser.ForResultType (DBChooser.ResultType.DirectLink).Launch (this, dropboxRequest);

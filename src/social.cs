@@ -30,8 +30,7 @@ namespace belreria
     }
     public override bool OnOptionsItemSelected(IMenuItem item)
     {      
-      int id = item.ItemId;
-      Vacancies.DoMenu(this, id);
+      Vacancies.DoMenu(this, item.ItemId);
       Finish();
       return true;
     }
@@ -49,8 +48,7 @@ namespace belreria
         if(!Vacancies.bPhone)
           tvHead.TextSize = 22;
         // An empty strExtra still leaves a trailing line break after the heading.
-        string str=GetString(a)+"\n"+strExtra;
-        tvHead.SetText(str,TextView.BufferType.Normal);     
+        tvHead.SetText(GetString(a)+"\n"+strExtra,TextView.BufferType.Normal);     
         tvHead.SetTextColor(Vacancies.TextColor);
       }
     }
@@ -70,7 +68,7 @@ namespace belreria
 
     protected override void OnCreate (Bundle bundle)
     {
-      if ((int)Build.VERSION.SdkInt < 11)
+      if (Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
         RequestWindowFeature( WindowFeatures.NoTitle);
       SetContentView (Resource.Layout.sociallinks);
       // Agency 3085 gets its own caption, heading and a visible registration button. Every other
@@ -106,9 +104,9 @@ namespace belreria
       ImageView img=FindViewById<ImageView> (Resource.Id.imageView1);
       img.Click+=delegate  
       {
-        Intent tabbed = new Intent(this, typeof(Profile));
-        tabbed.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-        StartActivity(tabbed);
+        Intent intent = new Intent(this, typeof(Profile));
+        intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+        StartActivity(intent);
       };
       ImageView img2=FindViewById<ImageView> (Resource.Id.imageView2);
       img2.Click+=delegate  
@@ -116,9 +114,9 @@ namespace belreria
         // Only this image sets bLinkedReg, marking the linked-account registration flow before
         // authdrop starts.
         Vacancies.bLinkedReg = true;
-        Intent tabbed = new Intent(this, typeof(authdrop));
-        tabbed.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-        StartActivity(tabbed);
+        Intent intent = new Intent(this, typeof(authdrop));
+        intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+        StartActivity(intent);
       };
     }
 	}

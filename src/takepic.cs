@@ -169,17 +169,16 @@ namespace belreria
 			AlertDialog.Builder builder = new AlertDialog.Builder(this);
 			if (data != null) {
 				string strPath = string.Empty;
-				Android.Net.Uri strFilePath = null;
+				Android.Net.Uri fileUri = null;
 				if (data.Data != null) {
-					strFilePath = data.Data;
-					strPath = getRealPathFromURI(strFilePath);
+					fileUri = data.Data;
+					strPath = getRealPathFromURI(fileUri);
 				}
-				if (string.IsNullOrEmpty (strPath) && strFilePath != null) {
-					strPath = strFilePath.Path;
+				if (string.IsNullOrEmpty (strPath) && fileUri != null) {
+					strPath = fileUri.Path;
 				}
 
-				bool isE = System.IO.File.Exists(strPath);
-				if(isE)
+				if(System.IO.File.Exists(strPath))
 				{
 					var progress = ProgressDialog.Show(this,"Sending               ","Please Wait...",true);
 					
@@ -187,11 +186,11 @@ namespace belreria
 					// progress updates are sent back through RunOnUiThread.
 					ThreadPool.QueueUserWorkItem(_=>{														
 						WebClient client = new WebClient();
-						string mypath = Vacancies.strAPI+Vacancies.nAgency.ToString() +"&Request=SendImage&GUID="+Vacancies.strGUID;
+						string strURL = Vacancies.strAPI+Vacancies.nAgency.ToString() +"&Request=SendImage&GUID="+Vacancies.strGUID;
 						
 						byte[] bytes = null;
 						try{
-							bytes = client.UploadFile(mypath,strPath);
+							bytes = client.UploadFile(strURL,strPath);
 						}
 						catch(Exception ex){
 							RunOnUiThread (() => {
@@ -278,26 +277,25 @@ namespace belreria
 				Intent mediaScanIntent = new Intent(Intent.ActionMediaScannerScanFile);
 				// Builds a URI from the file chosen before capture, since the camera returns no
 				// data URI when ExtraOutput is set.
-				Android.Net.Uri strFilePath = Android.Net.Uri.FromFile(_file);
-				string strPath=getRealPathFromURI (strFilePath);
+				Android.Net.Uri fileUri = Android.Net.Uri.FromFile(_file);
+				string strPath=getRealPathFromURI (fileUri);
 				if (string.IsNullOrEmpty (strPath)) {
-					strPath = strFilePath.Path;
+					strPath = fileUri.Path;
 				}
 
 				
 				
-				bool isE = System.IO.File.Exists(strPath);
-				if(isE)
+				if(System.IO.File.Exists(strPath))
 				{
 					var progress = ProgressDialog.Show(this,"Sending               ","Please Wait...",true);
 					
 					ThreadPool.QueueUserWorkItem(_=>{
 						WebClient client = new WebClient();
-						string mypath = Vacancies.strAPI+Vacancies.nAgency.ToString() +"&Request=SendImage&GUID="+Vacancies.strGUID;
+						string strURL = Vacancies.strAPI+Vacancies.nAgency.ToString() +"&Request=SendImage&GUID="+Vacancies.strGUID;
 						
 						byte[] bytes = null;
 						try{
-							bytes = client.UploadFile(mypath,strPath);
+							bytes = client.UploadFile(strURL,strPath);
 						}
 						catch(Exception ex){
 							RunOnUiThread (() => {
@@ -377,8 +375,7 @@ namespace belreria
 		{ 
 			try {
 				string[] proj = { MediaStore.Images.Media.InterfaceConsts.Data }; 
-				Android.Content.ContentResolver mContentResolver = ContentResolver;
-				Android.Database.ICursor cursor = mContentResolver.Query(contentUri, proj, null, null, null);
+				Android.Database.ICursor cursor = ContentResolver.Query(contentUri, proj, null, null, null);
 
 				try {
 				if (cursor != null && cursor.Count > 0) {
