@@ -498,7 +498,7 @@ namespace belreria
 				return;
 			if (nAgency == 3032)
 			{
-				AddMenuItem(menu, 6, "Talent", 2130837560, false);
+				AddMenuItem(menu, 6, "Talent", Resource.Drawable.news, false);
 				return;
 			}
 			string title = "News";
@@ -507,7 +507,7 @@ namespace belreria
 			if (nAgency == 3105)
 				title = "Insight";
 			if (nAgency != 3030)
-				AddMenuItem(menu, 6, title, 2130837560, false);
+				AddMenuItem(menu, 6, title, Resource.Drawable.news, false);
 		}
 
 		public static void Menus(IMenu menu)
@@ -516,84 +516,84 @@ namespace belreria
 			{
 				if (nAgency == 3065)
 				{
-					AddMenuItem(menu, 0, "Home", 2130837548, false);
-					AddMenuItem(menu, 3, "Profile", 2130837561, false);
-					AddMenuItem(menu, 5, "QRCode", 2130837563, false);
-					AddMenuItem(menu, 10, "About", 2130837504, false);
+					AddMenuItem(menu, 0, "Home", Resource.Drawable.home, false);
+					AddMenuItem(menu, 3, "Profile", Resource.Drawable.profile, false);
+					AddMenuItem(menu, 5, "QRCode", Resource.Drawable.QRicon, false);
+					AddMenuItem(menu, 10, "About", Resource.Drawable.about, false);
 				}
 				else if (V1)
 				{
-					AddMenuItem(menu, 0, "Home", 2130837548, false);
-					AddMenuItem(menu, 1, "Search", 2130837567, false);
-					AddMenuItem(menu, 5, "QRCode", 2130837563, false);
-					AddMenuItem(menu, 7, "Favourites", 2130837543, false);
+					AddMenuItem(menu, 0, "Home", Resource.Drawable.home, false);
+					AddMenuItem(menu, 1, "Search", Resource.Drawable.search, false);
+					AddMenuItem(menu, 5, "QRCode", Resource.Drawable.QRicon, false);
+					AddMenuItem(menu, 7, "Favourites", Resource.Drawable.favorited3, false);
 				}
 				else
 				{
 					if (nAgency == 3023 || nAgency == 3079 || nAgency == 3061)
-						AddMenuItem(menu, 9, "Select", 2130837568, false);
+						AddMenuItem(menu, 9, "Select", Resource.Drawable.select, false);
 					if (nAgency == 3098)
-						AddMenuItem(menu, 9, "Brouchers", 2130837560, false);
-					AddMenuItem(menu, 0, "Home", 2130837548, false);
-					AddMenuItem(menu, 1, "Search", 2130837567, false);
+						AddMenuItem(menu, 9, "Brouchers", Resource.Drawable.news, false);
+					AddMenuItem(menu, 0, "Home", Resource.Drawable.home, false);
+					AddMenuItem(menu, 1, "Search", Resource.Drawable.search, false);
 					if (nAgency == 3079)
-						AddMenuItem(menu, 12, "Tigers", 2130837580, false);
+						AddMenuItem(menu, 12, "Tigers", Resource.Drawable.tigers, false);
 					else
-						AddMenuItem(menu, 2, "Filter", 2130837546, false);
-					AddMenuItem(menu, 3, "Profile", 2130837561, false);
-					AddMenuItem(menu, 4, "Job Applications", 2130837555, false);
+						AddMenuItem(menu, 2, "Filter", Resource.Drawable.filtericon, false);
+					AddMenuItem(menu, 3, "Profile", Resource.Drawable.profile, false);
+					AddMenuItem(menu, 4, "Job Applications", Resource.Drawable.jobapp, false);
 					AddMenuItem(menu, 5, "QRCode", 17301547, false);
-					AddMenuItem(menu, 10, "About", 2130837504, false);
+					AddMenuItem(menu, 10, "About", Resource.Drawable.about, false);
 					if (bAvailable)
-						AddMenuItem(menu, 11, "Availability", 2130837514, false);
+						AddMenuItem(menu, 11, "Availability", Resource.Drawable.calendar, false);
 					AddNewsMenuItem(menu);
-					AddMenuItem(menu, 7, "Favourites", 2130837543, false);
+					AddMenuItem(menu, 7, "Favourites", Resource.Drawable.favorited3, false);
 					if (nAgency != 3050 && nAgency != 3083 && nAgency != 3079)
-						AddMenuItem(menu, 8, "Jobs", 2130837526, false);
+						AddMenuItem(menu, 8, "Jobs", Resource.Drawable.current, false);
 					if (nAgency == 3090 || nAgency == 3092)
-						AddMenuItem(menu, 9, "Timesheets", 2130837514, false);
+						AddMenuItem(menu, 9, "Timesheets", Resource.Drawable.calendar, false);
 					if (nAgency == 3098)
-						AddMenuItem(menu, 9, "Brochures", 2130837560, false);
+						AddMenuItem(menu, 9, "Brochures", Resource.Drawable.news, false);
 				}
 			}
 			else if (nAgency == 3065)
 			{
-				AddMenuItem(menu, 0, "Home", 2130837548, true);
-				AddMenuItem(menu, 3, "Profile", 2130837561, true);
-				AddMenuItem(menu, 5, "QRCode", 2130837563, true);
-				AddMenuItem(menu, 10, "About", 2130837504, true);
+				AddMenuItem(menu, 0, "Home", Resource.Drawable.home, true);
+				AddMenuItem(menu, 3, "Profile", Resource.Drawable.profile, true);
+				AddMenuItem(menu, 5, "QRCode", Resource.Drawable.QRicon, true);
+				AddMenuItem(menu, 10, "About", Resource.Drawable.about, true);
 			}
 			else if (V1)
 			{
-				AddMenuItem(menu, 0, "Home", 2130837548, true);
-				AddMenuItem(menu, 1, "Search", 2130837567, true);
-				AddMenuItem(menu, 5, "QRCode", 2130837563, true);
-				AddMenuItem(menu, 7, "Favourites", 2130837570, true);
+				AddMenuItem(menu, 0, "Home", Resource.Drawable.home, true);
+				AddMenuItem(menu, 1, "Search", Resource.Drawable.search, true);
+				AddMenuItem(menu, 5, "QRCode", Resource.Drawable.QRicon, true);
+				AddMenuItem(menu, 7, "Favourites", Resource.Drawable.star_off, true);
 			}
 			else
 			{
 				if (nAgency == 3023 || nAgency == 3079 || nAgency == 3061)
-					AddMenuItem(menu, 9, "Select", 2130837568, true);
-				AddMenuItem(menu, 0, "Home", 2130837548, true);
-				AddMenuItem(menu, 1, "Search", 2130837567, true);
+					AddMenuItem(menu, 9, "Select", Resource.Drawable.select, true);
+				AddMenuItem(menu, 0, "Home", Resource.Drawable.home, true);
+				AddMenuItem(menu, 1, "Search", Resource.Drawable.search, true);
 				if (nAgency == 3079)
-					AddMenuItem(menu, 12, "Tigers", 2130837580, true);
+					AddMenuItem(menu, 12, "Tigers", Resource.Drawable.tigers, true);
 				else
-					AddMenuItem(menu, 2, "Filter", 2130837546, true);
-				AddMenuItem(menu, 7, "Favourites", 2130837570, true);
-				AddMenuItem(menu, 4, "Job Applications", 2130837555, false);
-				AddMenuItem(menu, 5, "QRCode", 2130837563, false);
-				AddMenuItem(menu, 10, "About", 2130837504, false);
+					AddMenuItem(menu, 2, "Filter", Resource.Drawable.filtericon, true);
+				AddMenuItem(menu, 7, "Favourites", Resource.Drawable.star_off, true);
+				AddMenuItem(menu, 4, "Job Applications", Resource.Drawable.jobapp, false);
+				AddMenuItem(menu, 5, "QRCode", Resource.Drawable.QRicon, false);
+				AddMenuItem(menu, 10, "About", Resource.Drawable.about, false);
 				if (bAvailable)
-					AddMenuItem(menu, 11, "Availability", 2130837514, false);
+					AddMenuItem(menu, 11, "Availability", Resource.Drawable.calendar, false);
 				AddNewsMenuItem(menu);
-				AddMenuItem(menu, 3, "Profile", 2130837561, false);
+				AddMenuItem(menu, 3, "Profile", Resource.Drawable.profile, false);
 				if (nAgency != 3050 && nAgency != 3083 && nAgency != 3079)
-					AddMenuItem(menu, 8, "Jobs", 2130837526, false);
+					AddMenuItem(menu, 8, "Jobs", Resource.Drawable.current, false);
 				if (nAgency == 3098)
-					AddMenuItem(menu, 9, "Brochures", 2130837514, false);
+					AddMenuItem(menu, 9, "Brochures", Resource.Drawable.calendar, false);
 				if (nAgency == 3090 || nAgency == 3092)
-					AddMenuItem(menu, 9, "Timesheets", 2130837514, true);
+					AddMenuItem(menu, 9, "Timesheets", Resource.Drawable.calendar, true);
 			}
 		}
 
