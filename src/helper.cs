@@ -131,20 +131,20 @@ public static class helper
 
   public static void LayoutTextButton(Activity act, int ViewId, string strText)
   {
-    TextView NorthEgg = act.FindViewById<TextView>(ViewId);
+    TextView textView = act.FindViewById<TextView>(ViewId);
     if (Vacancies.IsPhone(act)) {
       DisplayMetrics metrics2 = act.Resources.DisplayMetrics;
       // Phones narrower than 600 pixels use 28sp. Wider phones and non-phones use 32sp.
       if (metrics2.WidthPixels < 600) {
-        NorthEgg.SetTextSize(Android.Util.ComplexUnitType.Sp, 28);
+        textView.SetTextSize(Android.Util.ComplexUnitType.Sp, 28);
       } else {
-        NorthEgg.SetTextSize(Android.Util.ComplexUnitType.Sp, 32);
+        textView.SetTextSize(Android.Util.ComplexUnitType.Sp, 32);
       }
     } else {
-      NorthEgg.SetTextSize(Android.Util.ComplexUnitType.Sp, 32);
+      textView.SetTextSize(Android.Util.ComplexUnitType.Sp, 32);
     }
-    NorthEgg.SetTextColor(Android.Graphics.Color.Black);
-    NorthEgg.Text = strText;
+    textView.SetTextColor(Android.Graphics.Color.Black);
+    textView.Text = strText;
   }
 
   /// <summary>
@@ -153,7 +153,7 @@ public static class helper
   /// </summary>
   public static void LayoutView(Activity act, int ViewId, string strFile, int i)
   {
-    ImageView NorthEgg = act.FindViewById<ImageView>(ViewId);
+    ImageView imageView = act.FindViewById<ImageView>(ViewId);
     if (Vacancies.images[i] == null) {
       DisplayMetrics metrics = act.Resources.DisplayMetrics;
       if (Vacancies.options == null) {
@@ -194,7 +194,7 @@ public static class helper
       bitmap.Recycle();
       Vacancies.images[i] = bitmap2;
     }
-    NorthEgg.SetImageBitmap(Vacancies.images[i]);
+    imageView.SetImageBitmap(Vacancies.images[i]);
   }
 
   public static bool HasMenuButton(Activity act) {
@@ -212,7 +212,7 @@ public static class helper
   /// </summary>
   public static void LayoutView4(Activity act, int ViewId, string strFile, int i)
   {
-    ImageView NorthEgg = act.FindViewById<ImageView>(ViewId);
+    ImageView imageView = act.FindViewById<ImageView>(ViewId);
     if (Vacancies.images[i] == null) {
       DisplayMetrics metrics = act.Resources.DisplayMetrics;
       float density  = metrics.Density;
@@ -242,12 +242,12 @@ public static class helper
       bitmap.Recycle();
       Vacancies.images[i] = bitmap2;
     }
-    NorthEgg.SetImageBitmap(Vacancies.images[i]);
+    imageView.SetImageBitmap(Vacancies.images[i]);
   }
 
   public static void LayoutView2(Activity act, int ViewId, string strFile, int i)
   {
-    ImageView NorthEgg = act.FindViewById<ImageView>(ViewId);
+    ImageView imageView = act.FindViewById<ImageView>(ViewId);
     if (Vacancies.images[i] == null) {
       DisplayMetrics metrics = act.Resources.DisplayMetrics;
       if (Vacancies.options == null) {
@@ -275,7 +275,7 @@ public static class helper
       bitmap.Recycle();
       Vacancies.images[i] = bitmap2;
     }
-    NorthEgg.SetImageBitmap(Vacancies.images[i]);
+    imageView.SetImageBitmap(Vacancies.images[i]);
   }
 
 
@@ -285,7 +285,7 @@ public static class helper
   /// </summary>
   public static void LayoutView6(Activity act, int ViewId, string strFile, int i, float fmod = 0.6f)
   {
-    ImageView NorthEgg = act.FindViewById<ImageView>(ViewId);
+    ImageView imageView = act.FindViewById<ImageView>(ViewId);
     if (Vacancies.images[i] == null) {
       DisplayMetrics metrics = act.Resources.DisplayMetrics;
       if (Vacancies.options == null) {
@@ -318,7 +318,7 @@ public static class helper
       bitmap.Recycle();
       Vacancies.images[i] = bitmap2;
     }
-    NorthEgg.SetImageBitmap(Vacancies.images[i]);
+    imageView.SetImageBitmap(Vacancies.images[i]);
   }
 
 
@@ -328,7 +328,7 @@ public static class helper
   /// </summary>
   public static void LayoutView3(Activity act, int ViewId, string strFile, int i, float fmod = 0.35f)
   {
-    ImageView NorthEgg = act.FindViewById<ImageView>(ViewId);
+    ImageView imageView = act.FindViewById<ImageView>(ViewId);
     if (Vacancies.images[i] == null) {
       DisplayMetrics metrics = act.Resources.DisplayMetrics;
       if (Vacancies.options == null) {
@@ -359,7 +359,7 @@ public static class helper
       bitmap.Recycle();
       Vacancies.images[i] = bitmap2;
     }
-    NorthEgg.SetImageBitmap(Vacancies.images[i]);
+    imageView.SetImageBitmap(Vacancies.images[i]);
   }
 
 
