@@ -133,9 +133,9 @@ public static class helper
   {
     TextView textView = act.FindViewById<TextView>(ViewId);
     if (Vacancies.IsPhone(act)) {
-      DisplayMetrics metrics2 = act.Resources.DisplayMetrics;
+      DisplayMetrics metrics = act.Resources.DisplayMetrics;
       // Phones narrower than 600 pixels use 28sp. Wider phones and non-phones use 32sp.
-      if (metrics2.WidthPixels < 600) {
+      if (metrics.WidthPixels < 600) {
         textView.SetTextSize(Android.Util.ComplexUnitType.Sp, 28);
       } else {
         textView.SetTextSize(Android.Util.ComplexUnitType.Sp, 32);
