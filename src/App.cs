@@ -221,7 +221,7 @@ namespace belreria
 		protected override void OnCreate (Bundle bundle)
 		{
 			// Before API 11 there is no action bar, so the window title is removed.
-			if ((int) Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.Honeycomb)
 			{
 				RequestWindowFeature(WindowFeatures.NoTitle); // Must be called before setting content
 			}

@@ -172,7 +172,7 @@ namespace belreria
         {
             // On API levels below 11 the title bar is removed; this request must happen before
             // SetContentView, or Android throws.
-            if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+            if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.Honeycomb)
             {
                 RequestWindowFeature(WindowFeatures.NoTitle);
             }
@@ -391,7 +391,7 @@ namespace belreria
 
         protected override void OnCreate(Bundle bundle)
         {
-            if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+            if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.Honeycomb)
             {
                 RequestWindowFeature(WindowFeatures.NoTitle);
             }

@@ -263,7 +263,7 @@ namespace belreria
 		}
 		protected override void OnCreate(Bundle bundle)
 		{			
-			if ((int) Build.VERSION.SdkInt < 11) 
+			if (Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb) 
 				RequestWindowFeature(WindowFeatures.NoTitle);
 			Caption = string.Empty;
 			base.OnCreate(bundle);

@@ -200,7 +200,7 @@ public static class helper
   public static bool HasMenuButton(Activity act) {
     // From API 14 the device reports the menu key itself. Below that, Honeycomb is treated as
     // having none and every other version as having one.
-    if ((int)Build.VERSION.SdkInt >= 14) {
+    if (Build.VERSION.SdkInt >= BuildVersionCodes.IceCreamSandwich) {
         return ViewConfiguration.Get(act.BaseContext).HasPermanentMenuKey;
     } else {
         return Build.VERSION.SdkInt != Android.OS.BuildVersionCodes.Honeycomb; // onscreen buttons are on all versions of android on 3.0
