@@ -46,10 +46,9 @@ namespace belreria
 
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			var itemId = item.ItemId;
 			// Every menu choice is handed to Vacancies and this screen then closes, so returning
 			// here rebuilds it from scratch.
-			Vacancies.DoMenu(this,itemId,3);
+			Vacancies.DoMenu(this,item.ItemId,3);
 			Finish();
 			return true;
 		}

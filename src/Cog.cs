@@ -93,8 +93,7 @@ namespace belreria
 
 		public override bool OnOptionsItemSelected (IMenuItem item)		
 		{
-			int nId = item.ItemId;
-			belreria.Vacancies.DoMenu(this, nId, 8);
+			belreria.Vacancies.DoMenu(this, item.ItemId, 8);
 			return true;
 		}
 

@@ -90,10 +90,9 @@ namespace belreria
        
         public override bool OnOptionsItemSelected(Android.Views.IMenuItem item)
         {
-            int id = item.ItemId;
             // The third argument differs per screen (1 here, 4 in jobapps); this screen always
             // closes after a menu choice.
-            Vacancies.DoMenu(this, id, 1);	  
+            Vacancies.DoMenu(this, item.ItemId, 1);	  
             Finish();
             return true;
         }
@@ -328,8 +327,7 @@ namespace belreria
         }
         public override bool OnOptionsItemSelected(Android.Views.IMenuItem item)
         {
-            int id = item.ItemId;
-            Vacancies.DoMenu(this, id, 4);	  
+            Vacancies.DoMenu(this, item.ItemId, 4);	  
             Finish();
             return true;
         }

@@ -243,8 +243,7 @@ namespace belreria
 		
 		public override bool OnOptionsItemSelected (IMenuItem item)
 		{
-			int i = item.ItemId;
-			Vacancies.DoMenu(this, i, 0);
+			Vacancies.DoMenu(this, item.ItemId, 0);
 			return true;
 		}
 						
