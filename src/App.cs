@@ -22,7 +22,7 @@ namespace belreria
 		/// Adapter over dictGroup. It is rebuilt each time Calc refills the dictionary, so the list
 		/// never shows stale rows.
 		/// </summary>
-		ExpendListAdapter ex;
+		ExpendListAdapter listAdapter;
 		/// <summary>
 		/// Group key and child rows are "label,value" strings. A leading '*' or '_' marks a style,
 		/// and the email builder splits each one at the first comma. Labels must not contain a
@@ -211,9 +211,9 @@ namespace belreria
 				dictGroup.Clear();
 				Calc();
 				ExpandableListView ctlExListBox = FindViewById<ExpandableListView>(Resource.Id.expandableListView1);
-				ex = new ExpendListAdapter(this, dictGroup);
-				ctlExListBox.SetAdapter(ex);
-				ex.NotifyDataSetChanged();
+				listAdapter = new ExpendListAdapter(this, dictGroup);
+				ctlExListBox.SetAdapter(listAdapter);
+				listAdapter.NotifyDataSetChanged();
 			}
 		}
 
@@ -394,8 +394,8 @@ namespace belreria
 			// before it is first drawn.
 			Calc();
 			ExpandableListView expList = (ExpandableListView)FindViewById(Resource.Id.expandableListView1);
-			ex = new ExpendListAdapter(this, dictGroup);
-			expList.SetAdapter(ex);
+			listAdapter = new ExpendListAdapter(this, dictGroup);
+			expList.SetAdapter(listAdapter);
 			expList.DividerHeight = 0;
 			expList.ChoiceMode = ChoiceMode.Single;
 			// Keeps at most one group open. A click on a new group collapses the one last tracked
@@ -438,8 +438,8 @@ namespace belreria
 					Calc();
 					Android.Views.InputMethods.InputMethodManager imm = (Android.Views.InputMethods.InputMethodManager)GetSystemService(Context.InputMethodService);
 					imm.HideSoftInputFromWindow(rateedit.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.None);
-					ex = new ExpendListAdapter(this, dictGroup);
-					expList.SetAdapter(ex);
+					listAdapter = new ExpendListAdapter(this, dictGroup);
+					expList.SetAdapter(listAdapter);
 					e.Handled=true;
 				}
 			};
