@@ -234,11 +234,11 @@ namespace belreria
 			Agency ag = Agency.ReadSafe(Vacancies.nAgency);
 			View line = FindViewById<View>(Resource.Id.line);
 			line.SetBackgroundColor (Vacancies.TintColor);
-			Button recbutn = (Button)view.FindViewById (Resource.Id.calcbtn);
-			recbutn.SetTextSize (Android.Util.ComplexUnitType.Pt,6);
-			helper.ButtonColor (recbutn);
-			recbutn.Visibility = ViewStates.Visible;
-			recbutn.Click += ( object sender, EventArgs e ) => {
+			Button calcbutn = (Button)view.FindViewById (Resource.Id.calcbtn);
+			calcbutn.SetTextSize (Android.Util.ComplexUnitType.Pt,6);
+			helper.ButtonColor (calcbutn);
+			calcbutn.Visibility = ViewStates.Visible;
+			calcbutn.Click += ( object sender, EventArgs e ) => {
 				Intent ibs = new Intent ( this, typeof ( payesettings ) );
 				// Request code 0. The result comes back through OnActivityResult.
 				StartActivityForResult ( ibs, 0 );
