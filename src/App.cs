@@ -239,9 +239,9 @@ namespace belreria
 			helper.ButtonColor (calcbutn);
 			calcbutn.Visibility = ViewStates.Visible;
 			calcbutn.Click += ( object sender, EventArgs e ) => {
-				Intent ibs = new Intent ( this, typeof ( payesettings ) );
+				Intent intent = new Intent ( this, typeof ( payesettings ) );
 				// Request code 0. The result comes back through OnActivityResult.
-				StartActivityForResult ( ibs, 0 );
+				StartActivityForResult ( intent, 0 );
 			};
 			EditText rateedit = FindViewById<EditText>(Resource.Id.ratettedit);
 
@@ -470,11 +470,11 @@ namespace belreria
 			helper.ButtonColor (rshifts);
 			rshifts.Visibility = ViewStates.Visible;
 			rshifts.Click += ( object sender, EventArgs e ) => {
-				Intent ibs = new Intent ( this, typeof ( ShiftView) );
+				Intent intent = new Intent ( this, typeof ( ShiftView) );
 				// NewTask with SingleTop reuses ShiftView if it is already on top instead of
 				// stacking another copy.
-				ibs.SetFlags ( ActivityFlags.NewTask | ActivityFlags.SingleTop );
-				StartActivity(ibs);
+				intent.SetFlags ( ActivityFlags.NewTask | ActivityFlags.SingleTop );
+				StartActivity(intent);
 			};
 			if (Vacancies.bImages)
 				view.SetBackgroundDrawable (Vacancies.background);
