@@ -488,9 +488,9 @@ namespace belreria
 			calendarView.OnDateSelect = (date) =>
 			{
 			};
-			calendarView.OnMonthChanged = (obj) =>
+			calendarView.OnMonthChanged = (date) =>
 			{
-				Console.WriteLine("Month changed! New date: {0}", obj.ToShortDateString());
+				Console.WriteLine("Month changed! New date: {0}", date.ToShortDateString());
 			};
 			// Only today and earlier dates are selectable.
 			calendarView.IsDateAvailable = (date) =>
