@@ -62,9 +62,9 @@ namespace belreria
 					var alertDialog4 = new AlertDialog.Builder(this);
 					alertDialog4.SetMessage("                                 ");
 					alertDialog4.SetPositiveButton(Resource.String.YesPlease, (a,b) => {
-						Agency dd = CoolStorage.CSObject<Agency, int>.ReadSafe(Vacancies.nAgency);
+						Agency agency = CoolStorage.CSObject<Agency, int>.ReadSafe(Vacancies.nAgency);
 						Intent intent = new Intent(Intent.ActionCall);
-						intent.SetData(Android.Net.Uri.Parse("tel:"+dd.Offices[0].Telephone));
+						intent.SetData(Android.Net.Uri.Parse("tel:"+agency.Offices[0].Telephone));
 						StartActivity(intent);
 					});
 					alertDialog4.SetNegativeButton(Resource.String.NoThanks, (a,b) => {
@@ -1181,11 +1181,11 @@ namespace belreria
 						}
 						else if (Vacancies.nAgency == 3038)
 						{
-							Agency dd = CoolStorage.CSObject<Agency, int>.ReadSafe(Vacancies.nAgency);
+							Agency agency = CoolStorage.CSObject<Agency, int>.ReadSafe(Vacancies.nAgency);
 							if (!Vacancies.IsPhone(this))
-								this.showCustomDialog("Please Ring "+dd.Offices[0].Telephone);
+								this.showCustomDialog("Please Ring "+agency.Offices[0].Telephone);
 							else
-								this.shownumber("Call "+dd.Offices[0].Telephone);
+								this.shownumber("Call "+agency.Offices[0].Telephone);
 						}
 						else if (Vacancies.bSocial)
 						{
