@@ -529,10 +529,10 @@ namespace belreria
 						}
 						else
 						{
-							Contact cd = CoolStorage.CSObject<Contact>.All().Where("Title ='Refer a Candidate'").FirstItem;
-							if (cd != null)
+							Contact contact = CoolStorage.CSObject<Contact>.All().Where("Title ='Refer a Candidate'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 						}
@@ -553,10 +553,10 @@ namespace belreria
 					ib6.Click += (a,b) => {
 						if (Vacancies.nAgency == 3002)
 						{
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 							else
@@ -732,19 +732,19 @@ namespace belreria
 					ib13.Click += (a,b) => {
 						if (Vacancies.nAgency == 3121 && Vacancies.ballowed)
 						{
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Friend'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Friend'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 						}
 						else if (Vacancies.nAgency == 3018 || Vacancies.nAgency == 3054 || Vacancies.nAgency == 3075)
 						{
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 							else
@@ -791,10 +791,10 @@ namespace belreria
 					{
 						ib40 = FindViewById<ImageButton>(Resource.Id.btnMain5);
 						ib40.Click += (a,b) => {
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 						};
@@ -1042,10 +1042,10 @@ namespace belreria
 						if (Vacancies.nAgency == 3092)
 						{
 							ib21.Click += (a,b) => {
-								var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Colleague'").FirstItem;
-								if (cd != null)
+								var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Colleague'").FirstItem;
+								if (contact != null)
 								{
-									Vacancies.ContactID = cd.ContactID;
+									Vacancies.ContactID = contact.ContactID;
 									StartActivity(typeof(ContactItem));
 								}
 							};
@@ -1095,10 +1095,10 @@ namespace belreria
 						if (Vacancies.nAgency == 3090)
 						{
 							ib21.Click += (a,b) => {
-								var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Colleague'").FirstItem;
-								if (cd != null)
+								var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Colleague'").FirstItem;
+								if (contact != null)
 								{
-									Vacancies.ContactID = cd.ContactID;
+									Vacancies.ContactID = contact.ContactID;
 									StartActivity(typeof(ContactItem));
 								}
 							};
@@ -1157,10 +1157,10 @@ namespace belreria
 						}
 						else if (Vacancies.V1 || Vacancies.nAgency == 3004)
 						{
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 							else
@@ -1172,10 +1172,10 @@ namespace belreria
 						}
 						else if (Vacancies.nAgency == 3091)
 						{
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Candidate'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Candidate'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 						}
@@ -1189,10 +1189,10 @@ namespace belreria
 						}
 						else if (Vacancies.bSocial)
 						{
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 						}
