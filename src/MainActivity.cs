@@ -466,8 +466,7 @@ namespace belreria
 					helper.updatedata(this);
 			};
 			ImageButton ib;
-			int ii = Vacancies.nLayout;
-			switch(ii)
+			switch(Vacancies.nLayout)
 			{
 				case 6:
 					ib = FindViewById<ImageButton>(Resource.Id.imageButton1);
