@@ -632,16 +632,16 @@ namespace belreria
 						{
 							if (CoolStorage.CSObject<NewCat>.All().CountFast > 1)
 							{
-								Intent ii2 = new Intent(this, typeof(newslist));
-								ii2.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-								StartActivity(ii2);
+								Intent intent = new Intent(this, typeof(newslist));
+								intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+								StartActivity(intent);
 							}
 							else if (CoolStorage.CSObject<NewCat>.All().CountFast > 0)
 							{
 								Vacancies.NewsCatID = CoolStorage.CSObject<NewCat>.ReadFirst(string.Empty).CatID;
-								Intent ii3 = new Intent(this, typeof(storylist));
-								ii3.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-								StartActivity(ii3);
+								Intent intent = new Intent(this, typeof(storylist));
+								intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+								StartActivity(intent);
 							}
 						}
 						else if (Vacancies.nAgency == 3079)
@@ -688,16 +688,16 @@ namespace belreria
 						}
 						else if (CoolStorage.CSObject<NewCat>.All().CountFast > 1)
 						{
-							Intent ii2 = new Intent(this, typeof(newslist));
-							ii2.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-							StartActivity(ii2);
+							Intent intent = new Intent(this, typeof(newslist));
+							intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+							StartActivity(intent);
 						}
 						else if (CoolStorage.CSObject<NewCat>.All().CountFast > 0)
 						{
 							Vacancies.NewsCatID = CoolStorage.CSObject<NewCat>.ReadFirst(string.Empty).CatID;
-							Intent ii3 = new Intent(this, typeof(storylist));
-							ii3.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-							StartActivity(ii3);
+							Intent intent = new Intent(this, typeof(storylist));
+							intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+							StartActivity(intent);
 						}
 					};
 					ImageButton ib12;
@@ -820,16 +820,16 @@ namespace belreria
 					tv4.Click += (a,b) => {
 						if (CoolStorage.CSObject<NewCat>.All().CountFast > 1)
 						{
-							Intent ii2 = new Intent(this, typeof(newslist));
-							ii2.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-							StartActivity(ii2);
+							Intent intent = new Intent(this, typeof(newslist));
+							intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+							StartActivity(intent);
 						}
 						else if (CoolStorage.CSObject<NewCat>.All().CountFast > 0)
 						{
 							Vacancies.NewsCatID = CoolStorage.CSObject<NewCat>.ReadFirst(string.Empty).CatID;
-							Intent ii3 = new Intent(this, typeof(storylist));
-							ii3.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-							StartActivity(ii3);
+							Intent intent = new Intent(this, typeof(storylist));
+							intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+							StartActivity(intent);
 						}
 					};
 					Vacancies.nb = tv4;
@@ -972,9 +972,9 @@ namespace belreria
 							else if (CoolStorage.CSObject<NewCat>.All().CountFast > 0)
 							{
 								Vacancies.NewsCatID = CoolStorage.CSObject<NewCat>.ReadFirst(string.Empty).CatID;
-								Intent ii3 = new Intent(this, typeof(storylist));
-								ii3.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-								StartActivity(ii3);
+								Intent intent = new Intent(this, typeof(storylist));
+								intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+								StartActivity(intent);
 							}
 						}
 						else if (Vacancies.nAgency == 3090)
@@ -1084,9 +1084,9 @@ namespace belreria
 								else if (CoolStorage.CSObject<NewCat>.All().CountFast > 0)
 								{
 									Vacancies.NewsCatID = CoolStorage.CSObject<NewCat>.ReadFirst(string.Empty).CatID;
-									Intent ii3 = new Intent(this, typeof(storylist));
-									ii3.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-									StartActivity(ii3);
+									Intent intent = new Intent(this, typeof(storylist));
+									intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+									StartActivity(intent);
 								}
 							};
 						}
