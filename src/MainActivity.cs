@@ -1205,9 +1205,9 @@ namespace belreria
 					break;
 			}
 
-			string test = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
-			string dbPath = System.IO.Path.Combine (test, "pol.db3");
-			System.Console.WriteLine(test);
+			string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+			string dbPath = System.IO.Path.Combine (path, "pol.db3");
+			System.Console.WriteLine(path);
 			//if dbfile doesn't exist then initialise it
 			if (!File.Exists (dbPath))
 			{
