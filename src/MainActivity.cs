@@ -256,9 +256,9 @@ namespace belreria
 		{
 			base.OnStart();
 
-			Toast toast0 = Toast.MakeText(this, "Press our logo for updates.", ToastLength.Long);
-			toast0.SetGravity(GravityFlags.Center, 0, 0);
-			toast0.Show();
+			Toast toast = Toast.MakeText(this, "Press our logo for updates.", ToastLength.Long);
+			toast.SetGravity(GravityFlags.Center, 0, 0);
+			toast.Show();
 		}
 		protected override void OnCreate(Bundle bundle)
 		{			
