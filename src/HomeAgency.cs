@@ -16,7 +16,7 @@ namespace belreria
 	public class search : ActivityA
 	{
 		JobListAdapter2 listAdapter;
-		QueryResult[] koop;
+		QueryResult[] results;
 		public search()
 		{
 		}
@@ -144,25 +144,25 @@ namespace belreria
             // attributes equals Vacancies.ats. Results are sorted by Viewed ascending, then newest
             // date.
             string strthisQuery = string.Format("select JobID from job,agency where agency.agencyid =" + Vacancies.nAgency.ToString() + " and " + Vacancies.Salary() + " jobid in (select jobid from (SELECT distinct catjobs.jobid,Attribute.AttributeId  FROM catjobs  inner join jobcat  on jobcat.catid = catjobs.catid inner join attribjob on attribjob.jobid = catjobs.jobid inner join AttributeItem on attributeItem.AttributeItemId = attribjob.AttributeItemId  inner join Attribute on attribute.AttributeID = AttributeItem.AttributeID  inner join job on job.JobID = catjobs.jobid WHERE attribute.AgencyID =" + Vacancies.nAgency.ToString() + " and AttributeItem.Visible = 1 and jobcat.Visible = 1  and (" + strWhere + "))  group by jobid  having count(attributeId)={0}) order by job.Viewed,job.date DESC", Vacancies.ats);
-            koop = Vici.CoolStorage.CSDatabase.RunQuery<QueryResult>(strthisQuery);
+            results = Vici.CoolStorage.CSDatabase.RunQuery<QueryResult>(strthisQuery);
 
-            if (koop.Length == 0)
+            if (results.Length == 0)
             {
               
 				strWhere = makesearch(strSearch.Replace(" "," and "));
 				strthisQuery = string.Format("select JobID from job,agency where agency.agencyid =" + Vacancies.nAgency.ToString() + " and " + Vacancies.Salary() + " jobid in (select jobid from (SELECT distinct catjobs.jobid,Attribute.AttributeId  FROM catjobs  inner join jobcat  on jobcat.catid = catjobs.catid inner join attribjob on attribjob.jobid = catjobs.jobid inner join AttributeItem on attributeItem.AttributeItemId = attribjob.AttributeItemId  inner join Attribute on attribute.AttributeID = AttributeItem.AttributeID  inner join job on job.JobID = catjobs.jobid WHERE attribute.AgencyID =" + Vacancies.nAgency.ToString() + " and AttributeItem.Visible = 1 and jobcat.Visible = 1  and (" + strWhere  + "))  group by jobid  having count(attributeId)={0}) order by job.Viewed,job.date DESC", Vacancies.ats);
-				koop = Vici.CoolStorage.CSDatabase.RunQuery<QueryResult>(strthisQuery);
-				if (koop.Length == 0)
+				results = Vici.CoolStorage.CSDatabase.RunQuery<QueryResult>(strthisQuery);
+				if (results.Length == 0)
 				{
 					strWhere = makesearch(strSearch.Replace(" "," or "));
 					strthisQuery = string.Format("select JobID from job,agency where agency.agencyid =" + Vacancies.nAgency.ToString() + " and " + Vacancies.Salary() + " jobid in (select jobid from (SELECT distinct catjobs.jobid,Attribute.AttributeId  FROM catjobs  inner join jobcat  on jobcat.catid = catjobs.catid inner join attribjob on attribjob.jobid = catjobs.jobid inner join AttributeItem on attributeItem.AttributeItemId = attribjob.AttributeItemId  inner join Attribute on attribute.AttributeID = AttributeItem.AttributeID  inner join job on job.JobID = catjobs.jobid WHERE attribute.AgencyID =" + Vacancies.nAgency.ToString() + " and AttributeItem.Visible = 1 and jobcat.Visible = 1  and (" + strWhere  + "))  group by jobid  having count(attributeId)={0}) order by job.Viewed,job.date DESC", Vacancies.ats);
-					koop = Vici.CoolStorage.CSDatabase.RunQuery<QueryResult>(strthisQuery);
+					results = Vici.CoolStorage.CSDatabase.RunQuery<QueryResult>(strthisQuery);
 				}
 			}
             
 		    // listAdapter is created in OnCreate, so a search must not start before OnCreate has
 		    // finished.
-		    listAdapter.items = koop;
+		    listAdapter.items = results;
             listAdapter.NotifyDataSetChanged();
 		}
 
@@ -185,9 +185,9 @@ namespace belreria
                 // the search queries, this one also keeps only jobs whose jobtype bits are all set
                 // in the agency's JobtypeSetting.
                 string strWhere = string.Format("select JobID from job,agency where agency.agencyid =" + Vacancies.nAgency.ToString() + " and ((agency.JobtypeSetting & job.jobtype ) = job.jobtype) and" + Vacancies.Salary() + " jobid in (select jobid from (SELECT distinct catjobs.jobid,Attribute.AttributeId  FROM catjobs  inner join jobcat  on jobcat.catid = catjobs.catid inner join attribjob on attribjob.jobid = catjobs.jobid inner join AttributeItem on attributeItem.AttributeItemId = attribjob.AttributeItemId  inner join Attribute on attribute.AttributeID = AttributeItem.AttributeID  inner join job on job.JobID = catjobs.jobid WHERE attribute.AgencyID =" + Vacancies.nAgency.ToString() + " and AttributeItem.Visible = 1 and jobcat.Visible = 1)  group by jobid  having count(attributeId)={0}) order by job.Viewed,job.date DESC", Vacancies.ats);
-                koop = Vici.CoolStorage.CSDatabase.RunQuery<QueryResult>(strWhere);     
+                results = Vici.CoolStorage.CSDatabase.RunQuery<QueryResult>(strWhere);     
 
-            listAdapter = new JobListAdapter2(this, koop);
+            listAdapter = new JobListAdapter2(this, results);
             ListView listView = FindViewById<ListView>(Resource.Id.searchlistView1);
             
             if (Vacancies.bTableViews)
@@ -246,7 +246,7 @@ namespace belreria
         private string dialogMessage;
         protected const int MESSAGE_DIALOG = 2;
         JobListAdapter2 listAdapter;
-        QueryResult[] koop;
+        QueryResult[] results;
 
         public jobapps()
         {
@@ -334,8 +334,8 @@ namespace belreria
         
 
         /// <summary>
-        /// Reads the user's applications from App.json. When the file is missing or empty, koop and
-        /// Vacancies.status stay as they were, so koop can be null. A null data list gives an empty
+        /// Reads the user's applications from App.json. When the file is missing or empty, results and
+        /// Vacancies.status stay as they were, so results can be null. A null data list gives an empty
         /// array.
         /// </summary>
         protected void setup()
@@ -356,14 +356,14 @@ namespace belreria
                 statusresult result = JsonConvert.DeserializeObject<statusresult>(strJSON);
                 Vacancies.status = result;
 
-                koop = new QueryResult[result.data != null ? result.data.Count : 0];
+                results = new QueryResult[result.data != null ? result.data.Count : 0];
                 int i = 0;
                 if (result.data != null && result.data.Count > 0)
                 {
                     foreach (retap stat in result.data)
                     {
-                        koop[i] = new QueryResult();
-                        koop[i++].JobID = stat.JOBID;
+                        results[i] = new QueryResult();
+                        results[i++].JobID = stat.JOBID;
                     }
                 }
             }
@@ -374,15 +374,15 @@ namespace belreria
             base.OnResume();
 
             // The login prompt shows on each resume while signed out. The list reloads only while
-            // koop is still null, for example after signing in when there was no file at first.
+            // results is still null, for example after signing in when there was no file at first.
             if (!Vacancies.signedin)
             {
                 showCustomDialog("Please login to see your applications");
             }
-            else if ( koop == null )
+            else if ( results == null )
             {
                 setup();
-                listAdapter.items = koop;
+                listAdapter.items = results;
                 listAdapter.NotifyDataSetChanged();
             }
         }
@@ -401,7 +401,7 @@ namespace belreria
             // items.
             setup();
 			
-            listAdapter = new JobListAdapter2(this, koop);
+            listAdapter = new JobListAdapter2(this, results);
             ListView listView = FindViewById<ListView>(Resource.Id.joblistView1);
 
 
@@ -422,7 +422,7 @@ namespace belreria
             listView.Adapter = listAdapter;
             listView.ItemClick += listView_ItemClick;
 
-            listAdapter.items = koop;
+            listAdapter.items = results;
             listAdapter.NotifyDataSetChanged();
 
         }
