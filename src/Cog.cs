@@ -164,9 +164,8 @@ namespace belreria
 
 			// The design reference is 640x960. hRatio is built from the width and vRatio from the
 			// height.
-			double hr = (double)(metrics.WidthPixels / 640.0);
-			hRatio = hr;
-			vRatio = (double)(metrics.HeightPixels/960.0);
+			hRatio = metrics.WidthPixels / 640.0;
+			vRatio = metrics.HeightPixels/960.0;
 			ImageButton hswitch = null;
 			sv= 	FindViewById<ImageView>(Resource.Id.ss);
 			sv.SetImageBitmap(helper.LayoutImage(this, strPrefix + "mainBg.png"));
