@@ -9,7 +9,7 @@ namespace belreria
 	[Activity(Theme = "@style/Theme.Splash", ScreenOrientation = ScreenOrientation.Portrait, NoHistory = true, MainLauncher=true)]
 	public class SplashActivity : Activity
 	{
-		System.Timers.Timer t1;
+		System.Timers.Timer timer;
 		Android.Graphics.Drawables.AnimationDrawable animation;
 
 		public override void OnWindowFocusChanged(bool hasFocus)
@@ -27,7 +27,7 @@ namespace belreria
 			Intent intent = new Intent(this, typeof(MainActivity));
 			if (animation != null)
 				animation.Stop();
-			t1.Stop();
+			timer.Stop();
 			StartActivity(intent);
 		}
 
@@ -50,13 +50,13 @@ namespace belreria
 
 			intent.AddFlags(ActivityFlags.ClearTop);
 
-			t1.Stop();
+			timer.Stop();
 			StartActivity(intent);
 		}
 
 		protected override void OnDestroy()
 		{
-			t1.Stop();
+			timer.Stop();
 			base.OnDestroy();
 		}
 
@@ -140,12 +140,12 @@ namespace belreria
 			{
 				SetContentView (Resource.Layout.splash2);
 
-				t1 = new System.Timers.Timer(3500);
-				t1.Elapsed += OnTimeEvent;
-				t1.Interval = 3500;
+				timer = new System.Timers.Timer(3500);
+				timer.Elapsed += OnTimeEvent;
+				timer.Interval = 3500;
 
-				t1.Enabled = true;
-				t1.Start();
+				timer.Enabled = true;
+				timer.Start();
 			}
 			else
 			{
@@ -158,12 +158,12 @@ namespace belreria
 					timed = 1000; 
 				}
 
-				t1 = new System.Timers.Timer(timed);
-				t1.Elapsed += OnTimeEvent2;
-				t1.Interval = timed;
+				timer = new System.Timers.Timer(timed);
+				timer.Elapsed += OnTimeEvent2;
+				timer.Interval = timed;
 
-				t1.Enabled = true;
-				t1.Start();
+				timer.Enabled = true;
+				timer.Start();
 			}
 		}
 	}
