@@ -49,7 +49,7 @@ namespace belreria
             // would keep values from an older item.
             if (v == null)
             {
-                LayoutInflater vi = (LayoutInflater)c.GetSystemService("layout_inflater");
+                LayoutInflater vi = (LayoutInflater)c.GetSystemService(Context.LayoutInflaterService);
                 v = vi.Inflate(id, null);
             }
             Option o = items[position];
