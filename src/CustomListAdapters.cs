@@ -55,25 +55,25 @@ namespace belreria
             Option o = items[position];
             if (o != null)
             {
-                TextView t1 = (TextView)v.FindViewById(Resource.Id.Name);
-                TextView t2 = (TextView)v.FindViewById(Resource.Id.Data);
+                TextView nameView = (TextView)v.FindViewById(Resource.Id.Name);
+                TextView dataView = (TextView)v.FindViewById(Resource.Id.Data);
 
-                // Colours are set on t1 and t2 before the null checks below, so those checks never
+                // Colours are set on nameView and dataView before the null checks below, so those checks never
                 // guard these two calls.
-                t1.SetTextColor(Vacancies.TextColor);
-                t2.SetTextColor(Vacancies.TextColor);
+                nameView.SetTextColor(Vacancies.TextColor);
+                dataView.SetTextColor(Vacancies.TextColor);
 
-                if (t1 != null)
-                    t1.Text = o.Name.ToString();
-                if (t2 != null)
-                    t2.Text = o.Data.ToString();
+                if (nameView != null)
+                    nameView.Text = o.Name.ToString();
+                if (dataView != null)
+                    dataView.Text = o.Data.ToString();
 
                 ImageView imageCView = (ImageView)v.FindViewById(Resource.Id.img);
                 // A row shows the folder icon when its Data is exactly "Folder" or its Name is
                 // "..", which is the entry for the parent directory. Every other row gets the
                 // document icon. The check reads the text just set on the views, so it relies on
-                // t1 and t2 having been found.
-                if (t2.Text != "Folder" && t1.Text != "..")
+                // nameView and dataView having been found.
+                if (dataView.Text != "Folder" && nameView.Text != "..")
                 {
                     imageCView.SetImageResource(Resource.Drawable.ic_action_document);
                 }
