@@ -34,13 +34,13 @@ namespace belreria
     /// </summary>
     public class FileArrayAdapter : BaseAdapter<Option>
     {
-        private Context c;
+        private Context context;
         private int id;
         private List<Option> items;
 
         public FileArrayAdapter(Context context, int textViewResourceId, List<Option> objects)
         {
-            c = context; id = textViewResourceId; items = objects;
+            this.context = context; id = textViewResourceId; items = objects;
         }
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
@@ -49,7 +49,7 @@ namespace belreria
             // would keep values from an older item.
             if (v == null)
             {
-                LayoutInflater vi = (LayoutInflater)c.GetSystemService(Context.LayoutInflaterService);
+                LayoutInflater vi = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
                 v = vi.Inflate(id, null);
             }
             Option o = items[position];
