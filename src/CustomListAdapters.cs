@@ -49,8 +49,8 @@ namespace belreria
             // would keep values from an older item.
             if (v == null)
             {
-                LayoutInflater vi = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
-                v = vi.Inflate(id, null);
+                LayoutInflater inflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
+                v = inflater.Inflate(id, null);
             }
             Option o = items[position];
             if (o != null)
