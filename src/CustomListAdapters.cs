@@ -714,10 +714,10 @@ namespace belreria
             switch (item.type)
             {
                 case 0:
-                    datamap.Industry i1 = (datamap.Industry)item.item;
+                    datamap.Industry industry = (datamap.Industry)item.item;
                     if (string.IsNullOrEmpty(item.title))
                     {
-                        text = i1.Title;
+                        text = industry.Title;
                     }
                     else
                     {
@@ -725,10 +725,10 @@ namespace belreria
                     }
                     break;
                 case 1:
-                    datamap.Attribute a1 = (datamap.Attribute)item.item;
+                    datamap.Attribute attribute = (datamap.Attribute)item.item;
                     if (string.IsNullOrEmpty(item.title))
                     {
-                        text = a1.Title;
+                        text = attribute.Title;
                     }
                     else
                     {
