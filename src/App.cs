@@ -230,7 +230,6 @@ namespace belreria
 			base.OnCreate (bundle);
 			// The decor view exists only once content has been set.
 			view = (ViewGroup) Window.PeekDecorView ();
-			int nAgency = Vacancies.ats;
 			Agency ag = Agency.ReadSafe(Vacancies.nAgency);
 			View line = FindViewById<View>(Resource.Id.line);
 			line.SetBackgroundColor (Vacancies.TintColor);
