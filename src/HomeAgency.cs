@@ -179,7 +179,7 @@ namespace belreria
             Caption = "Search";
             base.OnCreate(bundle);
   
-            ViewGroup g = (ViewGroup)Window.PeekDecorView();
+            ViewGroup view = (ViewGroup)Window.PeekDecorView();
  
                 // The first list shows every job for the agency without a keyword filter. Unlike
                 // the search queries, this one also keeps only jobs whose jobtype bits are all set
@@ -196,11 +196,11 @@ namespace belreria
             }
             if (Vacancies.bImages)
             {
-                g.SetBackgroundDrawable(Vacancies.background);
+                view.SetBackgroundDrawable(Vacancies.background);
             }
             else
             {
-                g.SetBackgroundColor(Vacancies.WindowColor);
+                view.SetBackgroundColor(Vacancies.WindowColor);
             }
 				
             listView.Adapter = listAdapter;
