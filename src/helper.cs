@@ -799,8 +799,7 @@ public static class helper
                 foreach (datamap.retap rt in stat.data) {
                   // Maps each server job id to the local job row. Entries that come back as 0 are
                   // removed below.
-                  int nEnd = CSDatabase.GetScalar<int>("select jobid from job where jobID='" + rt.JOBID.ToString() + "'");
-                  rt.JOBID = nEnd;
+                  rt.JOBID = CSDatabase.GetScalar<int>("select jobid from job where jobID='" + rt.JOBID.ToString() + "'");
                 }
                 // The loop walks backwards so that RemoveAt does not shift entries that have not
                 // yet been checked.
