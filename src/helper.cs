@@ -791,9 +791,9 @@ public static class helper
           System.Console.WriteLine("Error " + ue.Message);
         }
         if (Vacancies.signedin) {
-          string strb = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=jobstatus&GUID=" + Vacancies.strGUID, null, false);
-          if (!String.IsNullOrEmpty(strb)) {
-            datamap.statusresult stat = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.statusresult>(strb);
+          string strStatus = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=jobstatus&GUID=" + Vacancies.strGUID, null, false);
+          if (!String.IsNullOrEmpty(strStatus)) {
+            datamap.statusresult stat = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.statusresult>(strStatus);
             if (stat.errorCode == 0) {
               if ((stat.data != null) && (stat.data.Count > 0)) {
                 foreach (datamap.retap rt in stat.data) {
