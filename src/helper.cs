@@ -59,8 +59,7 @@ public static class helper
         Margin = 0
       }
     };
-    Bitmap bitmap = writer.Write(myString);
-    return bitmap;
+    return writer.Write(myString);
   }
 
   public static void ButtonColor(Button b)
