@@ -46,7 +46,7 @@ public static class helper
 
   public static Bitmap GetBar()
   {
-    string myString = Vacancies.strApp + Vacancies.nAgency.ToString();
+    string strContent = Vacancies.strApp + Vacancies.nAgency.ToString();
     // The code is 248 by 248 pixels with no quiet-zone margin. Its content is strApp followed by
     // the agency number.
     var writer = new BarcodeWriter
@@ -59,7 +59,7 @@ public static class helper
         Margin = 0
       }
     };
-    return writer.Write(myString);
+    return writer.Write(strContent);
   }
 
   public static void ButtonColor(Button b)
