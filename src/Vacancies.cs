@@ -142,8 +142,7 @@ namespace belreria
 				}
 				if (!string.IsNullOrEmpty(json))
 				{
-					datamap.statusresult result = JsonConvert.DeserializeObject<datamap.statusresult>(json);
-					status = result;
+					status = JsonConvert.DeserializeObject<datamap.statusresult>(json);
 				}
 			}
 			restart = false;
