@@ -22,7 +22,7 @@ namespace belreria
 		/// Adapter over dictGroup. It is rebuilt each time Calc refills the dictionary, so the list
 		/// never shows stale rows.
 		/// </summary>
-		ExpendListAdapter ex;
+		ExpendListAdapter listAdapter;
 		/// <summary>
 		/// Group key and child rows are "label,value" strings. A leading '*' or '_' marks a style,
 		/// and the email builder splits each one at the first comma. Labels must not contain a
@@ -46,10 +46,9 @@ namespace belreria
 
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			var itemId = item.ItemId;
 			// Every menu choice is handed to Vacancies and this screen then closes, so returning
 			// here rebuilds it from scratch.
-			Vacancies.DoMenu(this,itemId,3);
+			Vacancies.DoMenu(this,item.ItemId,3);
 			Finish();
 			return true;
 		}
@@ -212,16 +211,16 @@ namespace belreria
 				dictGroup.Clear();
 				Calc();
 				ExpandableListView ctlExListBox = FindViewById<ExpandableListView>(Resource.Id.expandableListView1);
-				ex = new ExpendListAdapter(this, dictGroup);
-				ctlExListBox.SetAdapter(ex);
-				ex.NotifyDataSetChanged();
+				listAdapter = new ExpendListAdapter(this, dictGroup);
+				ctlExListBox.SetAdapter(listAdapter);
+				listAdapter.NotifyDataSetChanged();
 			}
 		}
 
 		protected override void OnCreate (Bundle bundle)
 		{
 			// Before API 11 there is no action bar, so the window title is removed.
-			if ((int) Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.Honeycomb)
 			{
 				RequestWindowFeature(WindowFeatures.NoTitle); // Must be called before setting content
 			}
@@ -231,18 +230,17 @@ namespace belreria
 			base.OnCreate (bundle);
 			// The decor view exists only once content has been set.
 			view = (ViewGroup) Window.PeekDecorView ();
-			int nAgency = Vacancies.ats;
 			Agency ag = Agency.ReadSafe(Vacancies.nAgency);
 			View line = FindViewById<View>(Resource.Id.line);
 			line.SetBackgroundColor (Vacancies.TintColor);
-			Button recbutn = (Button)view.FindViewById (Resource.Id.calcbtn);
-			recbutn.SetTextSize (Android.Util.ComplexUnitType.Pt,6);
-			helper.ButtonColor (recbutn);
-			recbutn.Visibility = ViewStates.Visible;
-			recbutn.Click += ( object sender, EventArgs e ) => {
-				Intent ibs = new Intent ( this, typeof ( payesettings ) );
+			Button calcbutn = (Button)view.FindViewById (Resource.Id.calcbtn);
+			calcbutn.SetTextSize (Android.Util.ComplexUnitType.Pt,6);
+			helper.ButtonColor (calcbutn);
+			calcbutn.Visibility = ViewStates.Visible;
+			calcbutn.Click += ( object sender, EventArgs e ) => {
+				Intent intent = new Intent ( this, typeof ( payesettings ) );
 				// Request code 0. The result comes back through OnActivityResult.
-				StartActivityForResult ( ibs, 0 );
+				StartActivityForResult ( intent, 0 );
 			};
 			EditText rateedit = FindViewById<EditText>(Resource.Id.ratettedit);
 
@@ -395,8 +393,8 @@ namespace belreria
 			// before it is first drawn.
 			Calc();
 			ExpandableListView expList = (ExpandableListView)FindViewById(Resource.Id.expandableListView1);
-			ex = new ExpendListAdapter(this, dictGroup);
-			expList.SetAdapter(ex);
+			listAdapter = new ExpendListAdapter(this, dictGroup);
+			expList.SetAdapter(listAdapter);
 			expList.DividerHeight = 0;
 			expList.ChoiceMode = ChoiceMode.Single;
 			// Keeps at most one group open. A click on a new group collapses the one last tracked
@@ -439,8 +437,8 @@ namespace belreria
 					Calc();
 					Android.Views.InputMethods.InputMethodManager imm = (Android.Views.InputMethods.InputMethodManager)GetSystemService(Context.InputMethodService);
 					imm.HideSoftInputFromWindow(rateedit.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.None);
-					ex = new ExpendListAdapter(this, dictGroup);
-					expList.SetAdapter(ex);
+					listAdapter = new ExpendListAdapter(this, dictGroup);
+					expList.SetAdapter(listAdapter);
 					e.Handled=true;
 				}
 			};
@@ -471,11 +469,11 @@ namespace belreria
 			helper.ButtonColor (rshifts);
 			rshifts.Visibility = ViewStates.Visible;
 			rshifts.Click += ( object sender, EventArgs e ) => {
-				Intent ibs = new Intent ( this, typeof ( ShiftView) );
+				Intent intent = new Intent ( this, typeof ( ShiftView) );
 				// NewTask with SingleTop reuses ShiftView if it is already on top instead of
 				// stacking another copy.
-				ibs.SetFlags ( ActivityFlags.NewTask | ActivityFlags.SingleTop );
-				StartActivity(ibs);
+				intent.SetFlags ( ActivityFlags.NewTask | ActivityFlags.SingleTop );
+				StartActivity(intent);
 			};
 			if (Vacancies.bImages)
 				view.SetBackgroundDrawable (Vacancies.background);
@@ -489,9 +487,9 @@ namespace belreria
 			calendarView.OnDateSelect = (date) =>
 			{
 			};
-			calendarView.OnMonthChanged = (obj) =>
+			calendarView.OnMonthChanged = (date) =>
 			{
-				Console.WriteLine("Month changed! New date: {0}", obj.ToShortDateString());
+				Console.WriteLine("Month changed! New date: {0}", date.ToShortDateString());
 			};
 			// Only today and earlier dates are selectable.
 			calendarView.IsDateAvailable = (date) =>

@@ -34,13 +34,13 @@ namespace belreria
     /// </summary>
     public class FileArrayAdapter : BaseAdapter<Option>
     {
-        private Context c;
+        private Context context;
         private int id;
         private List<Option> items;
 
         public FileArrayAdapter(Context context, int textViewResourceId, List<Option> objects)
         {
-            c = context; id = textViewResourceId; items = objects;
+            this.context = context; id = textViewResourceId; items = objects;
         }
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
@@ -49,31 +49,31 @@ namespace belreria
             // would keep values from an older item.
             if (v == null)
             {
-                LayoutInflater vi = (LayoutInflater)c.GetSystemService("layout_inflater");
-                v = vi.Inflate(id, null);
+                LayoutInflater inflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
+                v = inflater.Inflate(id, null);
             }
             Option o = items[position];
             if (o != null)
             {
-                TextView t1 = (TextView)v.FindViewById(Resource.Id.Name);
-                TextView t2 = (TextView)v.FindViewById(Resource.Id.Data);
+                TextView nameView = (TextView)v.FindViewById(Resource.Id.Name);
+                TextView dataView = (TextView)v.FindViewById(Resource.Id.Data);
 
-                // Colours are set on t1 and t2 before the null checks below, so those checks never
+                // Colours are set on nameView and dataView before the null checks below, so those checks never
                 // guard these two calls.
-                t1.SetTextColor(Vacancies.TextColor);
-                t2.SetTextColor(Vacancies.TextColor);
+                nameView.SetTextColor(Vacancies.TextColor);
+                dataView.SetTextColor(Vacancies.TextColor);
 
-                if (t1 != null)
-                    t1.Text = o.Name.ToString();
-                if (t2 != null)
-                    t2.Text = o.Data.ToString();
+                if (nameView != null)
+                    nameView.Text = o.Name.ToString();
+                if (dataView != null)
+                    dataView.Text = o.Data.ToString();
 
                 ImageView imageCView = (ImageView)v.FindViewById(Resource.Id.img);
                 // A row shows the folder icon when its Data is exactly "Folder" or its Name is
                 // "..", which is the entry for the parent directory. Every other row gets the
                 // document icon. The check reads the text just set on the views, so it relies on
-                // t1 and t2 having been found.
-                if (t2.Text != "Folder" && t1.Text != "..")
+                // nameView and dataView having been found.
+                if (dataView.Text != "Folder" && nameView.Text != "..")
                 {
                     imageCView.SetImageResource(Resource.Drawable.ic_action_document);
                 }
@@ -714,10 +714,10 @@ namespace belreria
             switch (item.type)
             {
                 case 0:
-                    datamap.Industry i1 = (datamap.Industry)item.item;
+                    datamap.Industry industry = (datamap.Industry)item.item;
                     if (string.IsNullOrEmpty(item.title))
                     {
-                        text = i1.Title;
+                        text = industry.Title;
                     }
                     else
                     {
@@ -725,10 +725,10 @@ namespace belreria
                     }
                     break;
                 case 1:
-                    datamap.Attribute a1 = (datamap.Attribute)item.item;
+                    datamap.Attribute attribute = (datamap.Attribute)item.item;
                     if (string.IsNullOrEmpty(item.title))
                     {
-                        text = a1.Title;
+                        text = attribute.Title;
                     }
                     else
                     {

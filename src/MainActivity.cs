@@ -62,9 +62,9 @@ namespace belreria
 					var alertDialog4 = new AlertDialog.Builder(this);
 					alertDialog4.SetMessage("                                 ");
 					alertDialog4.SetPositiveButton(Resource.String.YesPlease, (a,b) => {
-						Agency dd = CoolStorage.CSObject<Agency, int>.ReadSafe(Vacancies.nAgency);
+						Agency agency = CoolStorage.CSObject<Agency, int>.ReadSafe(Vacancies.nAgency);
 						Intent intent = new Intent(Intent.ActionCall);
-						intent.SetData(Android.Net.Uri.Parse("tel:"+dd.Offices[0].Telephone));
+						intent.SetData(Android.Net.Uri.Parse("tel:"+agency.Offices[0].Telephone));
 						StartActivity(intent);
 					});
 					alertDialog4.SetNegativeButton(Resource.String.NoThanks, (a,b) => {
@@ -243,8 +243,7 @@ namespace belreria
 		
 		public override bool OnOptionsItemSelected (IMenuItem item)
 		{
-			int i = item.ItemId;
-			Vacancies.DoMenu(this, i, 0);
+			Vacancies.DoMenu(this, item.ItemId, 0);
 			return true;
 		}
 						
@@ -257,13 +256,13 @@ namespace belreria
 		{
 			base.OnStart();
 
-			Toast toast0 = Toast.MakeText(this, "Press our logo for updates.", ToastLength.Long);
-			toast0.SetGravity(GravityFlags.Center, 0, 0);
-			toast0.Show();
+			Toast toast = Toast.MakeText(this, "Press our logo for updates.", ToastLength.Long);
+			toast.SetGravity(GravityFlags.Center, 0, 0);
+			toast.Show();
 		}
 		protected override void OnCreate(Bundle bundle)
 		{			
-			if ((int) Build.VERSION.SdkInt < 11) 
+			if (Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb) 
 				RequestWindowFeature(WindowFeatures.NoTitle);
 			Caption = string.Empty;
 			base.OnCreate(bundle);
@@ -467,8 +466,7 @@ namespace belreria
 					helper.updatedata(this);
 			};
 			ImageButton ib;
-			int ii = Vacancies.nLayout;
-			switch(ii)
+			switch(Vacancies.nLayout)
 			{
 				case 6:
 					ib = FindViewById<ImageButton>(Resource.Id.imageButton1);
@@ -530,10 +528,10 @@ namespace belreria
 						}
 						else
 						{
-							Contact cd = CoolStorage.CSObject<Contact>.All().Where("Title ='Refer a Candidate'").FirstItem;
-							if (cd != null)
+							Contact contact = CoolStorage.CSObject<Contact>.All().Where("Title ='Refer a Candidate'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 						}
@@ -554,10 +552,10 @@ namespace belreria
 					ib6.Click += (a,b) => {
 						if (Vacancies.nAgency == 3002)
 						{
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 							else
@@ -634,16 +632,16 @@ namespace belreria
 						{
 							if (CoolStorage.CSObject<NewCat>.All().CountFast > 1)
 							{
-								Intent ii2 = new Intent(this, typeof(newslist));
-								ii2.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-								StartActivity(ii2);
+								Intent intent = new Intent(this, typeof(newslist));
+								intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+								StartActivity(intent);
 							}
 							else if (CoolStorage.CSObject<NewCat>.All().CountFast > 0)
 							{
 								Vacancies.NewsCatID = CoolStorage.CSObject<NewCat>.ReadFirst(string.Empty).CatID;
-								Intent ii3 = new Intent(this, typeof(storylist));
-								ii3.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-								StartActivity(ii3);
+								Intent intent = new Intent(this, typeof(storylist));
+								intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+								StartActivity(intent);
 							}
 						}
 						else if (Vacancies.nAgency == 3079)
@@ -690,16 +688,16 @@ namespace belreria
 						}
 						else if (CoolStorage.CSObject<NewCat>.All().CountFast > 1)
 						{
-							Intent ii2 = new Intent(this, typeof(newslist));
-							ii2.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-							StartActivity(ii2);
+							Intent intent = new Intent(this, typeof(newslist));
+							intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+							StartActivity(intent);
 						}
 						else if (CoolStorage.CSObject<NewCat>.All().CountFast > 0)
 						{
 							Vacancies.NewsCatID = CoolStorage.CSObject<NewCat>.ReadFirst(string.Empty).CatID;
-							Intent ii3 = new Intent(this, typeof(storylist));
-							ii3.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-							StartActivity(ii3);
+							Intent intent = new Intent(this, typeof(storylist));
+							intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+							StartActivity(intent);
 						}
 					};
 					ImageButton ib12;
@@ -733,19 +731,19 @@ namespace belreria
 					ib13.Click += (a,b) => {
 						if (Vacancies.nAgency == 3121 && Vacancies.ballowed)
 						{
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Friend'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Friend'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 						}
 						else if (Vacancies.nAgency == 3018 || Vacancies.nAgency == 3054 || Vacancies.nAgency == 3075)
 						{
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 							else
@@ -792,10 +790,10 @@ namespace belreria
 					{
 						ib40 = FindViewById<ImageButton>(Resource.Id.btnMain5);
 						ib40.Click += (a,b) => {
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 						};
@@ -822,16 +820,16 @@ namespace belreria
 					tv4.Click += (a,b) => {
 						if (CoolStorage.CSObject<NewCat>.All().CountFast > 1)
 						{
-							Intent ii2 = new Intent(this, typeof(newslist));
-							ii2.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-							StartActivity(ii2);
+							Intent intent = new Intent(this, typeof(newslist));
+							intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+							StartActivity(intent);
 						}
 						else if (CoolStorage.CSObject<NewCat>.All().CountFast > 0)
 						{
 							Vacancies.NewsCatID = CoolStorage.CSObject<NewCat>.ReadFirst(string.Empty).CatID;
-							Intent ii3 = new Intent(this, typeof(storylist));
-							ii3.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-							StartActivity(ii3);
+							Intent intent = new Intent(this, typeof(storylist));
+							intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+							StartActivity(intent);
 						}
 					};
 					Vacancies.nb = tv4;
@@ -974,9 +972,9 @@ namespace belreria
 							else if (CoolStorage.CSObject<NewCat>.All().CountFast > 0)
 							{
 								Vacancies.NewsCatID = CoolStorage.CSObject<NewCat>.ReadFirst(string.Empty).CatID;
-								Intent ii3 = new Intent(this, typeof(storylist));
-								ii3.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-								StartActivity(ii3);
+								Intent intent = new Intent(this, typeof(storylist));
+								intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+								StartActivity(intent);
 							}
 						}
 						else if (Vacancies.nAgency == 3090)
@@ -1043,10 +1041,10 @@ namespace belreria
 						if (Vacancies.nAgency == 3092)
 						{
 							ib21.Click += (a,b) => {
-								var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Colleague'").FirstItem;
-								if (cd != null)
+								var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Colleague'").FirstItem;
+								if (contact != null)
 								{
-									Vacancies.ContactID = cd.ContactID;
+									Vacancies.ContactID = contact.ContactID;
 									StartActivity(typeof(ContactItem));
 								}
 							};
@@ -1086,9 +1084,9 @@ namespace belreria
 								else if (CoolStorage.CSObject<NewCat>.All().CountFast > 0)
 								{
 									Vacancies.NewsCatID = CoolStorage.CSObject<NewCat>.ReadFirst(string.Empty).CatID;
-									Intent ii3 = new Intent(this, typeof(storylist));
-									ii3.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
-									StartActivity(ii3);
+									Intent intent = new Intent(this, typeof(storylist));
+									intent.SetFlags(ActivityFlags.SingleTop | ActivityFlags.NewTask);
+									StartActivity(intent);
 								}
 							};
 						}
@@ -1096,10 +1094,10 @@ namespace belreria
 						if (Vacancies.nAgency == 3090)
 						{
 							ib21.Click += (a,b) => {
-								var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Colleague'").FirstItem;
-								if (cd != null)
+								var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Colleague'").FirstItem;
+								if (contact != null)
 								{
-									Vacancies.ContactID = cd.ContactID;
+									Vacancies.ContactID = contact.ContactID;
 									StartActivity(typeof(ContactItem));
 								}
 							};
@@ -1158,10 +1156,10 @@ namespace belreria
 						}
 						else if (Vacancies.V1 || Vacancies.nAgency == 3004)
 						{
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 							else
@@ -1173,27 +1171,27 @@ namespace belreria
 						}
 						else if (Vacancies.nAgency == 3091)
 						{
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Candidate'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Refer a Candidate'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 						}
 						else if (Vacancies.nAgency == 3038)
 						{
-							Agency dd = CoolStorage.CSObject<Agency, int>.ReadSafe(Vacancies.nAgency);
+							Agency agency = CoolStorage.CSObject<Agency, int>.ReadSafe(Vacancies.nAgency);
 							if (!Vacancies.IsPhone(this))
-								this.showCustomDialog("Please Ring "+dd.Offices[0].Telephone);
+								this.showCustomDialog("Please Ring "+agency.Offices[0].Telephone);
 							else
-								this.shownumber("Call "+dd.Offices[0].Telephone);
+								this.shownumber("Call "+agency.Offices[0].Telephone);
 						}
 						else if (Vacancies.bSocial)
 						{
-							var cd = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
-							if (cd != null)
+							var contact = CoolStorage.CSObject<Contact>.All().Where(@"Title ='Follow Us'").FirstItem;
+							if (contact != null)
 							{
-								Vacancies.ContactID = cd.ContactID;
+								Vacancies.ContactID = contact.ContactID;
 								StartActivity(typeof(ContactItem));
 							}
 						}
@@ -1207,9 +1205,9 @@ namespace belreria
 					break;
 			}
 
-			string test = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
-			string dbPath = System.IO.Path.Combine (test, "pol.db3");
-			System.Console.WriteLine(test);
+			string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+			string dbPath = System.IO.Path.Combine (path, "pol.db3");
+			System.Console.WriteLine(path);
 			//if dbfile doesn't exist then initialise it
 			if (!File.Exists (dbPath))
 			{

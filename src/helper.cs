@@ -46,7 +46,7 @@ public static class helper
 
   public static Bitmap GetBar()
   {
-    string myString = Vacancies.strApp + Vacancies.nAgency.ToString();
+    string strContent = Vacancies.strApp + Vacancies.nAgency.ToString();
     // The code is 248 by 248 pixels with no quiet-zone margin. Its content is strApp followed by
     // the agency number.
     var writer = new BarcodeWriter
@@ -59,8 +59,7 @@ public static class helper
         Margin = 0
       }
     };
-    Bitmap bitmap = writer.Write(myString);
-    return bitmap;
+    return writer.Write(strContent);
   }
 
   public static void ButtonColor(Button b)
@@ -131,20 +130,20 @@ public static class helper
 
   public static void LayoutTextButton(Activity act, int ViewId, string strText)
   {
-    TextView NorthEgg = act.FindViewById<TextView>(ViewId);
+    TextView textView = act.FindViewById<TextView>(ViewId);
     if (Vacancies.IsPhone(act)) {
-      DisplayMetrics metrics2 = act.Resources.DisplayMetrics;
+      DisplayMetrics metrics = act.Resources.DisplayMetrics;
       // Phones narrower than 600 pixels use 28sp. Wider phones and non-phones use 32sp.
-      if (metrics2.WidthPixels < 600) {
-        NorthEgg.SetTextSize(Android.Util.ComplexUnitType.Sp, 28);
+      if (metrics.WidthPixels < 600) {
+        textView.SetTextSize(Android.Util.ComplexUnitType.Sp, 28);
       } else {
-        NorthEgg.SetTextSize(Android.Util.ComplexUnitType.Sp, 32);
+        textView.SetTextSize(Android.Util.ComplexUnitType.Sp, 32);
       }
     } else {
-      NorthEgg.SetTextSize(Android.Util.ComplexUnitType.Sp, 32);
+      textView.SetTextSize(Android.Util.ComplexUnitType.Sp, 32);
     }
-    NorthEgg.SetTextColor(Android.Graphics.Color.Black);
-    NorthEgg.Text = strText;
+    textView.SetTextColor(Android.Graphics.Color.Black);
+    textView.Text = strText;
   }
 
   /// <summary>
@@ -153,7 +152,7 @@ public static class helper
   /// </summary>
   public static void LayoutView(Activity act, int ViewId, string strFile, int i)
   {
-    ImageView NorthEgg = act.FindViewById<ImageView>(ViewId);
+    ImageView imageView = act.FindViewById<ImageView>(ViewId);
     if (Vacancies.images[i] == null) {
       DisplayMetrics metrics = act.Resources.DisplayMetrics;
       if (Vacancies.options == null) {
@@ -194,13 +193,13 @@ public static class helper
       bitmap.Recycle();
       Vacancies.images[i] = bitmap2;
     }
-    NorthEgg.SetImageBitmap(Vacancies.images[i]);
+    imageView.SetImageBitmap(Vacancies.images[i]);
   }
 
   public static bool HasMenuButton(Activity act) {
     // From API 14 the device reports the menu key itself. Below that, Honeycomb is treated as
     // having none and every other version as having one.
-    if ((int)Build.VERSION.SdkInt >= 14) {
+    if (Build.VERSION.SdkInt >= BuildVersionCodes.IceCreamSandwich) {
         return ViewConfiguration.Get(act.BaseContext).HasPermanentMenuKey;
     } else {
         return Build.VERSION.SdkInt != Android.OS.BuildVersionCodes.Honeycomb; // onscreen buttons are on all versions of android on 3.0
@@ -212,7 +211,7 @@ public static class helper
   /// </summary>
   public static void LayoutView4(Activity act, int ViewId, string strFile, int i)
   {
-    ImageView NorthEgg = act.FindViewById<ImageView>(ViewId);
+    ImageView imageView = act.FindViewById<ImageView>(ViewId);
     if (Vacancies.images[i] == null) {
       DisplayMetrics metrics = act.Resources.DisplayMetrics;
       float density  = metrics.Density;
@@ -242,12 +241,12 @@ public static class helper
       bitmap.Recycle();
       Vacancies.images[i] = bitmap2;
     }
-    NorthEgg.SetImageBitmap(Vacancies.images[i]);
+    imageView.SetImageBitmap(Vacancies.images[i]);
   }
 
   public static void LayoutView2(Activity act, int ViewId, string strFile, int i)
   {
-    ImageView NorthEgg = act.FindViewById<ImageView>(ViewId);
+    ImageView imageView = act.FindViewById<ImageView>(ViewId);
     if (Vacancies.images[i] == null) {
       DisplayMetrics metrics = act.Resources.DisplayMetrics;
       if (Vacancies.options == null) {
@@ -275,7 +274,7 @@ public static class helper
       bitmap.Recycle();
       Vacancies.images[i] = bitmap2;
     }
-    NorthEgg.SetImageBitmap(Vacancies.images[i]);
+    imageView.SetImageBitmap(Vacancies.images[i]);
   }
 
 
@@ -285,7 +284,7 @@ public static class helper
   /// </summary>
   public static void LayoutView6(Activity act, int ViewId, string strFile, int i, float fmod = 0.6f)
   {
-    ImageView NorthEgg = act.FindViewById<ImageView>(ViewId);
+    ImageView imageView = act.FindViewById<ImageView>(ViewId);
     if (Vacancies.images[i] == null) {
       DisplayMetrics metrics = act.Resources.DisplayMetrics;
       if (Vacancies.options == null) {
@@ -318,7 +317,7 @@ public static class helper
       bitmap.Recycle();
       Vacancies.images[i] = bitmap2;
     }
-    NorthEgg.SetImageBitmap(Vacancies.images[i]);
+    imageView.SetImageBitmap(Vacancies.images[i]);
   }
 
 
@@ -328,7 +327,7 @@ public static class helper
   /// </summary>
   public static void LayoutView3(Activity act, int ViewId, string strFile, int i, float fmod = 0.35f)
   {
-    ImageView NorthEgg = act.FindViewById<ImageView>(ViewId);
+    ImageView imageView = act.FindViewById<ImageView>(ViewId);
     if (Vacancies.images[i] == null) {
       DisplayMetrics metrics = act.Resources.DisplayMetrics;
       if (Vacancies.options == null) {
@@ -359,7 +358,7 @@ public static class helper
       bitmap.Recycle();
       Vacancies.images[i] = bitmap2;
     }
-    NorthEgg.SetImageBitmap(Vacancies.images[i]);
+    imageView.SetImageBitmap(Vacancies.images[i]);
   }
 
 
@@ -791,16 +790,15 @@ public static class helper
           System.Console.WriteLine("Error " + ue.Message);
         }
         if (Vacancies.signedin) {
-          string strb = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=jobstatus&GUID=" + Vacancies.strGUID, null, false);
-          if (!String.IsNullOrEmpty(strb)) {
-            datamap.statusresult stat = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.statusresult>(strb);
+          string strStatus = Vacancies.GetWeb(Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=jobstatus&GUID=" + Vacancies.strGUID, null, false);
+          if (!String.IsNullOrEmpty(strStatus)) {
+            datamap.statusresult stat = Newtonsoft.Json.JsonConvert.DeserializeObject<datamap.statusresult>(strStatus);
             if (stat.errorCode == 0) {
               if ((stat.data != null) && (stat.data.Count > 0)) {
                 foreach (datamap.retap rt in stat.data) {
                   // Maps each server job id to the local job row. Entries that come back as 0 are
                   // removed below.
-                  int nEnd = CSDatabase.GetScalar<int>("select jobid from job where jobID='" + rt.JOBID.ToString() + "'");
-                  rt.JOBID = nEnd;
+                  rt.JOBID = CSDatabase.GetScalar<int>("select jobid from job where jobID='" + rt.JOBID.ToString() + "'");
                 }
                 // The loop walks backwards so that RemoveAt does not shift entries that have not
                 // yet been checked.
