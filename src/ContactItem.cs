@@ -41,7 +41,7 @@ namespace belreria
 		}
 		protected override void OnCreate(Bundle bundle)
 		{
-			if((int)Android.OS.Build.VERSION.SdkInt < 11) {	
+			if(Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb) {	
 				RequestWindowFeature(WindowFeatures.NoTitle);
 			}			
 			base.SetContentView(Resource.Layout.Contact);
@@ -163,7 +163,7 @@ namespace belreria
 			public override void OnPageFinished(WebView view, string url)
 			{
 				base.OnPageFinished(view, url);
-				if (((int)Android.OS.Build.VERSION.SdkInt < 11)  && (url.IndexOf("http://www.prilara.co.uk")>-1))
+				if ((Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)  && (url.IndexOf("http://www.prilara.co.uk")>-1))
 				{					
 					ShouldOverrideUrlLoading (view,url);
 				}

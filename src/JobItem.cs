@@ -52,7 +52,7 @@ namespace belreria
 
 		protected override void OnCreate (Android.OS.Bundle bundle)
 		{
-			if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.Honeycomb)
 			{
 				this.RequestWindowFeature (WindowFeatures.NoTitle);
 			}

@@ -55,7 +55,7 @@ namespace belreria
     {
       // RequestWindowFeature must come before SetContentView, or Android throws. The title bar is
       // hidden only below API 11.
-      if ((int)Build.VERSION.SdkInt < 11)
+      if (Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
         RequestWindowFeature( WindowFeatures.NoTitle);
       SetContentView (Resource.Layout.candidate_detail);
       Caption = "Similar Jobs";

@@ -50,7 +50,7 @@ namespace belreria
         protected override void OnCreate(Bundle bundle)
         {
             // Title bar doesnt work on most higher end phones
-            if ((int)Build.VERSION.SdkInt < 11)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
             {
                 RequestWindowFeature(WindowFeatures.NoTitle);
             }

@@ -48,7 +48,7 @@ namespace belreria
 
 		protected override void OnCreate (Bundle bundle)
 		{
-			if ((int) Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 		        RequestWindowFeature (WindowFeatures.NoTitle);		        
 
 
