@@ -33,8 +33,7 @@ namespace belreria
 		}
 		public override bool OnOptionsItemSelected (IMenuItem item)
 		{
-			int nId = item.ItemId;
-			belreria.Vacancies.DoMenu(this, nId, -1);
+			belreria.Vacancies.DoMenu(this, item.ItemId, -1);
 			Finish ();
 			return true;
 		}

@@ -104,8 +104,7 @@ namespace belreria
 		}
         public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			int id = item.ItemId;
-			Vacancies.DoMenu(this, id,-1);
+			Vacancies.DoMenu(this, item.ItemId,-1);
 			Finish();
 			return true;
 		}

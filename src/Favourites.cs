@@ -35,8 +35,7 @@ namespace belreria
 		}
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			int id = item.ItemId;
-			Vacancies.DoMenu(this, id, 7);
+			Vacancies.DoMenu(this, item.ItemId, 7);
 			Finish();
 			return true;
 		}

@@ -171,9 +171,7 @@ namespace belreria
 
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			int itemId = item.ItemId;
-
-			Vacancies.DoMenu (this, itemId);
+			Vacancies.DoMenu (this, item.ItemId);
 
 			this.Finish ();
 			return true;

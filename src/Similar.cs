@@ -22,8 +22,7 @@ namespace belreria
     }
     public override bool OnOptionsItemSelected(IMenuItem item)
     {      
-      int id = item.ItemId;
-      Vacancies.DoMenu(this, id);
+      Vacancies.DoMenu(this, item.ItemId);
       // The screen closes after any menu item, whatever DoMenu did.
       Finish();
       return true;

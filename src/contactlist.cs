@@ -29,10 +29,9 @@ namespace belreria
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            int id = item.ItemId;
             // Passing -1 to DoMenu differs from the 6 used by newslist; its meaning is not visible
             // here.
-            Vacancies.DoMenu(this, id, -1);
+            Vacancies.DoMenu(this, item.ItemId, -1);
             this.Finish();
             return true;
         }

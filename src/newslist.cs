@@ -45,8 +45,7 @@ namespace belreria
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            int id = item.ItemId;
-            Vacancies.DoMenu(this, id, 6);
+            Vacancies.DoMenu(this, item.ItemId, 6);
             // Every menu choice closes this screen after DoMenu runs, so it is not left on the
             // back stack.
             this.Finish();
