@@ -90,18 +90,18 @@ namespace belreria
 				View view = FindViewById<View> (Resource.Id.textViewX);
 				view.SetBackgroundColor(Vacancies.TintColor);
 
-				Button bBack = FindViewById<Button> (Resource.Id.btnInterested);
+				Button btnInterested = FindViewById<Button> (Resource.Id.btnInterested);
 
-				helper.ButtonColor (bBack);
+				helper.ButtonColor (btnInterested);
 
 				Android.Util.DisplayMetrics metrics = Resources.DisplayMetrics;
 				float dp = metrics.Density;
 
-				bBack.Text = "Interested";
+				btnInterested.Text = "Interested";
 
-				bBack.Visibility = ViewStates.Visible;
+				btnInterested.Visibility = ViewStates.Visible;
 
-				bBack.Click += delegate 
+				btnInterested.Click += delegate 
 				{
 					string url = Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=interested&GUID=" + Vacancies.strGUID + "&DeviceMD5=" + Vacancies.DeviceId + "&ID=" + Vacancies.StoryID+ "&CATID=0";
 
