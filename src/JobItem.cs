@@ -105,17 +105,17 @@ namespace belreria
 				{
 					string url = Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=interested&GUID=" + Vacancies.strGUID + "&DeviceMD5=" + Vacancies.DeviceId + "&ID=" + Vacancies.StoryID+ "&CATID=0";
 
-					string json1 = Vacancies.GetWeb(url, null, false);
+					string json = Vacancies.GetWeb(url, null, false);
 
-					if (String.IsNullOrEmpty(json1)) return;
+					if (String.IsNullOrEmpty(json)) return;
 
 					string msg = "Your Interest has been noted.";
 
-					deviceresult fd1 = JsonConvert.DeserializeObject<deviceresult>(json1);
+					deviceresult result = JsonConvert.DeserializeObject<deviceresult>(json);
 
-					if (fd1.errorCode != 0)
+					if (result.errorCode != 0)
 					{
-						msg = fd1.errorMessage;
+						msg = result.errorMessage;
 					}
 
 					Toast.MakeText(this, msg, ToastLength.Short).Show();
