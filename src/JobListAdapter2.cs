@@ -53,7 +53,7 @@ namespace belreria
 
 		public static string getsalary(Job jb)
 		{
-			string permonth = "/Day";
+			string period = "/Day";
 
 			string cur = string.Empty;
 
@@ -103,19 +103,19 @@ namespace belreria
 
 			if (jb.SalaryType == 1)
 			{
-				permonth = "/Hour";
+				period = "/Hour";
 			}
 			else if (jb.SalaryType == 3)
 			{
-				permonth = "/Week";
+				period = "/Week";
 			}
 			else if (jb.SalaryType == 4)
 			{
-				permonth = "/Month";
+				period = "/Month";
 			}
 			else if (jb.SalaryType == 5)
 			{
-				permonth = "/Year";
+				period = "/Year";
 			}
 
 			if (Vacancies.nAgency == 3010)
@@ -124,7 +124,7 @@ namespace belreria
 				{
 					if (jb.MinSalary == jb.MaxSalary)
 					{
-						return cur + (jb.MinSalary / 1000).ToString ("###.#") + "k" + permonth;
+						return cur + (jb.MinSalary / 1000).ToString ("###.#") + "k" + period;
 					}
 					else
 					{
@@ -135,11 +135,11 @@ namespace belreria
 				{
 					if (jb.MinSalary == jb.MaxSalary)
 					{
-						return cur + jb.MinSalary.ToString ("##.##") + permonth;
+						return cur + jb.MinSalary.ToString ("##.##") + period;
 					}
 					else
 					{
-						return cur + jb.MinSalary.ToString ("##.##") + " - " + cur + jb.MaxSalary.ToString ("##.##") + permonth;
+						return cur + jb.MinSalary.ToString ("##.##") + " - " + cur + jb.MaxSalary.ToString ("##.##") + period;
 					}
 				}
 			}
@@ -149,22 +149,22 @@ namespace belreria
 				{
 					if (jb.MinSalary == jb.MaxSalary)
 					{
-						return cur + (jb.MinSalary / 1000).ToString ("###.#") + "k" + permonth;
+						return cur + (jb.MinSalary / 1000).ToString ("###.#") + "k" + period;
 					}
 					else
 					{
-						return cur + (jb.MinSalary / 1000).ToString ("###.#") + "k - " + cur + (jb.MaxSalary / 1000).ToString ("###.#") + "k" + permonth;
+						return cur + (jb.MinSalary / 1000).ToString ("###.#") + "k - " + cur + (jb.MaxSalary / 1000).ToString ("###.#") + "k" + period;
 					}
 				}
 				else
 				{
 					if (jb.MinSalary == jb.MaxSalary)
 					{
-						return cur + jb.MinSalary.ToString ("##.##") + permonth;
+						return cur + jb.MinSalary.ToString ("##.##") + period;
 					}
 					else
 					{
-						return cur + jb.MinSalary.ToString ("##.##") + " - " + cur + jb.MaxSalary.ToString ("##.##") + permonth;
+						return cur + jb.MinSalary.ToString ("##.##") + " - " + cur + jb.MaxSalary.ToString ("##.##") + period;
 					}
 				}
 			}
