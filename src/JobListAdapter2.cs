@@ -205,9 +205,9 @@ namespace belreria
 			TextView tv2 = view.FindViewById<TextView>(Resource.Id.textView2);
 			ImageView ivg = view.FindViewById<ImageView>(Resource.Id.imageView3);
 
-			int vw = job.Viewed;
+			int viewed = job.Viewed;
 
-			switch (vw)
+			switch (viewed)
 			{
 			case 1:
 				iv.SetImageResource (Resource.Drawable.bullet_02);
@@ -222,7 +222,7 @@ namespace belreria
 
 			if (Vacancies.screen != 0)
 			{
-				if (vw == 0)
+				if (viewed == 0)
 				{
 					if (Vacancies.nAgency == 3079 || Vacancies.nAgency == 3061)
 					{
