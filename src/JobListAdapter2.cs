@@ -251,21 +251,21 @@ namespace belreria
 
 				string cats = string.Empty;
 
-				Vici.CoolStorage.CSList <datamap.CatJobs> cj = datamap.CatJobs.All ().Where ("JobID = " + job.JobID.ToString());
+				Vici.CoolStorage.CSList <datamap.CatJobs> catJobs = datamap.CatJobs.All ().Where ("JobID = " + job.JobID.ToString());
 
-				for (int i = 0; i < cj.CountFast; i++)
+				for (int i = 0; i < catJobs.CountFast; i++)
 				{
-					datamap.JobCat a =datamap.JobCat.ReadSafe (cj [i].CatID);
+					datamap.JobCat jobCat =datamap.JobCat.ReadSafe (catJobs [i].CatID);
 
-					if (a != null)
+					if (jobCat != null)
 					{
 						if (i > 0)
 						{
-							cats = cats + "\n" + a.Title;	
+							cats = cats + "\n" + jobCat.Title;	
 						}
 						else
 						{
-							cats += a.Title;	
+							cats += jobCat.Title;	
 						}
 					}
 				}
