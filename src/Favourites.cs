@@ -42,8 +42,8 @@ namespace belreria
     	protected override void OnResume()
 		{
 			 base.OnResume();
-			 	string zql="select JobID from job,agency where agency.agencyid =" +Vacancies.nAgency.ToString() + "  and job.Viewed =0;";
-				koop = CSDatabase.RunQuery<QueryResult>(zql);
+			 	string sql="select JobID from job,agency where agency.agencyid =" +Vacancies.nAgency.ToString() + "  and job.Viewed =0;";
+				koop = CSDatabase.RunQuery<QueryResult>(sql);
 			listAdapter.items = (datamap.QueryResult[])koop;
 			listAdapter.NotifyDataSetChanged();
 		}
