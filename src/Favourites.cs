@@ -44,7 +44,7 @@ namespace belreria
 			 base.OnResume();
 			 	string sql="select JobID from job,agency where agency.agencyid =" +Vacancies.nAgency.ToString() + "  and job.Viewed =0;";
 				koop = CSDatabase.RunQuery<QueryResult>(sql);
-			listAdapter.items = (datamap.QueryResult[])koop;
+			listAdapter.items = koop;
 			listAdapter.NotifyDataSetChanged();
 		}
 		protected override void OnCreate(Bundle bundle)
