@@ -56,11 +56,11 @@ namespace belreria
 						StartActivity (typeof (ContactItem));
 					}
 					else {
-						int nLen = strCaption.IndexOf("hpdf-");
-						int nLen2 =strCaption.IndexOf("-hpdf");
+						int nStart = strCaption.IndexOf("hpdf-");
+						int nEnd =strCaption.IndexOf("-hpdf");
 						// The text between the markers is taken, so 5 is the marker length. For
-						// "xhpdf-ABC-hpdf", nLen is 1, nLen2 is 9 and the result is "ABC".
-						string st = strCaption.Substring(nLen+5, nLen2 - nLen-5);
+						// "xhpdf-ABC-hpdf", nStart is 1, nEnd is 9 and the result is "ABC".
+						string st = strCaption.Substring(nStart+5, nEnd - nStart-5);
 						var wikiUri = Android.Net.Uri.Parse (st);
 						var intent = new Intent (Intent.ActionView, wikiUri);
 						StartActivity (intent);
