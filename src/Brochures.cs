@@ -60,9 +60,9 @@ namespace belreria
 						int nEnd =strCaption.IndexOf("-hpdf");
 						// The text between the markers is taken, so 5 is the marker length. For
 						// "xhpdf-ABC-hpdf", nStart is 1, nEnd is 9 and the result is "ABC".
-						string st = strCaption.Substring(nStart+5, nEnd - nStart-5);
-						var wikiUri = Android.Net.Uri.Parse (st);
-						var intent = new Intent (Intent.ActionView, wikiUri);
+						string strLink = strCaption.Substring(nStart+5, nEnd - nStart-5);
+						var uri = Android.Net.Uri.Parse (strLink);
+						var intent = new Intent (Intent.ActionView, uri);
 						StartActivity (intent);
 					}
 					return;
