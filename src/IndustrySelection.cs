@@ -104,11 +104,11 @@ namespace belreria
 						Vacancies.options.InSampleSize=1;
 						
 						System.IO.Stream InputStream=this.Assets.Open("3101"+strJobs);
-						Bitmap a=BitmapFactory.DecodeStream(InputStream, null, Vacancies.options);
+						Bitmap bitmap=BitmapFactory.DecodeStream(InputStream, null, Vacancies.options);
 						InputStream.Close();
 						
 						
-						ie = new ImageElement(a);
+						ie = new ImageElement(bitmap);
 						ie.IndustryID=anIndustry.IndustryID;
 						System.Action action = new System.Action (() => {
 							Vacancies.IndustryID = ie.IndustryID;					
