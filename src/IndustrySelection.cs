@@ -51,7 +51,7 @@ namespace belreria
 				Industry anIndustry=industries[i];
 				SelectionElement el=null;
 				ImageElement ie=null;
-				System.Action st = new System.Action (() => {
+				System.Action click = new System.Action (() => {
 					Vacancies.IndustryID = el.IndustryID;					
 					Vacancies.Bad=true;					
 					var intent = new Intent (this, typeof(joblist));					
@@ -119,7 +119,7 @@ namespace belreria
 						ie.Click=action;
 						sc.Add(ie);
 					}else{
-						el = new SelectionElement(anIndustry.Title, strJobs, st,anIndustry.IndustryID);
+						el = new SelectionElement(anIndustry.Title, strJobs, click,anIndustry.IndustryID);
 						
 						sc.Add (el);
 					}
