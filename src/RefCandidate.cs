@@ -47,7 +47,7 @@ namespace belreria
 					if (Vacancies.nAgency == 3079)
 						exit.SetMessage("Thank you for registering, we will contact you within 24 hours.");
 					else
-						exit.SetMessage("Thank you for Referring.");;				
+						exit.SetMessage("Thank you for Referring.");				
 					
 					exit.SetPositiveButton (Resource.String.ok, delegate(object o, DialogClickEventArgs a) {
 						Intent i = new Intent();
