@@ -178,7 +178,7 @@ namespace belreria
 					view.StopLoading();
 					var uri = Android.Net.Uri.Parse(url);
 					var intent = new Intent (Intent.ActionView, uri);
-					((Context)kz).StartActivity (intent);
+					kz.StartActivity (intent);
 					return true;
 				}
 				
@@ -186,7 +186,7 @@ namespace belreria
 				{
 					view.StopLoading();
 					if (!string.IsNullOrEmpty(Vacancies.strGUID))
-						((Context)kz).StartActivity (typeof(RefCandidate));
+						kz.StartActivity (typeof(RefCandidate));
 					else
 						kz.ShowDialog(4);
 					return true;
@@ -200,11 +200,11 @@ namespace belreria
 					email.PutExtra(Android.Content.Intent.ExtraSubject, kz.item.Title);
 					email.PutExtra(Android.Content.Intent.ExtraEmail, new string[]{add});
 					
-					((Context)kz).StartActivity(Intent.CreateChooser(email, "Send Email"));
+					kz.StartActivity(Intent.CreateChooser(email, "Send Email"));
 					return true;
 				}
 				var webIntent = new Intent (Intent.ActionView, Android.Net.Uri.Parse(url));
-				((Context)kz).StartActivity (webIntent);
+				kz.StartActivity (webIntent);
 				return true;
 			}
 		}
