@@ -169,7 +169,7 @@ namespace belreria
 			}
 			public override bool ShouldOverrideUrlLoading(WebView view, string url)
 			{
-				ContactItem kz = (ContactItem) view.Context;
+				ContactItem contactItem = (ContactItem) view.Context;
 				
 				Console.WriteLine ("In ===" + url);
 
@@ -178,7 +178,7 @@ namespace belreria
 					view.StopLoading();
 					var uri = Android.Net.Uri.Parse(url);
 					var intent = new Intent (Intent.ActionView, uri);
-					kz.StartActivity (intent);
+					contactItem.StartActivity (intent);
 					return true;
 				}
 				
@@ -186,9 +186,9 @@ namespace belreria
 				{
 					view.StopLoading();
 					if (!string.IsNullOrEmpty(Vacancies.strGUID))
-						kz.StartActivity (typeof(RefCandidate));
+						contactItem.StartActivity (typeof(RefCandidate));
 					else
-						kz.ShowDialog(4);
+						contactItem.ShowDialog(4);
 					return true;
 				}
 
@@ -197,14 +197,14 @@ namespace belreria
 					string add = url.Replace ("mailto:", string.Empty);
 					var email = new Intent(Android.Content.Intent.ActionSend);
 					email.SetType("text/plain");
-					email.PutExtra(Android.Content.Intent.ExtraSubject, kz.item.Title);
+					email.PutExtra(Android.Content.Intent.ExtraSubject, contactItem.item.Title);
 					email.PutExtra(Android.Content.Intent.ExtraEmail, new string[]{add});
 					
-					kz.StartActivity(Intent.CreateChooser(email, "Send Email"));
+					contactItem.StartActivity(Intent.CreateChooser(email, "Send Email"));
 					return true;
 				}
 				var webIntent = new Intent (Intent.ActionView, Android.Net.Uri.Parse(url));
-				kz.StartActivity (webIntent);
+				contactItem.StartActivity (webIntent);
 				return true;
 			}
 		}
