@@ -124,8 +124,8 @@ namespace belreria
 				construct.SetMessage("Please register or login to refer a Colleague.");
 				construct.SetNegativeButton("Close", (a,b) => {
 					
-					Intent abend = new Intent (this, typeof(Social));
-					StartActivity (abend);
+					Intent intent = new Intent (this, typeof(Social));
+					StartActivity (intent);
 				});
 				return construct.Create();
 			}
