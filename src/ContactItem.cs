@@ -194,11 +194,11 @@ namespace belreria
 
 				if (url.StartsWith("mailto:"))
 				{
-					string add = url.Replace ("mailto:", string.Empty);
+					string address = url.Replace ("mailto:", string.Empty);
 					var email = new Intent(Android.Content.Intent.ActionSend);
 					email.SetType("text/plain");
 					email.PutExtra(Android.Content.Intent.ExtraSubject, contactItem.item.Title);
-					email.PutExtra(Android.Content.Intent.ExtraEmail, new string[]{add});
+					email.PutExtra(Android.Content.Intent.ExtraEmail, new string[]{address});
 					
 					contactItem.StartActivity(Intent.CreateChooser(email, "Send Email"));
 					return true;
