@@ -44,7 +44,7 @@ namespace belreria
 
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
-			datamap.Contact job = items[position];
+			datamap.Contact contact = items[position];
 
 			View view = (convertView ?? context.LayoutInflater.Inflate(Resource.Layout.contacts, parent, false)) as RelativeLayout;
 
@@ -66,7 +66,7 @@ namespace belreria
 		
 			iv.SetImageResource (Resource.Drawable.bullet_02);
 
-			string sEntries = job.Title;
+			string sEntries = contact.Title;
 
 			if (Vacancies.screen != 0)
 			{
