@@ -66,14 +66,12 @@ namespace belreria
 		
 			iv.SetImageResource (Resource.Drawable.bullet_02);
 
-			string sEntries = contact.Title;
-
 			if (Vacancies.screen != 0)
 			{
 				iv.SetColorFilter (Vacancies.TintColor, Android.Graphics.PorterDuff.Mode.Multiply);
 			}
 
-			tv.SetText(sEntries, Android.Widget.TextView.BufferType.Normal);
+			tv.SetText(contact.Title, Android.Widget.TextView.BufferType.Normal);
 			tv.SetTextColor (Vacancies.TextColor);
 			tv.SetTypeface(null, Android.Graphics.TypefaceStyle.Bold);
 
