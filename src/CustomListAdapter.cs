@@ -45,7 +45,7 @@ namespace belreria
 
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
-			datamap.JobCat job = items[position];
+			datamap.JobCat cat = items[position];
 
 			View view = (convertView ?? context.LayoutInflater.Inflate(Resource.Layout.CustomListItem, parent, false)) as RelativeLayout;
 
@@ -73,14 +73,14 @@ namespace belreria
 				iv.SetColorFilter (Vacancies.TintColor, Android.Graphics.PorterDuff.Mode.Multiply);
 			}
 
-			tv.SetText(job.Title, Android.Widget.TextView.BufferType.Normal);
+			tv.SetText(cat.Title, Android.Widget.TextView.BufferType.Normal);
 			tv.SetTextColor (Vacancies.TitleColor);
 			tv.SetTypeface(null, Android.Graphics.TypefaceStyle.Bold);
 
 			string sEntries = string.Empty;
 			sEntries = " Entries ";
 
-			tv2.SetText(job.NewOnes.ToString() + sEntries + job.Jobs.ToString() + " unread", Android.Widget.TextView.BufferType.Normal);
+			tv2.SetText(cat.NewOnes.ToString() + sEntries + cat.Jobs.ToString() + " unread", Android.Widget.TextView.BufferType.Normal);
 			tv2.SetTextColor (Vacancies.HeadlineColor);
 
 			if (!bPhone)
