@@ -77,10 +77,7 @@ namespace belreria
 			tv.SetTextColor (Vacancies.TitleColor);
 			tv.SetTypeface(null, Android.Graphics.TypefaceStyle.Bold);
 
-			string sEntries = string.Empty;
-			sEntries = " Entries ";
-
-			tv2.SetText(cat.NewOnes.ToString() + sEntries + cat.Jobs.ToString() + " unread", Android.Widget.TextView.BufferType.Normal);
+			tv2.SetText(cat.NewOnes.ToString() + " Entries " + cat.Jobs.ToString() + " unread", Android.Widget.TextView.BufferType.Normal);
 			tv2.SetTextColor (Vacancies.HeadlineColor);
 
 			if (!bPhone)
