@@ -62,13 +62,13 @@ namespace belreria
             // value may have been reset.
             if (bundle != null)
                 Vacancies.ContactCatID = bundle.GetInt("ContactCatID");
-            // SetDB has to run before the ReadSafe below so that the database is available. cc is
+            // SetDB has to run before the ReadSafe below so that the database is available. cat is
             // used without a null check.
             this.SetDB();
 
 
-            ContactCat cc = CSObject<ContactCat, int>.ReadSafe(Vacancies.ContactCatID);
-            Caption = cc.Title;
+            ContactCat cat = CSObject<ContactCat, int>.ReadSafe(Vacancies.ContactCatID);
+            Caption = cat.Title;
 
 
             base.OnCreate(bundle);
@@ -76,7 +76,7 @@ namespace belreria
             view = (ViewGroup)this.Window.PeekDecorView();
 
             // Contacts are shown newest first.
-            this.listAdapter = new ContactItemListAdapter(this, cc.Contacts.OrderedBy("Date-"));
+            this.listAdapter = new ContactItemListAdapter(this, cat.Contacts.OrderedBy("Date-"));
             var listView = FindViewById<ListView>(Resource.Id.listView);
             //this creates a lot of flickering so we only do it if bTableViews
             if (Vacancies.bTableViews)
