@@ -94,10 +94,10 @@ namespace belreria
 
         private void listView_ItemClick(object sender, Android.Widget.AdapterView.ItemClickEventArgs e)
         {
-            Contact n = listAdapter.GetItemAtPosition(e.Position);
-            Vacancies.ContactID = n.ContactID;
+            Contact contact = listAdapter.GetItemAtPosition(e.Position);
+            Vacancies.ContactID = contact.ContactID;
             // Hack to get about us working by saying a is the first one in each world
-            if (Vacancies.nAgency == 3001 && n.Body=="a")
+            if (Vacancies.nAgency == 3001 && contact.Body=="a")
             {
                 // move on baby
                 Vacancies.ContactCatID = CSObject<ContactCat>.All().Where("Title ='Our Divisions'").First().CatID;
