@@ -86,19 +86,19 @@ namespace belreria
 
         private void listView_ItemClick(object sender, Android.Widget.AdapterView.ItemClickEventArgs e)
         {
-            NewStory n = listAdapter.GetItemAtPosition(e.Position);
+            NewStory story = listAdapter.GetItemAtPosition(e.Position);
             // The badge is decremented only on the first view. Save persists Viewed, so reopening
             // the story does not decrement it again.
-            if (!n.Viewed)
+            if (!story.Viewed)
             {
                 // Keep this decrement paired with setting Viewed so the badge stays equal to the
                 // unread count.
                 Vacancies.newBadge--;
-                n.Viewed = true;
-                n.Save();
+                story.Viewed = true;
+                story.Save();
             }
             // JobItem reads this static ID when it opens, so it must be set before StartActivity.
-            Vacancies.StoryID = n.StoryID;
+            Vacancies.StoryID = story.StoryID;
             // move on baby
             StartActivity(typeof(JobItem));
         }
