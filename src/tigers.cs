@@ -53,10 +53,10 @@ namespace belreria
 
 			SetContentView (Resource.Layout.TigerTraining);
 
-			// Finds the category by its exact stored title; if it is missing, cc is null and the
+			// Finds the category by its exact stored title; if it is missing, tigersCat is null and the
 			// next line throws.
-			ContactCat cc = CSObject<ContactCat, Int32>.All().Where("Title ='_Save Wild Tigers'").FirstOrDefault();
-			Vacancies.ContactCatID = cc.CatID;
+			ContactCat tigersCat = CSObject<ContactCat, Int32>.All().Where("Title ='_Save Wild Tigers'").FirstOrDefault();
+			Vacancies.ContactCatID = tigersCat.CatID;
 
 
 			// SetDB runs before the category is read, so the read uses the database it sets.
