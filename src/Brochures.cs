@@ -33,8 +33,7 @@ namespace belreria
 		}
 		public override bool OnOptionsItemSelected (IMenuItem item)
 		{
-			int nId = item.ItemId;
-			belreria.Vacancies.DoMenu(this, nId, -1);
+			belreria.Vacancies.DoMenu(this, item.ItemId, -1);
 			Finish ();
 			return true;
 		}
@@ -57,13 +56,13 @@ namespace belreria
 						StartActivity (typeof (ContactItem));
 					}
 					else {
-						int nLen = strCaption.IndexOf("hpdf-");
-						int nLen2 =strCaption.IndexOf("-hpdf");
+						int nStart = strCaption.IndexOf("hpdf-");
+						int nEnd =strCaption.IndexOf("-hpdf");
 						// The text between the markers is taken, so 5 is the marker length. For
-						// "xhpdf-ABC-hpdf", nLen is 1, nLen2 is 9 and the result is "ABC".
-						string st = strCaption.Substring(nLen+5, nLen2 - nLen-5);
-						var wikiUri = Android.Net.Uri.Parse (st);
-						var intent = new Intent (Intent.ActionView, wikiUri);
+						// "xhpdf-ABC-hpdf", nStart is 1, nEnd is 9 and the result is "ABC".
+						string strLink = strCaption.Substring(nStart+5, nEnd - nStart-5);
+						var uri = Android.Net.Uri.Parse (strLink);
+						var intent = new Intent (Intent.ActionView, uri);
 						StartActivity (intent);
 					}
 					return;

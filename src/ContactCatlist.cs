@@ -43,8 +43,7 @@ namespace belreria
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            int id = item.ItemId;
-            Vacancies.DoMenu(this, id, -1);
+            Vacancies.DoMenu(this, item.ItemId, -1);
             this.Finish();
             return true;
         }
@@ -56,7 +55,7 @@ namespace belreria
         protected override void OnCreate(Bundle bundle)
         {
             // Title bar doesnt work on most higher end phones
-            if ((int)Build.VERSION.SdkInt < 11)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
             {
                 RequestWindowFeature(WindowFeatures.NoTitle);
             }

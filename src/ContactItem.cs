@@ -41,7 +41,7 @@ namespace belreria
 		}
 		protected override void OnCreate(Bundle bundle)
 		{
-			if((int)Android.OS.Build.VERSION.SdkInt < 11) {	
+			if(Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb) {	
 				RequestWindowFeature(WindowFeatures.NoTitle);
 			}			
 			base.SetContentView(Resource.Layout.Contact);
@@ -104,8 +104,7 @@ namespace belreria
 		}
         public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			int id = item.ItemId;
-			Vacancies.DoMenu(this, id,-1);
+			Vacancies.DoMenu(this, item.ItemId,-1);
 			Finish();
 			return true;
 		}
@@ -125,8 +124,8 @@ namespace belreria
 				construct.SetMessage("Please register or login to refer a Colleague.");
 				construct.SetNegativeButton("Close", (a,b) => {
 					
-					Intent abend = new Intent (this, typeof(Social));
-					StartActivity (abend);
+					Intent intent = new Intent (this, typeof(Social));
+					StartActivity (intent);
 				});
 				return construct.Create();
 			}
@@ -163,14 +162,14 @@ namespace belreria
 			public override void OnPageFinished(WebView view, string url)
 			{
 				base.OnPageFinished(view, url);
-				if (((int)Android.OS.Build.VERSION.SdkInt < 11)  && (url.IndexOf("http://www.prilara.co.uk")>-1))
+				if ((Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)  && (url.IndexOf("http://www.prilara.co.uk")>-1))
 				{					
 					ShouldOverrideUrlLoading (view,url);
 				}
 			}
 			public override bool ShouldOverrideUrlLoading(WebView view, string url)
 			{
-				ContactItem kz = (ContactItem) view.Context;
+				ContactItem contactItem = (ContactItem) view.Context;
 				
 				Console.WriteLine ("In ===" + url);
 
@@ -179,7 +178,7 @@ namespace belreria
 					view.StopLoading();
 					var uri = Android.Net.Uri.Parse(url);
 					var intent = new Intent (Intent.ActionView, uri);
-					((Context)kz).StartActivity (intent);
+					contactItem.StartActivity (intent);
 					return true;
 				}
 				
@@ -187,25 +186,25 @@ namespace belreria
 				{
 					view.StopLoading();
 					if (!string.IsNullOrEmpty(Vacancies.strGUID))
-						((Context)kz).StartActivity (typeof(RefCandidate));
+						contactItem.StartActivity (typeof(RefCandidate));
 					else
-						kz.ShowDialog(4);
+						contactItem.ShowDialog(4);
 					return true;
 				}
 
 				if (url.StartsWith("mailto:"))
 				{
-					string add = url.Replace ("mailto:", string.Empty);
+					string address = url.Replace ("mailto:", string.Empty);
 					var email = new Intent(Android.Content.Intent.ActionSend);
 					email.SetType("text/plain");
-					email.PutExtra(Android.Content.Intent.ExtraSubject, kz.item.Title);
-					email.PutExtra(Android.Content.Intent.ExtraEmail, new string[]{add});
+					email.PutExtra(Android.Content.Intent.ExtraSubject, contactItem.item.Title);
+					email.PutExtra(Android.Content.Intent.ExtraEmail, new string[]{address});
 					
-					((Context)kz).StartActivity(Intent.CreateChooser(email, "Send Email"));
+					contactItem.StartActivity(Intent.CreateChooser(email, "Send Email"));
 					return true;
 				}
 				var webIntent = new Intent (Intent.ActionView, Android.Net.Uri.Parse(url));
-				((Context)kz).StartActivity (webIntent);
+				contactItem.StartActivity (webIntent);
 				return true;
 			}
 		}

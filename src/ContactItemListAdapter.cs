@@ -44,7 +44,7 @@ namespace belreria
 
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
-			datamap.Contact job = items[position];
+			datamap.Contact contact = items[position];
 
 			View view = (convertView ?? context.LayoutInflater.Inflate(Resource.Layout.contacts, parent, false)) as RelativeLayout;
 
@@ -66,14 +66,12 @@ namespace belreria
 		
 			iv.SetImageResource (Resource.Drawable.bullet_02);
 
-			string sEntries = job.Title;
-
 			if (Vacancies.screen != 0)
 			{
 				iv.SetColorFilter (Vacancies.TintColor, Android.Graphics.PorterDuff.Mode.Multiply);
 			}
 
-			tv.SetText(sEntries, Android.Widget.TextView.BufferType.Normal);
+			tv.SetText(contact.Title, Android.Widget.TextView.BufferType.Normal);
 			tv.SetTextColor (Vacancies.TextColor);
 			tv.SetTypeface(null, Android.Graphics.TypefaceStyle.Bold);
 

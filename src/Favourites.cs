@@ -35,22 +35,21 @@ namespace belreria
 		}
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			int id = item.ItemId;
-			Vacancies.DoMenu(this, id, 7);
+			Vacancies.DoMenu(this, item.ItemId, 7);
 			Finish();
 			return true;
 		}
     	protected override void OnResume()
 		{
 			 base.OnResume();
-			 	string zql="select JobID from job,agency where agency.agencyid =" +Vacancies.nAgency.ToString() + "  and job.Viewed =0;";
-				koop = CSDatabase.RunQuery<QueryResult>(zql);
-			listAdapter.items = (datamap.QueryResult[])koop;
+			 	string sql="select JobID from job,agency where agency.agencyid =" +Vacancies.nAgency.ToString() + "  and job.Viewed =0;";
+				koop = CSDatabase.RunQuery<QueryResult>(sql);
+			listAdapter.items = koop;
 			listAdapter.NotifyDataSetChanged();
 		}
 		protected override void OnCreate(Bundle bundle)
 		{
-			if((int)Android.OS.Build.VERSION.SdkInt < 11) {	
+			if(Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb) {	
 				RequestWindowFeature(WindowFeatures.NoTitle);
 			}	
 			base.SetContentView(Resource.Layout.SavedView);

@@ -51,7 +51,7 @@ namespace belreria
 				Industry anIndustry=industries[i];
 				SelectionElement el=null;
 				ImageElement ie=null;
-				System.Action st = new System.Action (() => {
+				System.Action click = new System.Action (() => {
 					Vacancies.IndustryID = el.IndustryID;					
 					Vacancies.Bad=true;					
 					var intent = new Intent (this, typeof(joblist));					
@@ -104,11 +104,11 @@ namespace belreria
 						Vacancies.options.InSampleSize=1;
 						
 						System.IO.Stream InputStream=this.Assets.Open("3101"+strJobs);
-						Bitmap a=BitmapFactory.DecodeStream(InputStream, null, Vacancies.options);
+						Bitmap bitmap=BitmapFactory.DecodeStream(InputStream, null, Vacancies.options);
 						InputStream.Close();
 						
 						
-						ie = new ImageElement(a);
+						ie = new ImageElement(bitmap);
 						ie.IndustryID=anIndustry.IndustryID;
 						System.Action action = new System.Action (() => {
 							Vacancies.IndustryID = ie.IndustryID;					
@@ -119,7 +119,7 @@ namespace belreria
 						ie.Click=action;
 						sc.Add(ie);
 					}else{
-						el = new SelectionElement(anIndustry.Title, strJobs, st,anIndustry.IndustryID);
+						el = new SelectionElement(anIndustry.Title, strJobs, click,anIndustry.IndustryID);
 						
 						sc.Add (el);
 					}

@@ -52,7 +52,7 @@ namespace belreria
 
 		protected override void OnCreate (Android.OS.Bundle bundle)
 		{
-			if ((int)Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.Honeycomb)
 			{
 				this.RequestWindowFeature (WindowFeatures.NoTitle);
 			}
@@ -90,32 +90,32 @@ namespace belreria
 				View view = FindViewById<View> (Resource.Id.textViewX);
 				view.SetBackgroundColor(Vacancies.TintColor);
 
-				Button bBack = FindViewById<Button> (Resource.Id.btnInterested);
+				Button btnInterested = FindViewById<Button> (Resource.Id.btnInterested);
 
-				helper.ButtonColor (bBack);
+				helper.ButtonColor (btnInterested);
 
 				Android.Util.DisplayMetrics metrics = Resources.DisplayMetrics;
 				float dp = metrics.Density;
 
-				bBack.Text = "Interested";
+				btnInterested.Text = "Interested";
 
-				bBack.Visibility = ViewStates.Visible;
+				btnInterested.Visibility = ViewStates.Visible;
 
-				bBack.Click += delegate 
+				btnInterested.Click += delegate 
 				{
 					string url = Vacancies.strAPI + Vacancies.nAgency.ToString() + "&Request=interested&GUID=" + Vacancies.strGUID + "&DeviceMD5=" + Vacancies.DeviceId + "&ID=" + Vacancies.StoryID+ "&CATID=0";
 
-					string json1 = Vacancies.GetWeb(url, null, false);
+					string json = Vacancies.GetWeb(url, null, false);
 
-					if (String.IsNullOrEmpty(json1)) return;
+					if (String.IsNullOrEmpty(json)) return;
 
 					string msg = "Your Interest has been noted.";
 
-					deviceresult fd1 = JsonConvert.DeserializeObject<deviceresult>(json1);
+					deviceresult result = JsonConvert.DeserializeObject<deviceresult>(json);
 
-					if (fd1.errorCode != 0)
+					if (result.errorCode != 0)
 					{
-						msg = fd1.errorMessage;
+						msg = result.errorMessage;
 					}
 
 					Toast.MakeText(this, msg, ToastLength.Short).Show();
@@ -171,9 +171,7 @@ namespace belreria
 
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			int itemId = item.ItemId;
-
-			Vacancies.DoMenu (this, itemId);
+			Vacancies.DoMenu (this, item.ItemId);
 
 			this.Finish ();
 			return true;

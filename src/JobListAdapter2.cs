@@ -53,7 +53,7 @@ namespace belreria
 
 		public static string getsalary(Job jb)
 		{
-			string permonth = "/Day";
+			string period = "/Day";
 
 			string cur = string.Empty;
 
@@ -103,19 +103,19 @@ namespace belreria
 
 			if (jb.SalaryType == 1)
 			{
-				permonth = "/Hour";
+				period = "/Hour";
 			}
 			else if (jb.SalaryType == 3)
 			{
-				permonth = "/Week";
+				period = "/Week";
 			}
 			else if (jb.SalaryType == 4)
 			{
-				permonth = "/Month";
+				period = "/Month";
 			}
 			else if (jb.SalaryType == 5)
 			{
-				permonth = "/Year";
+				period = "/Year";
 			}
 
 			if (Vacancies.nAgency == 3010)
@@ -124,7 +124,7 @@ namespace belreria
 				{
 					if (jb.MinSalary == jb.MaxSalary)
 					{
-						return cur + (jb.MinSalary / 1000).ToString ("###.#") + "k" + permonth;
+						return cur + (jb.MinSalary / 1000).ToString ("###.#") + "k" + period;
 					}
 					else
 					{
@@ -135,11 +135,11 @@ namespace belreria
 				{
 					if (jb.MinSalary == jb.MaxSalary)
 					{
-						return cur + jb.MinSalary.ToString ("##.##") + permonth;
+						return cur + jb.MinSalary.ToString ("##.##") + period;
 					}
 					else
 					{
-						return cur + jb.MinSalary.ToString ("##.##") + " - " + cur + jb.MaxSalary.ToString ("##.##") + permonth;
+						return cur + jb.MinSalary.ToString ("##.##") + " - " + cur + jb.MaxSalary.ToString ("##.##") + period;
 					}
 				}
 			}
@@ -149,22 +149,22 @@ namespace belreria
 				{
 					if (jb.MinSalary == jb.MaxSalary)
 					{
-						return cur + (jb.MinSalary / 1000).ToString ("###.#") + "k" + permonth;
+						return cur + (jb.MinSalary / 1000).ToString ("###.#") + "k" + period;
 					}
 					else
 					{
-						return cur + (jb.MinSalary / 1000).ToString ("###.#") + "k - " + cur + (jb.MaxSalary / 1000).ToString ("###.#") + "k" + permonth;
+						return cur + (jb.MinSalary / 1000).ToString ("###.#") + "k - " + cur + (jb.MaxSalary / 1000).ToString ("###.#") + "k" + period;
 					}
 				}
 				else
 				{
 					if (jb.MinSalary == jb.MaxSalary)
 					{
-						return cur + jb.MinSalary.ToString ("##.##") + permonth;
+						return cur + jb.MinSalary.ToString ("##.##") + period;
 					}
 					else
 					{
-						return cur + jb.MinSalary.ToString ("##.##") + " - " + cur + jb.MaxSalary.ToString ("##.##") + permonth;
+						return cur + jb.MinSalary.ToString ("##.##") + " - " + cur + jb.MaxSalary.ToString ("##.##") + period;
 					}
 				}
 			}
@@ -205,9 +205,9 @@ namespace belreria
 			TextView tv2 = view.FindViewById<TextView>(Resource.Id.textView2);
 			ImageView ivg = view.FindViewById<ImageView>(Resource.Id.imageView3);
 
-			int vw = job.Viewed;
+			int viewed = job.Viewed;
 
-			switch (vw)
+			switch (viewed)
 			{
 			case 1:
 				iv.SetImageResource (Resource.Drawable.bullet_02);
@@ -222,7 +222,7 @@ namespace belreria
 
 			if (Vacancies.screen != 0)
 			{
-				if (vw == 0)
+				if (viewed == 0)
 				{
 					if (Vacancies.nAgency == 3079 || Vacancies.nAgency == 3061)
 					{
@@ -251,21 +251,21 @@ namespace belreria
 
 				string cats = string.Empty;
 
-				Vici.CoolStorage.CSList <datamap.CatJobs> cj = datamap.CatJobs.All ().Where ("JobID = " + job.JobID.ToString());
+				Vici.CoolStorage.CSList <datamap.CatJobs> catJobs = datamap.CatJobs.All ().Where ("JobID = " + job.JobID.ToString());
 
-				for (int i = 0; i < cj.CountFast; i++)
+				for (int i = 0; i < catJobs.CountFast; i++)
 				{
-					datamap.JobCat a =datamap.JobCat.ReadSafe (cj [i].CatID);
+					datamap.JobCat jobCat =datamap.JobCat.ReadSafe (catJobs [i].CatID);
 
-					if (a != null)
+					if (jobCat != null)
 					{
 						if (i > 0)
 						{
-							cats = cats + "\n" + a.Title;	
+							cats = cats + "\n" + jobCat.Title;	
 						}
 						else
 						{
-							cats += a.Title;	
+							cats += jobCat.Title;	
 						}
 					}
 				}

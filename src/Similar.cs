@@ -22,8 +22,7 @@ namespace belreria
     }
     public override bool OnOptionsItemSelected(IMenuItem item)
     {      
-      int id = item.ItemId;
-      Vacancies.DoMenu(this, id);
+      Vacancies.DoMenu(this, item.ItemId);
       // The screen closes after any menu item, whatever DoMenu did.
       Finish();
       return true;
@@ -55,7 +54,7 @@ namespace belreria
     {
       // RequestWindowFeature must come before SetContentView, or Android throws. The title bar is
       // hidden only below API 11.
-      if ((int)Build.VERSION.SdkInt < 11)
+      if (Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
         RequestWindowFeature( WindowFeatures.NoTitle);
       SetContentView (Resource.Layout.candidate_detail);
       Caption = "Similar Jobs";

@@ -29,10 +29,9 @@ namespace belreria
         }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            int id = item.ItemId;
             // Passing -1 to DoMenu differs from the 6 used by newslist; its meaning is not visible
             // here.
-            Vacancies.DoMenu(this, id, -1);
+            Vacancies.DoMenu(this, item.ItemId, -1);
             this.Finish();
             return true;
         }
@@ -50,7 +49,7 @@ namespace belreria
         protected override void OnCreate(Bundle bundle)
         {
             // Title bar doesnt work on most higher end phones
-            if ((int)Build.VERSION.SdkInt < 11)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
             {
                 RequestWindowFeature(WindowFeatures.NoTitle);
             }
@@ -63,13 +62,13 @@ namespace belreria
             // value may have been reset.
             if (bundle != null)
                 Vacancies.ContactCatID = bundle.GetInt("ContactCatID");
-            // SetDB has to run before the ReadSafe below so that the database is available. cc is
+            // SetDB has to run before the ReadSafe below so that the database is available. cat is
             // used without a null check.
             this.SetDB();
 
 
-            ContactCat cc = CSObject<ContactCat, int>.ReadSafe(Vacancies.ContactCatID);
-            Caption = cc.Title;
+            ContactCat cat = CSObject<ContactCat, int>.ReadSafe(Vacancies.ContactCatID);
+            Caption = cat.Title;
 
 
             base.OnCreate(bundle);
@@ -77,7 +76,7 @@ namespace belreria
             view = (ViewGroup)this.Window.PeekDecorView();
 
             // Contacts are shown newest first.
-            this.listAdapter = new ContactItemListAdapter(this, cc.Contacts.OrderedBy("Date-"));
+            this.listAdapter = new ContactItemListAdapter(this, cat.Contacts.OrderedBy("Date-"));
             var listView = FindViewById<ListView>(Resource.Id.listView);
             //this creates a lot of flickering so we only do it if bTableViews
             if (Vacancies.bTableViews)
@@ -95,10 +94,10 @@ namespace belreria
 
         private void listView_ItemClick(object sender, Android.Widget.AdapterView.ItemClickEventArgs e)
         {
-            Contact n = listAdapter.GetItemAtPosition(e.Position);
-            Vacancies.ContactID = n.ContactID;
+            Contact contact = listAdapter.GetItemAtPosition(e.Position);
+            Vacancies.ContactID = contact.ContactID;
             // Hack to get about us working by saying a is the first one in each world
-            if (Vacancies.nAgency == 3001 && n.Body=="a")
+            if (Vacancies.nAgency == 3001 && contact.Body=="a")
             {
                 // move on baby
                 Vacancies.ContactCatID = CSObject<ContactCat>.All().Where("Title ='Our Divisions'").First().CatID;

@@ -30,8 +30,7 @@ namespace belreria
 
 		public override bool OnOptionsItemSelected (IMenuItem item)
 		{
-			int nId = item.ItemId;
-			belreria.Vacancies.DoMenu(this, nId, -1);
+			belreria.Vacancies.DoMenu(this, item.ItemId, -1);
 			Finish ();
 			return true;
 		}
@@ -48,16 +47,16 @@ namespace belreria
 
 		protected override void OnCreate (Bundle bundle)
 		{
-			if ((int) Android.OS.Build.VERSION.SdkInt < 11)
+			if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
 		        RequestWindowFeature (WindowFeatures.NoTitle);		        
 
 
 			SetContentView (Resource.Layout.TigerTraining);
 
-			// Finds the category by its exact stored title; if it is missing, cc is null and the
+			// Finds the category by its exact stored title; if it is missing, tigersCat is null and the
 			// next line throws.
-			ContactCat cc = CSObject<ContactCat, Int32>.All().Where("Title ='_Save Wild Tigers'").FirstOrDefault();
-			Vacancies.ContactCatID = cc.CatID;
+			ContactCat tigersCat = CSObject<ContactCat, Int32>.All().Where("Title ='_Save Wild Tigers'").FirstOrDefault();
+			Vacancies.ContactCatID = tigersCat.CatID;
 
 
 			// SetDB runs before the category is read, so the read uses the database it sets.
