@@ -411,35 +411,35 @@ namespace belreria
 							RunOnUiThread(()=>progress.Hide());
 							return;
 						}
-						dataresult mR=JsonConvert.DeserializeObject<dataresult>(strRegisterResponse );
+						dataresult registerResult=JsonConvert.DeserializeObject<dataresult>(strRegisterResponse );
 						User u = null;
-						if (mR.errorCode==0) {
+						if (registerResult.errorCode==0) {
 
 							u = User.ReadSafe (1);
 							if (u == null)
 								u = User.New ();
-							Vacancies.strGUID = mR.data.GUID;
-							u.FirstName		= mR.data.First_Name;
-							u.LastName		= mR.data.Last_Name;
-							u.Email			= mR.data.EmailAddress;
-							u.GUID			= mR.data.GUID;
-							u.Nickname		= mR.data.Nickname;
-							u.Password		= mR.data.Password;
+							Vacancies.strGUID = registerResult.data.GUID;
+							u.FirstName		= registerResult.data.First_Name;
+							u.LastName		= registerResult.data.Last_Name;
+							u.Email			= registerResult.data.EmailAddress;
+							u.GUID			= registerResult.data.GUID;
+							u.Nickname		= registerResult.data.Nickname;
+							u.Password		= registerResult.data.Password;
 							u.PhoneNo		= strPhone;
-							u.Citizenship		= mR.data.Citizenship;
-							vx.strCit = mR.data.Citizenship;
-							Vacancies.strPassword=mR.data.Password;
-							if(mR.data.ExtraDetail!=null && mR.data.ExtraDetail.Length>0)
+							u.Citizenship		= registerResult.data.Citizenship;
+							vx.strCit = registerResult.data.Citizenship;
+							Vacancies.strPassword=registerResult.data.Password;
+							if(registerResult.data.ExtraDetail!=null && registerResult.data.ExtraDetail.Length>0)
 							{
-								u.Line1			= mR.data.ExtraDetail[0].extraHouseNo;
-								u.Line2			= mR.data.ExtraDetail[0].extraStreetAddress;
-								u.City			= mR.data.ExtraDetail[0].extraCity;
-								u.PostCode		= mR.data.ExtraDetail[0].extraPostCode;
+								u.Line1			= registerResult.data.ExtraDetail[0].extraHouseNo;
+								u.Line2			= registerResult.data.ExtraDetail[0].extraStreetAddress;
+								u.City			= registerResult.data.ExtraDetail[0].extraCity;
+								u.PostCode		= registerResult.data.ExtraDetail[0].extraPostCode;
 								if(Vacancies.nAgency==3121)
 								{
 									try
 									{
-										string[] strSplit=mR.data.ExtraDetail[0].extraStateProvince.Split(new char[]{'!'});
+										string[] strSplit=registerResult.data.ExtraDetail[0].extraStateProvince.Split(new char[]{'!'});
 										NSUserDefaults.StandardUserDefaults.SetString(strSplit[0],"Title");
 									}
 									catch{}
@@ -452,7 +452,7 @@ namespace belreria
 										catch{}
 									}
 								}
-								u.Eligible = mR.data.extraStateProvince;
+								u.Eligible = registerResult.data.extraStateProvince;
 
 							}
 							if (Vacancies.nAgency == 3084) {
@@ -467,7 +467,7 @@ namespace belreria
 						} else {
 							RunOnUiThread(()=>{
 								progress.Hide ();
-								showCustomDialog (mR.errorMessage);
+								showCustomDialog (registerResult.errorMessage);
 							});
 							return;
 						}
@@ -550,38 +550,38 @@ namespace belreria
 							}
 							Vacancies.CheckAllowed();
 							strLoginResponse=strLoginResponse.Replace("ExtraDetails","ExtraDetail");
-							dataresult mL=JsonConvert.DeserializeObject<dataresult>(strLoginResponse);
+							dataresult loginResult=JsonConvert.DeserializeObject<dataresult>(strLoginResponse);
 							User u = null;
-							if (mL.errorCode==0) {
+							if (loginResult.errorCode==0) {
 								u = User.ReadSafe (1);
 								if (u == null)
 									u = User.New ();
-								u.FirstName		= mL.data.First_Name;
-								u.LastName		= mL.data.Last_Name;
-								u.Email			= mL.data.EmailAddress;
-								u.GUID			= mL.data.GUID;
-								u.Nickname		= mL.data.Nickname;
-								u.PhoneNo		= mL.data.Phone;
-								u.Password		= mL.data.Password;
-								u.Citizenship		= mL.data.Citizenship;
-								Vacancies.strGUID= mL.data.GUID;
-								Vacancies.strPassword=mL.data.Password;
-								vx.strCit = mL.data.Citizenship;
+								u.FirstName		= loginResult.data.First_Name;
+								u.LastName		= loginResult.data.Last_Name;
+								u.Email			= loginResult.data.EmailAddress;
+								u.GUID			= loginResult.data.GUID;
+								u.Nickname		= loginResult.data.Nickname;
+								u.PhoneNo		= loginResult.data.Phone;
+								u.Password		= loginResult.data.Password;
+								u.Citizenship		= loginResult.data.Citizenship;
+								Vacancies.strGUID= loginResult.data.GUID;
+								Vacancies.strPassword=loginResult.data.Password;
+								vx.strCit = loginResult.data.Citizenship;
 								Vacancies.strCitvalue = vx.strCit;
 								Vacancies.strCitizen=string.Empty;
 								try
 								{
-									if(mL.data.ExtraDetail!=null && mL.data.ExtraDetail.Length>0 && mL.data.ExtraDetail[0]!=null)
+									if(loginResult.data.ExtraDetail!=null && loginResult.data.ExtraDetail.Length>0 && loginResult.data.ExtraDetail[0]!=null)
 									{
-										u.Line1			= mL.data.ExtraDetail[0].extraHouseNo;
-										u.Line2			= mL.data.ExtraDetail[0].extraStreetAddress;
-										u.City			= mL.data.ExtraDetail[0].extraCity;
-										u.PostCode		= mL.data.ExtraDetail[0].extraPostCode;
-										u.Eligible      =  mL.data.ExtraDetail[0].extraStateProvince;
+										u.Line1			= loginResult.data.ExtraDetail[0].extraHouseNo;
+										u.Line2			= loginResult.data.ExtraDetail[0].extraStreetAddress;
+										u.City			= loginResult.data.ExtraDetail[0].extraCity;
+										u.PostCode		= loginResult.data.ExtraDetail[0].extraPostCode;
+										u.Eligible      =  loginResult.data.ExtraDetail[0].extraStateProvince;
 										if (Vacancies.nAgency == 3121) {
 											try
 											{
-												string[] strSplit=mL.data.ExtraDetail[0].extraStateProvince.Split(new char[]{'!'});
+												string[] strSplit=loginResult.data.ExtraDetail[0].extraStateProvince.Split(new char[]{'!'});
 												NSUserDefaults.StandardUserDefaults.SetString(strSplit[0],"Title");
 											}
 											catch{}
@@ -590,8 +590,8 @@ namespace belreria
 										if (Vacancies.bExtra2||Vacancies.nAgency==3032 || Vacancies.nAgency == 3121)
 										{
 											string[] strSplit=null;
-											if(mL.data.Nickname.IndexOf('!')!=-1) {
-												strSplit = mL.data.Nickname.Split (new char[]{'!'});
+											if(loginResult.data.Nickname.IndexOf('!')!=-1) {
+												strSplit = loginResult.data.Nickname.Split (new char[]{'!'});
 											}
 											if (strSplit!=null) {
 												if (strSplit.Length > 1) {
@@ -627,7 +627,7 @@ namespace belreria
 									});
 									return;
 								}
-								strLoginResponse = Vacancies.GetWeb(Vacancies.strAPI+Vacancies.nAgency.ToString()+"&Request=device&GUID="+mL.data.GUID+"&DeviceMD5="+Vacancies.DeviceId, this,false);
+								strLoginResponse = Vacancies.GetWeb(Vacancies.strAPI+Vacancies.nAgency.ToString()+"&Request=device&GUID="+loginResult.data.GUID+"&DeviceMD5="+Vacancies.DeviceId, this,false);
 								if(!string.IsNullOrEmpty(strLoginResponse)){
 									deviceresult r=JsonConvert.DeserializeObject<deviceresult>(strLoginResponse);
 									if(r.errorCode==0){
@@ -660,7 +660,7 @@ namespace belreria
 										swApp.Close ();
 										Vacancies.status=s;
 									}
-									strStatus = Vacancies.GetWeb (Vacancies.strAPI + Vacancies.nAgency.ToString () + "&Request=listcvs&GUID=" + mL.data.GUID, this,false);
+									strStatus = Vacancies.GetWeb (Vacancies.strAPI + Vacancies.nAgency.ToString () + "&Request=listcvs&GUID=" + loginResult.data.GUID, this,false);
 									if(string.IsNullOrEmpty(strStatus)){
 										RunOnUiThread(()=>{
 											progress.Hide ();
@@ -685,7 +685,7 @@ namespace belreria
 								u.Save ();
 								Vacancies.signedin = true;
 							} else {
-								if (mL.errorCode == 3) {
+								if (loginResult.errorCode == 3) {
 									RunOnUiThread(()=>{
 										progress.Hide ();
 										showCustomDialog(strEmailAddress);
@@ -694,7 +694,7 @@ namespace belreria
 								else {
 									RunOnUiThread(()=>{
 										progress.Hide ();
-										showCustomDialog(mL.errorMessage);
+										showCustomDialog(loginResult.errorMessage);
 									});
 								}
 								return;
@@ -952,35 +952,35 @@ namespace belreria
 							RunOnUiThread(()=>progress.Hide());
 							return;
 						}
-						dataresult mR=JsonConvert.DeserializeObject<dataresult>(strRegisterResponse );
+						dataresult registerResult=JsonConvert.DeserializeObject<dataresult>(strRegisterResponse );
 						User u = null;
-						if (mR.errorCode==0) {
+						if (registerResult.errorCode==0) {
 							u = User.ReadSafe (1);
 							if (u == null)
 								u = User.New ();
-							Vacancies.strGUID = mR.data.GUID;
-							u.FirstName		= mR.data.First_Name;
-							u.LastName		= mR.data.Last_Name;
-							u.Email			= mR.data.EmailAddress;
-							u.GUID			= mR.data.GUID;
-							u.Nickname		= mR.data.Nickname;
-							u.Password		= mR.data.Password;
+							Vacancies.strGUID = registerResult.data.GUID;
+							u.FirstName		= registerResult.data.First_Name;
+							u.LastName		= registerResult.data.Last_Name;
+							u.Email			= registerResult.data.EmailAddress;
+							u.GUID			= registerResult.data.GUID;
+							u.Nickname		= registerResult.data.Nickname;
+							u.Password		= registerResult.data.Password;
 							u.PhoneNo		= strPhone;
-							u.Citizenship	= mR.data.Citizenship;
+							u.Citizenship	= registerResult.data.Citizenship;
 							Vacancies.strCitvalue = u.Citizenship;
-							Vacancies.strPassword=mR.data.Password;
-							if(mR.data.ExtraDetail!=null && mR.data.ExtraDetail.Length>0)
+							Vacancies.strPassword=registerResult.data.Password;
+							if(registerResult.data.ExtraDetail!=null && registerResult.data.ExtraDetail.Length>0)
 							{
-								u.Line1			= mR.data.ExtraDetail[0].extraHouseNo;
-								u.Line2			= mR.data.ExtraDetail[0].extraStreetAddress;
-								u.City			= mR.data.ExtraDetail[0].extraCity;
-								u.PostCode		= mR.data.ExtraDetail[0].extraPostCode;
-								u.Eligible      =  mR.data.extraStateProvince;
+								u.Line1			= registerResult.data.ExtraDetail[0].extraHouseNo;
+								u.Line2			= registerResult.data.ExtraDetail[0].extraStreetAddress;
+								u.City			= registerResult.data.ExtraDetail[0].extraCity;
+								u.PostCode		= registerResult.data.ExtraDetail[0].extraPostCode;
+								u.Eligible      =  registerResult.data.extraStateProvince;
 								if (Vacancies.bExtra2||Vacancies.nAgency==3032 || Vacancies.nAgency == 3121)
 								{
 									string[] strSplit=null;
-									if(mR.data.Nickname.IndexOf('!')!=-1) {
-										strSplit = mR.data.Nickname.Split (new char[]{ '!' });
+									if(registerResult.data.Nickname.IndexOf('!')!=-1) {
+										strSplit = registerResult.data.Nickname.Split (new char[]{ '!' });
 									}
 									if(strSplit.Length>1)
 									{
@@ -1030,7 +1030,7 @@ namespace belreria
 						else {
 							RunOnUiThread(()=>{
 								progress.Hide ();
-								showCustomDialog(mR.errorMessage);
+								showCustomDialog(registerResult.errorMessage);
 							});
 						}
 						RunOnUiThread(()=>progress.Hide ());
