@@ -24,7 +24,7 @@ namespace belreria
 	public class Favourites : ActivityA
 	{
 		private JobListAdapter2 listAdapter;
-		QueryResult[] koop;
+		QueryResult[] results;
 		
 		public Favourites()
 		{}
@@ -43,8 +43,8 @@ namespace belreria
 		{
 			 base.OnResume();
 			 	string sql="select JobID from job,agency where agency.agencyid =" +Vacancies.nAgency.ToString() + "  and job.Viewed =0;";
-				koop = CSDatabase.RunQuery<QueryResult>(sql);
-			listAdapter.items = koop;
+				results = CSDatabase.RunQuery<QueryResult>(sql);
+			listAdapter.items = results;
 			listAdapter.NotifyDataSetChanged();
 		}
 		protected override void OnCreate(Bundle bundle)
@@ -55,7 +55,7 @@ namespace belreria
 			base.SetContentView(Resource.Layout.SavedView);
 			Caption = "Favourites";
 			base.OnCreate(bundle);
-			listAdapter = new JobListAdapter2(this,koop);	
+			listAdapter = new JobListAdapter2(this,results);	
 			
 			ListView mList = FindViewById<ListView>(Resource.Id.myListView1);
 			if (Vacancies.bTableViews)

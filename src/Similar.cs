@@ -13,7 +13,7 @@ namespace belreria
   public class Similar : ActivityA 
   {
     JobListAdapter2 listAdapter; // adapter for the existing jobs
-    datamap.QueryResult[] koop;
+    datamap.QueryResult[] results;
 #region overrides
     public override bool OnCreateOptionsMenu(IMenu menu) 
     {
@@ -45,8 +45,8 @@ namespace belreria
       // Vacancies.strLinked is inserted as the whole where clause, so it must be a complete
       // condition on the job table. Newest jobs come first.
       string sql = "select distinct job.JobID from job  where  "+Vacancies.strLinked+" order by job.date DESC ";
-      koop = Vici.CoolStorage.CSDatabase.RunQuery<datamap.QueryResult>( sql );
-      listAdapter.items = koop;
+      results = Vici.CoolStorage.CSDatabase.RunQuery<datamap.QueryResult>( sql );
+      listAdapter.items = results;
       listAdapter.NotifyDataSetChanged();
     }
 
@@ -62,8 +62,8 @@ namespace belreria
       // The decor view exists only once SetContentView has run, so this must stay after it.
       Android.Views.ViewGroup layout = (Android.Views.ViewGroup)Window.PeekDecorView();
       string sql = "select distinct job.JobID from job  where  "+Vacancies.strLinked+" order by job.date DESC ";
-      koop = Vici.CoolStorage.CSDatabase.RunQuery<datamap.QueryResult>( sql );
-      listAdapter = new JobListAdapter2( this,  koop);
+      results = Vici.CoolStorage.CSDatabase.RunQuery<datamap.QueryResult>( sql );
+      listAdapter = new JobListAdapter2( this,  results);
       ListView listView1 = FindViewById<ListView> (Resource.Id.listView1);
       if(Vacancies.bTableViews)
         listView1.DividerHeight = 0;
