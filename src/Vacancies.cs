@@ -801,7 +801,7 @@ namespace belreria
 		public static bool bFromcallme = false;
 		public static int nBranch = 0;
 		public static bool bPhone = false;
-		public static CSList<datamap.JobCat> koop = null;
+		public static CSList<datamap.JobCat> visibleCats = null;
 		public static int CatID = 0;
 		public static int nAgency = 3027;
 		public static bool bSalary = true;

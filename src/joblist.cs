@@ -79,15 +79,15 @@ namespace belreria
 			if (Vacancies.CatID == 0)
 			{
 				Caption = "Jobs";
-				Vacancies.koop = JobCat.List("AgencyID = @agency and Visible = 1 and (@industry = 0 or IndustryID = @industry)", "@agency", Vacancies.nAgency, "@industry", Vacancies.IndustryID).OrderedBy("Title");
+				Vacancies.visibleCats = JobCat.List("AgencyID = @agency and Visible = 1 and (@industry = 0 or IndustryID = @industry)", "@agency", Vacancies.nAgency, "@industry", Vacancies.IndustryID).OrderedBy("Title");
 				// CustomListAdapter shows NewOnes as the entries and Jobs as the unread ones.
-				foreach (JobCat cat in Vacancies.koop)
+				foreach (JobCat cat in Vacancies.visibleCats)
 				{
 					QueryResult[] jobs = Jobs(cat.CatID);
 					cat.NewOnes = jobs.Length;
 					cat.Jobs = jobs.Count(j => j.Viewed == 1);
 				}
-				listView.Adapter = new CustomListAdapter(this, Vacancies.koop);
+				listView.Adapter = new CustomListAdapter(this, Vacancies.visibleCats);
 			}
 			else
 			{
@@ -102,7 +102,7 @@ namespace belreria
 		{
 			if (Vacancies.CatID == 0)
 			{
-				Vacancies.currentCat = Vacancies.koop[e.Position];
+				Vacancies.currentCat = Vacancies.visibleCats[e.Position];
 				Vacancies.CatID = Vacancies.currentCat.CatID;
 				Vacancies.Category = Vacancies.currentCat.Title;
 				Show();
